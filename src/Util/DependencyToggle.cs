@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace Velrorel.Alt1.Util
+namespace Velrorel.Alt1.util
 {
 	class DependencyToggle
 	{

@@ -4,7 +4,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 
-namespace Velrorel.Alt1.Util
+namespace Velrorel.Alt1.util
 {
 	class ErrorReport
 	{
