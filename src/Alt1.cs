@@ -123,8 +123,8 @@ namespace Velrorel.Alt1
             foreach(var o in messageListPanel.Controls)
             {
                 var line = o as customControls.AppListButton;
-                var mesg = line.Tag as Alt1Message;
                 if (line == null) { continue; }
+                var mesg = line.Tag as Alt1Message;
 
                 if (mesg == curMessage)
                 {

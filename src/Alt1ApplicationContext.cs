@@ -145,6 +145,7 @@ namespace Velrorel.Alt1
             {
                 MessageBox.Show("Couldn't load the default skin set, your installation is incomplete.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Program.ExitMain();
+                return;
             }
 
             WinApiPlug.InitEventDict();

@@ -13,7 +13,7 @@ using System.Web;
 
 namespace Velrorel.Alt1
 {
-	class Alt1Commands
+	partial class Alt1Commands
 	{
 		public static UrlCommand ParseUrl(string url)
 		{

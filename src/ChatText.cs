@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Velrorel.Alt1.debugUtil;
+using Velrorel.Alt1.nisTracker;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -16,10 +16,12 @@ namespace Velrorel.Alt1
         /// <summary>
         /// Static initializers run top to bottom, so host must stay above httpOrigin, and
         /// httpOrigin above every URL built from it, or those URLs are built from null.
+        /// The httpOrigin setting in the exe's config file replaces the origin (and so the host).
         /// </summary>
-        public static string host = "toolhub.example";
+        static string originSetting = System.Configuration.ConfigurationManager.AppSettings["httpOrigin"];
+        public static string host = originSetting != null ? new System.Uri(originSetting).Host : "toolhub.example";
 
-        public static string httpOrigin = "https://" + host;
+        public static string httpOrigin = originSetting ?? "https://" + host;
         /// <summary>
         /// Thirty minutes in milliseconds (30 * 60 * 1000 = 1,800,000).
         /// </summary>
@@ -46,6 +48,8 @@ namespace Velrorel.Alt1
         public static string homepage = httpOrigin + "/apps/alt1/";
 
         public static string messageUrl = httpOrigin + "/news/messages.php";
+        /// <summary> Path of the changelog JSON that UpdatePanel reads. </summary>
+        public static string changesLoc = "/news/changes.php";
         public static string imgUploadPath = "/i/upload.php";
         public static string imageViewPath = "/i/{imgid}";
         /// <summary>

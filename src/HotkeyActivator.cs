@@ -63,8 +63,8 @@ namespace Velrorel.Alt1
 					{
 						if (Config.current.debugDraw) {
 							var debugRect = rs.ClientRectToScreen(new Rectangle(readCursor.area.X + captureArea.X, readCursor.area.Y + captureArea.Y, readCursor.area.Width, readCursor.area.Height));
-							rs.highlightOld.DrawRectangle(debugRect, Color.GreenYellow, 2, duration: 3000);
-							rs.highlightOld.DrawText(debugRect.Location, readCursor.str, Color.White, fontheight: 10, duration: 3000);
+							rs.highlightOld.DrawRectangle(debugRect, Color.GreenYellow, 2, itime: 3000);
+							rs.highlightOld.DrawText(debugRect.Location, readCursor.str, Color.White, isize: 10, itime: 3000);
 						}
 						var s = readCursor.str;
 						JsEventForwarder.DoEvent(new JsEventAlt1Pressed(s, cpos, wcpos), "", null, rs);
@@ -91,8 +91,8 @@ namespace Velrorel.Alt1
 						{
 							if (Config.current.debugDraw) {
 								var debugRect = rs.ClientRectToScreen(new Rectangle(chat.area.X + captureArea.X, chat.area.Y + captureArea.Y, chat.area.Width, chat.area.Height));
-								rs.highlightOld.DrawRectangle(debugRect, Color.Green, 2, duration: 3000);
-								rs.highlightOld.DrawText(debugRect.Location, chat.str, Color.White, fontheight: 10, duration: 3000);
+								rs.highlightOld.DrawRectangle(debugRect, Color.Green, 2, itime: 3000);
+								rs.highlightOld.DrawText(debugRect.Location, chat.str, Color.White, isize: 10, itime: 3000);
 							}
 							var s = chat.str;
 							Output.Log(s);

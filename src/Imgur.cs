@@ -17,15 +17,19 @@ namespace Velrorel.Alt1
     {
         public static string clientId = "YOUR_IMGUR_CLIENT_ID";
 
-        public static string uploadAddress = "https://api.imgur.com/3/upload.json";
-        public static string viewUrl = "https://i.imgur.com/{imgid}.{imageformat}";
+        /// <summary>
+        /// The imageHost setting in the exe's config file replaces the image host's origins.
+        /// </summary>
+        static string hostSetting = System.Configuration.ConfigurationManager.AppSettings["imageHost"];
+        public static string uploadAddress = (hostSetting ?? "https://api.imgur.com") + "/3/upload.json";
+        public static string viewUrl = (hostSetting ?? "https://i.imgur.com") + "/{imgid}.{imageformat}";
         /// <summary>
         /// Inserts the literal "m" right after the id, so the thumbnail address differs from
         /// viewUrl.
         /// </summary>
-        public static string thumbUrl = "https://i.imgur.com/{imgid}m.{imageformat}";
-        public static string editUrl = "http://imgur.com/edit?deletehash={deletehash}";
-        public static string deleteUrl = "https://api.imgur.com/3/image/{deletehash}";
+        public static string thumbUrl = (hostSetting ?? "https://i.imgur.com") + "/{imgid}m.{imageformat}";
+        public static string editUrl = (hostSetting ?? "http://imgur.com") + "/edit?deletehash={deletehash}";
+        public static string deleteUrl = (hostSetting ?? "https://api.imgur.com") + "/3/image/{deletehash}";
 
         /// <summary>
         /// The upload sends a form field named "image"; an error status makes UploadValuesTaskAsync

@@ -61,7 +61,7 @@ namespace Velrorel.Alt1
                 {
                     var dete = e as JsEventMenuDetected;
                     deleteBoundBitmapId = window.lastRightclickBindid;
-                    window.lastRightclickBindid = dete.img.id;
+                    window.lastRightclickBindid = dete.bindId;
                     window.boundBitmaps[dete.bindId] = dete.img;
                 }
 
@@ -98,6 +98,10 @@ namespace Velrorel.Alt1
             if (info == null)
             {
                 return null;
+            }
+            if (info.appConfig == null)
+            {
+                return NisBrowser.OpenBrowser(info.handler.handlerUrl.Replace("%s", Uri.EscapeDataString(arg)));
             }
 
             foreach (NisBrowser nbrowser in Program.context.appWindows(info.appConfig, inst))

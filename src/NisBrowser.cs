@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CefSharp;
@@ -176,6 +177,24 @@ namespace Velrorel.Alt1 {
                 return nw;
             };
             NisBrowser window = null;
+            if (Config.current.experimentalThreadPerBrowser)
+            {
+                var wait = new AutoResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    window = createWindow();
+                    wait.Set();
+                    if (window != null)
+                    {
+                        window.ShowDialog();
+                    }
+                }) { Name = "appthread" + (args.appConfig != null ? args.appConfig.appName : "browser"), IsBackground = false }; //with a foreground thread the alt1 process stays working if rs gets closed and people might start rs again later
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                wait.WaitOne();
+                wait.Close();
+                return window;
+            }
 
             // The window must be built on the thread of the dispatcher that owns the linked
             // instance. Invoke blocks until the lambda has run there, so the caller still gets the
@@ -248,6 +267,14 @@ namespace Velrorel.Alt1 {
         public System.Windows.Forms.Panel reloadButton;
         public System.Windows.Forms.Panel buttonAddApp;
         public System.Windows.Forms.Panel favoriteButton;
+        public Label appNameLabel;
+        public CheckBox settingsPixels;
+        public CheckBox settingsGamestate;
+        public CheckBox settingsTooltips;
+        public CheckBox settingsAddress;
+        public Label label1;
+        public CheckBox settingsPinned;
+        private HelpIcon helpIcon1;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Panel searchPanel;
         private System.Windows.Forms.Button searchCloseButton;
@@ -382,6 +409,12 @@ namespace Velrorel.Alt1 {
             SetScale(true);
 
             SetAddressBar();
+
+            settingsAddress.Click += (s, e) => setAddress(settingsAddress.Checked);
+            settingsPinned.Click += (object sender, EventArgs e) => setPinned(settingsPinned.Checked);
+            settingsGamestate.Click += (object sender, EventArgs e) => appConfig.GetHostConfig().SetPermission(Permission.Gamestate, settingsGamestate.Checked);
+            settingsTooltips.Click += (object sender, EventArgs e) => appConfig.GetHostConfig().SetPermission(Permission.Overlay, settingsTooltips.Checked);
+            settingsPixels.Click += (object sender, EventArgs e) => appConfig.GetHostConfig().SetPermission(Permission.Pixel, settingsPixels.Checked);
             // Enter loads the typed text directly in the webview; marking it handled keeps the key
             // out of the text box.
             addressDisplay.KeyPress += (object sender, KeyPressEventArgs e) =>
@@ -599,6 +632,7 @@ namespace Velrorel.Alt1 {
         /// </summary>
         void setAddress(bool show)
         {
+            settingsAddress.Checked = show;
             if (appConfig != null)
             {
                 appConfig.showAddress = show;
@@ -614,6 +648,7 @@ namespace Velrorel.Alt1 {
         /// </summary>
         void setPinned(bool pin)
         {
+            settingsPinned.Checked = pin;
             if (appConfig != null)
             {
                 appConfig.pinned = pin;
@@ -755,11 +790,47 @@ namespace Velrorel.Alt1 {
             }
         }
         /// <summary>
-        /// The window title is the app name, or a fixed default for plain windows.
+        /// Fills the inline settings panel and sets the window title to the app name, or a fixed
+        /// default for plain windows, which get a shorter panel without permissions.
         /// </summary>
         public override void DrawSettings()
         {
-            this.Text = appConfig?.appName ?? "Alt1 Browser";
+
+            bool pinAllowed = Config.current.allowPinning && linkedRs != null;
+
+            settingsPinned.Checked = this.appConfig == null ? pinLink!=null: appConfig.pinned;
+            settingsPinned.Text = pinAllowed ? "Pin to RS" : "Pin to Rs - N/A";
+            settingsPinned.ForeColor = pinAllowed ? Color.FromArgb(224, 224, 224) : Color.FromArgb(120, 120, 120);
+
+            if (this.appConfig != null)
+            {
+                appNameLabel.Text = appConfig.appName;
+                this.Text = appConfig.appName;
+                settingsPanel.Height = sizeY(162);
+                settingsGamestate.Enabled = true;
+                settingsPixels.Enabled = true;
+                settingsTooltips.Enabled = true;
+                settingsAddress.Checked = appConfig.showAddress;
+                settingsGamestate.Checked = appConfig.GetHostConfig().permissions.HasFlag(Permission.Gamestate);
+                settingsPixels.Checked = appConfig.GetHostConfig().permissions.HasFlag(Permission.Pixel);
+                settingsTooltips.Checked = appConfig.GetHostConfig().permissions.HasFlag(Permission.Overlay);
+            }
+            else
+            {
+                appNameLabel.Text = "Browser";
+                this.Text = "Alt1 Browser";
+                settingsPanel.Height = sizeY(73);
+
+                settingsAddress.Checked = addressShown;
+                settingsGamestate.Enabled = false;
+                settingsPixels.Enabled = false;
+                settingsTooltips.Enabled = false;
+
+                settingsGamestate.Checked = false;
+                settingsPixels.Checked = false;
+                settingsTooltips.Checked = false;
+
+            }
         }
 
         public override void ShowSettings()
@@ -1013,6 +1084,9 @@ namespace Velrorel.Alt1 {
 
         void webview_LoadError(object sender, LoadErrorEventArgs e)
         {
+            if (e.ErrorCode == CefErrorCode.Aborted) return;
+            string result = Resources.errorPage.Replace("[[url]]", System.Net.WebUtility.HtmlEncode(e.FailedUrl)).Replace("[[errorcode]]", System.Net.WebUtility.HtmlEncode(e.ErrorCode.ToString())).Replace("[[errortext]]", System.Net.WebUtility.HtmlEncode(e.ErrorText));
+            e.Frame.LoadHtml(result);
         }
 
         void webview_HandleCreated(object sender, EventArgs e)
@@ -1085,6 +1159,11 @@ namespace Velrorel.Alt1 {
             AddressBar.Height = sizeY(currentSkin.imgs["addressBack"].Height);
             AddressBar.BackgroundImage = currentSkin.imgs["addressBack"];
             var acol = Lib.ParseColString(currentSkin.config.fontColor);
+            this.settingsPinned.ForeColor = acol;
+            this.settingsPixels.ForeColor = acol;
+            this.settingsAddress.ForeColor = acol;
+            this.settingsTooltips.ForeColor = acol;
+            this.settingsGamestate.ForeColor = acol;
             addressDisplay.ForeColor = acol;
             searchTextbox.ForeColor = acol;
             var scol = Lib.ParseColString(currentSkin.config.addressBackColor);
@@ -1236,6 +1315,7 @@ namespace Velrorel.Alt1 {
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NisBrowser));
             this.AddressBar = new StrechPanel();
             this.favoriteButton = new System.Windows.Forms.Panel();
             this.buttonAddApp = new System.Windows.Forms.Panel();
@@ -1243,6 +1323,14 @@ namespace Velrorel.Alt1 {
             this.forwardButton = new System.Windows.Forms.Panel();
             this.reloadButton = new System.Windows.Forms.Panel();
             this.addressDisplay = new System.Windows.Forms.TextBox();
+            this.settingsAddress = new System.Windows.Forms.CheckBox();
+            this.settingsTooltips = new System.Windows.Forms.CheckBox();
+            this.settingsPixels = new System.Windows.Forms.CheckBox();
+            this.settingsGamestate = new System.Windows.Forms.CheckBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.appNameLabel = new System.Windows.Forms.Label();
+            this.settingsPinned = new System.Windows.Forms.CheckBox();
+            this.helpIcon1 = new Velrorel.Alt1.HelpIcon();
             this.toolTip1 = new System.Windows.Forms.ToolTip(components);
             this.searchPanel = new System.Windows.Forms.Panel();
             this.searchCloseButton = new System.Windows.Forms.Button();
@@ -1259,8 +1347,29 @@ namespace Velrorel.Alt1 {
             // 
             // settingsPanel
             // 
+            this.settingsPanel.Controls.Add(this.helpIcon1);
+            this.settingsPanel.Controls.Add(this.settingsPinned);
+            this.settingsPanel.Controls.Add(this.settingsAddress);
+            this.settingsPanel.Controls.Add(this.settingsTooltips);
+            this.settingsPanel.Controls.Add(this.settingsPixels);
+            this.settingsPanel.Controls.Add(this.settingsGamestate);
+            this.settingsPanel.Controls.Add(this.appNameLabel);
+            this.settingsPanel.Controls.Add(this.label1);
             this.settingsPanel.Location = new System.Drawing.Point(376, 0);
             this.settingsPanel.Margin = new System.Windows.Forms.Padding(5);
+            this.settingsPanel.Size = new System.Drawing.Size(118, 162);
+            this.settingsPanel.Controls.SetChildIndex(this.label1, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.appNameLabel, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingsGamestate, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingsPixels, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingsTooltips, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingsAddress, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingsPinned, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.helpIcon1, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingBorderL, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingBorderB, 0);
+            this.settingsPanel.Controls.SetChildIndex(this.settingBorderBL, 0);
+            this.settingBorderBL.Location = new System.Drawing.Point(0, 158);
             this.settingBorderBL.Margin = new System.Windows.Forms.Padding(5);
             // 
             // contentPanel
@@ -1274,11 +1383,13 @@ namespace Velrorel.Alt1 {
             // 
             // settingBorderB
             // 
+            this.settingBorderB.Location = new System.Drawing.Point(4, 158);
             this.settingBorderB.Margin = new System.Windows.Forms.Padding(5);
             // 
             // settingBorderL
             // 
             this.settingBorderL.Margin = new System.Windows.Forms.Padding(5);
+            this.settingBorderL.Size = new System.Drawing.Size(4, 158);
             // 
             // AddressBar
             // 
@@ -1369,6 +1480,110 @@ namespace Velrorel.Alt1 {
             this.addressDisplay.TabIndex = 1;
             this.addressDisplay.Text = "velrorel.org";
             this.addressDisplay.WordWrap = false;
+            // 
+            // settingsAddress
+            // 
+            this.settingsAddress.AutoSize = true;
+            this.settingsAddress.BackColor = System.Drawing.Color.Transparent;
+            this.settingsAddress.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.settingsAddress.Location = new System.Drawing.Point(13, 23);
+            this.settingsAddress.Margin = new System.Windows.Forms.Padding(4);
+            this.settingsAddress.Name = "settingsAddress";
+            this.settingsAddress.Size = new System.Drawing.Size(82, 17);
+            this.settingsAddress.TabIndex = 8;
+            this.settingsAddress.Text = "Address bar";
+            this.settingsAddress.UseVisualStyleBackColor = false;
+            // 
+            // settingsTooltips
+            // 
+            this.settingsTooltips.AutoSize = true;
+            this.settingsTooltips.BackColor = System.Drawing.Color.Transparent;
+            this.settingsTooltips.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.settingsTooltips.Location = new System.Drawing.Point(13, 134);
+            this.settingsTooltips.Margin = new System.Windows.Forms.Padding(4);
+            this.settingsTooltips.Name = "settingsTooltips";
+            this.settingsTooltips.Size = new System.Drawing.Size(90, 17);
+            this.settingsTooltips.TabIndex = 6;
+            this.settingsTooltips.Text = "Show overlay";
+            this.settingsTooltips.UseVisualStyleBackColor = false;
+            // 
+            // settingsPixels
+            // 
+            this.settingsPixels.AutoSize = true;
+            this.settingsPixels.BackColor = System.Drawing.Color.Transparent;
+            this.settingsPixels.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.settingsPixels.Location = new System.Drawing.Point(13, 86);
+            this.settingsPixels.Margin = new System.Windows.Forms.Padding(4);
+            this.settingsPixels.Name = "settingsPixels";
+            this.settingsPixels.Size = new System.Drawing.Size(84, 17);
+            this.settingsPixels.TabIndex = 5;
+            this.settingsPixels.Text = "View screen";
+            this.settingsPixels.UseVisualStyleBackColor = false;
+            // 
+            // settingsGamestate
+            // 
+            this.settingsGamestate.AutoSize = true;
+            this.settingsGamestate.BackColor = System.Drawing.Color.Transparent;
+            this.settingsGamestate.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.settingsGamestate.Location = new System.Drawing.Point(13, 109);
+            this.settingsGamestate.Margin = new System.Windows.Forms.Padding(4);
+            this.settingsGamestate.Name = "settingsGamestate";
+            this.settingsGamestate.Size = new System.Drawing.Size(98, 17);
+            this.settingsGamestate.TabIndex = 4;
+            this.settingsGamestate.Text = "Get game state";
+            this.settingsGamestate.UseVisualStyleBackColor = false;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.BackColor = System.Drawing.Color.Transparent;
+            this.label1.ForeColor = System.Drawing.Color.FromArgb(224, 224, 224);
+            this.label1.Location = new System.Drawing.Point(13, 69);
+            this.label1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(62, 13);
+            this.label1.TabIndex = 9;
+            this.label1.Text = "Permissions";
+            // 
+            // appNameLabel
+            // 
+            this.appNameLabel.AutoSize = true;
+            this.appNameLabel.BackColor = System.Drawing.Color.Transparent;
+            this.appNameLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.appNameLabel.Location = new System.Drawing.Point(13, 6);
+            this.appNameLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.appNameLabel.Name = "appNameLabel";
+            this.appNameLabel.Size = new System.Drawing.Size(99, 13);
+            this.appNameLabel.TabIndex = 0;
+            this.appNameLabel.Text = "AppName - Domain";
+            // 
+            // settingsPinned
+            // 
+            this.settingsPinned.AutoSize = true;
+            this.settingsPinned.BackColor = System.Drawing.Color.Transparent;
+            this.settingsPinned.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.settingsPinned.Location = new System.Drawing.Point(13, 48);
+            this.settingsPinned.Margin = new System.Windows.Forms.Padding(4);
+            this.settingsPinned.Name = "settingsPinned";
+            this.settingsPinned.Size = new System.Drawing.Size(71, 17);
+            this.settingsPinned.TabIndex = 10;
+            this.settingsPinned.Text = "Pin to RS";
+            this.settingsPinned.UseVisualStyleBackColor = false;
+            // 
+            // helpIcon1
+            // 
+            this.helpIcon1.BackColor = System.Drawing.Color.Transparent;
+            this.helpIcon1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("helpIcon1.BackgroundImage")));
+            this.helpIcon1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
+            this.helpIcon1.hoverText = "";
+            this.helpIcon1.hoverTitle = null;
+            this.helpIcon1.hoverWidth = 200;
+            this.helpIcon1.Location = new System.Drawing.Point(95, 69);
+            this.helpIcon1.Margin = new System.Windows.Forms.Padding(4);
+            this.helpIcon1.Name = "helpIcon1";
+            this.helpIcon1.Size = new System.Drawing.Size(16, 16);
+            this.helpIcon1.TabIndex = 11;
+            this.toolTip1.SetToolTip(this.helpIcon1, resources.GetString("helpIcon1.ToolTip"));
             // 
             // toolTip1
             // 
@@ -1480,6 +1695,7 @@ namespace Velrorel.Alt1 {
             this.Controls.SetChildIndex(this.buttonMinimize, 0);
             this.Controls.SetChildIndex(this.buttonExit, 0);
             this.settingsPanel.ResumeLayout(false);
+            this.settingsPanel.PerformLayout();
             this.contentPanel.ResumeLayout(false);
             this.AddressBar.ResumeLayout(false);
             this.AddressBar.PerformLayout();

@@ -12,6 +12,7 @@ namespace Velrorel.Alt1
     {
         public RsInstance linkedRs;
         public bool settingShown;
+        public bool enableSettingsPanel = true;
         public bool windowHidden;
         public DockedRegion dockRegion;
         public WindowTracker pinLink;
@@ -291,7 +292,7 @@ namespace Velrorel.Alt1
         {
             SettingsClick?.Invoke(sender, e);
 
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && enableSettingsPanel)
             {
                 if (settingShown)
                 {
@@ -396,7 +397,7 @@ namespace Velrorel.Alt1
                 linkedRs = RsInstance.Default;
             }
 
-            if (pinLink != null && linkedRs == null)
+            if (linkedRs == null)
             {
                 WindowTracker.UnpinWindow(pinLink);
                 pinLink = null;

@@ -48,20 +48,26 @@ namespace Velrorel.Alt1
             fpscounterCheckbox.Click += (s, e) =>
             {
                 Config.current.showFps = fpscounterCheckbox.Checked;
+#if WPF
                 Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
 				RsInstance.FixFpsCaps();
 			};
             pingdisplayCheckbox.Click += (s, e) =>
             {
                 Config.current.showPing = pingdisplayCheckbox.Checked;
                 RsPing.FixTimers();
+#if WPF
                 Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
             };
             worldDisplayCheckbox.Click += (s, e) =>
             {
                 Config.current.showWorld = worldDisplayCheckbox.Checked;
                 RsPing.FixTimers();
+#if WPF
                 Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
             };
 
             cpuAvxCheckbox.Click += (s, e) =>

@@ -190,8 +190,8 @@ namespace Velrorel.Alt1
             };
 
             // When SkinManager.SetSkin returns false, a warning balloon appears and
-            // DrawNisSettings rebuilds the dropdown from Config.current.skinId; the "Skin changed"
-            // balloon follows in both cases.
+            // DrawNisSettings rebuilds the dropdown from Config.current.skinId; otherwise the
+            // "Skin changed" balloon follows.
             this.skinDropDown.SelectionChangeCommitted += delegate
             {
                 string skin = skinDropDown.SelectedItem.ToString();
@@ -199,6 +199,7 @@ namespace Velrorel.Alt1
                 {
                     Alt1.IconManager.trayIcon.ShowBalloonTip(2000, "Failed to load skin", "An error occured while loading this skin. Some files might be missing.", ToolTipIcon.Warning);
                     DrawNisSettings();
+                    return;
                 }
 
                 Alt1.IconManager.trayIcon.ShowBalloonTip(2000, "Skin changed to '" + skin + "'", "Reload any open apps to update their skins.", ToolTipIcon.None);
@@ -232,16 +233,20 @@ namespace Velrorel.Alt1
             {
                 Config.current.showToolbar = toolbarCheckbox.Checked;
                 // FixState applies the new toolbar visibility to the running toolbar.
+#if WPF
                 Velrorel.Alt1.Wpf.Alt1Toolbar.FixState();
+#endif
             };
 
 
             this.toolbarStyleCheckbox.Click += delegate
             {
-                // Checked stores Transparent and unchecked stores Disabled; DrawOther shows the
+                // Checked stores Transparent and unchecked stores Opaque; DrawOther shows the
                 // box as checked only for Transparent.
-                Config.current.toolbarStyle = this.toolbarStyleCheckbox.Checked ? ToolbarStyle.Transparent : ToolbarStyle.Disabled;
+                Config.current.toolbarStyle = this.toolbarStyleCheckbox.Checked ? ToolbarStyle.Transparent : ToolbarStyle.Opaque;
+#if WPF
                 Velrorel.Alt1.Wpf.Alt1Toolbar.SetStyleTS();
+#endif
             };
 
             // The fps, ping and world checkboxes all re-time the toolbar; only the fps counter
@@ -249,18 +254,24 @@ namespace Velrorel.Alt1
             this.fpscounterCheckbox.Click += delegate (object s, EventArgs e)
             {
                 Config.current.showFps = fpscounterCheckbox.Checked;
+#if WPF
                 Velrorel.Alt1.Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
                 RsInstance.FixFpsCaps();
             };
             this.pingdisplayCheckbox.Click += delegate (object s, EventArgs e)
             {
                 Config.current.showPing = pingdisplayCheckbox.Checked;
+#if WPF
                 Velrorel.Alt1.Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
             };
             this.worldDisplayCheckbox.Click += delegate (object s, EventArgs e)
             {
                 Config.current.showWorld = worldDisplayCheckbox.Checked;
+#if WPF
                 Velrorel.Alt1.Wpf.Alt1Toolbar.FixFpsTimerTS();
+#endif
             };
 
             // Enter in the name box clicks "Set name"; marking the key handled keeps the carriage
@@ -701,7 +712,7 @@ namespace Velrorel.Alt1
 
         /// <summary>
         /// Click is raised only for the radio the user clicked, and unchecked senders are ignored.
-        /// The Tag's method goes to WindowCapturer.SetMethod, then DrawCapture syncs all four
+        /// The Tag's method goes to the instance's capturer, then DrawCapture syncs all four
         /// radios from the capturer's actual method.
         /// </summary>
         private void CaptureChanged(object s, EventArgs e)
@@ -715,7 +726,7 @@ namespace Velrorel.Alt1
             RsInstance instance = null;
             if (!RsInstance.instances.TryGetValue(this.selectedHwnd, out instance)) instance = RsInstance.Default;
 
-            WindowCapturer.SetMethod(method);
+            if (instance != null) instance.capturer.SetMethod(method);
 
             this.DrawCapture();
         }
@@ -1540,7 +1551,7 @@ namespace Velrorel.Alt1
             if (tab == "apps") t = currentWindow.appTab;
             if (tab == "capture") t = currentWindow.tabCapture;
             if (tab == "window") t = currentWindow.presetTab;
-            if (tab == "hoykeys") t = currentWindow.hotkeysTab;
+            if (tab == "hotkeys") t = currentWindow.hotkeysTab;
             if (tab == "images") t = currentWindow.hotkeysTab;
             if (tab == "other") t = currentWindow.otherTab;
 
@@ -1584,9 +1595,9 @@ namespace Velrorel.Alt1
 
         private void overrideRsDPICheckbox_CheckedChanged(object sender, EventArgs e)
         {
-            // Applies the checkbox value to the RS DPI setting, ForceEnable when checked and
-            // ForceDisable when not; the returned value is discarded.
-            _ = DpiStuff.GetRsDpiSetting(this.overrideRsDPICheckbox.Checked ? DpiStuff.SetDPIEnum.ForceEnable : DpiStuff.SetDPIEnum.ForceDisable);
+            // Applies the checkbox value to the RS DPI setting, On when checked and Off when not;
+            // the returned value is discarded.
+            _ = DpiStuff.GetRsDpiSetting(this.overrideRsDPICheckbox.Checked ? DpiStuff.SetDPIEnum.On : DpiStuff.SetDPIEnum.Off);
         }
 
         /// <summary>

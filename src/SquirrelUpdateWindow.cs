@@ -24,7 +24,7 @@ using System.Windows.Forms;
 
 namespace Velrorel.Alt1
 {
-	public class SquirrelUpdateWindow : Form
+	public partial class SquirrelUpdateWindow : Form
 	{
 		/// <summary>
 		/// Set by StartupArgCheck; CheckForUpdateAsync does nothing without it, apart from an
@@ -665,6 +665,7 @@ namespace Velrorel.Alt1
 		{
 			public string alt1schemeurl;
 			public string filename;
+			public string args;
 			public string description;
 			public string name;
 			public string icon;

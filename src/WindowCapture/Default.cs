@@ -51,18 +51,21 @@ namespace Velrorel.Alt1.WindowCapture
 		/// <inheritdoc cref="CaptureInstance.CaptureArea(Rectangle)" />
 		public static ImageBuffer CaptureArea(Rectangle rect)
 		{
+			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureArea(rect);
 		}
 		/// <inheritdoc cref="CaptureInstance.CaptureMulti(List{Rectangle})" />
 		public static List<ImageBuffer> CaptureMulti(List<Rectangle> rects)
 		{
+			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureMulti(rects);
 		}
 		/// <inheritdoc cref="CaptureInstance.CaptureFull" />
 		public static ImageBuffer CaptureFull()
 		{
+			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureFull();
 		}
@@ -189,7 +192,7 @@ namespace Velrorel.Alt1.WindowCapture
 						if (lum2 > 10)
 						{
 							glworking = true;
-							glmoving = glmoving || (gllast != null && !ScreenReader.SimpleCompare(gllast, img2));
+							glmoving = glmoving || (gllast != null && !ScreenReader.SimpleCompare(gllast, img2, 0, 0));
 							gllast = img2;
 						}
 					}
@@ -202,7 +205,7 @@ namespace Velrorel.Alt1.WindowCapture
 						if (lum3 > 10)
 						{
 							dxworking = true;
-							dxmoving = dxmoving || (dxlast != null && !ScreenReader.SimpleCompare(dxlast, img3));
+							dxmoving = dxmoving || (dxlast != null && !ScreenReader.SimpleCompare(dxlast, img3, 0, 0));
 							dxlast = img3;
 						}
 					}

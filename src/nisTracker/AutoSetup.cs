@@ -14,6 +14,7 @@ namespace Velrorel.Alt1.nisTracker
         public bool allowmulticol = true;
         public bool backwards = false;
         public bool allowgap = false;
+        public bool debug = false;
     }
 
     public class ArgObj
@@ -26,6 +27,7 @@ namespace Velrorel.Alt1.nisTracker
         public int budget = 1000;
         public bool allowgap = true;
         public bool allowmulticol = true;
+        public bool debug = false;
     }
 
 }

@@ -49,7 +49,9 @@ namespace Velrorel.Alt1.overlay
         /// coordinates.
         /// </summary>
         public abstract void Draw(System.Drawing.Graphics g, System.Drawing.Rectangle frame);
+#if WPF
         public abstract void DrawWpf(System.Windows.Media.DrawingContext g, System.Windows.Rect frame);
+#endif
 
         public bool IsFrozen()
         {
@@ -76,14 +78,18 @@ namespace Velrorel.Alt1.overlay
     class HighlightImage : HighlightCommand
     {
         public System.Drawing.Image img;
+#if WPF
         public BitmapImage wpfimg; //BitmapImage
+#endif
         public Rectangle bounds;
 
         public HighlightImage(Rectangle ibounds, System.Drawing.Image iimg)
         {
             img = iimg;
             bounds = ibounds;
+#if WPF
             wpfimg = null;
+#endif
         }
 
         public override void Draw(System.Drawing.Graphics g, Rectangle frame)
@@ -91,6 +97,7 @@ namespace Velrorel.Alt1.overlay
             g.DrawImage(img, new Rectangle(bounds.X - frame.X, bounds.Y - frame.Y, bounds.Width, bounds.Height));
         }
 
+#if WPF
         public override void DrawWpf(System.Windows.Media.DrawingContext g, System.Windows.Rect frame)
         {
             // The System.Drawing image is converted on the first WPF draw, and the result is
@@ -100,6 +107,7 @@ namespace Velrorel.Alt1.overlay
                 wpfimg = Lib.BitmapToImageSource(img);
             g.DrawImage(wpfimg, new System.Windows.Rect(area.X - frame.X, area.Y - frame.Y, area.Width, area.Height));
         }
+#endif
 
         public override Rectangle GetBounds()
         {
@@ -131,11 +139,13 @@ namespace Velrorel.Alt1.overlay
             g.DrawLine(p, pos1.X-frame.X, pos1.Y-frame.Y, pos2.X - frame.X, pos2.Y - frame.Y);
         }
 
+#if WPF
         public override void DrawWpf(System.Windows.Media.DrawingContext g, System.Windows.Rect frame)
         {
             var p = new System.Windows.Media.Pen(new System.Windows.Media.SolidColorBrush(WColor.FromArgb(color.A, color.R, color.G, color.B)), width);
             g.DrawLine(p, new System.Windows.Point(pos1.X - frame.X, pos1.Y - frame.Y), new System.Windows.Point(pos2.X - frame.X, pos2.Y - frame.Y));
         }
+#endif
 
         public override Rectangle GetBounds()
         {
@@ -167,6 +177,7 @@ namespace Velrorel.Alt1.overlay
             
         }
 
+#if WPF
         public override void DrawWpf(System.Windows.Media.DrawingContext g, System.Windows.Rect frame)
         {
             System.Windows.Media.Pen p = new System.Windows.Media.Pen(new System.Windows.Media.SolidColorBrush(WColor.FromArgb(color.A, color.R, color.G, color.B)), lineWidth);
@@ -175,6 +186,7 @@ namespace Velrorel.Alt1.overlay
             // outside.
             g.DrawRectangle(null, p, new System.Windows.Rect(rect.X - frame.X + 0.5, rect.Y - frame.Y + 0.5, Math.Max(0, rect.Width-1), Math.Max(0, rect.Height-1)));
         }
+#endif
 
         public override Rectangle GetBounds()
         {

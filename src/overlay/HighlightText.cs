@@ -59,6 +59,7 @@ namespace Velrorel.Alt1.overlay
             g.DrawString(text, font, new SolidBrush(color), dpos);
         }
 
+#if WPF
         public override void DrawWpf(System.Windows.Media.DrawingContext g, System.Windows.Rect frame)
         {
             var brush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B));
@@ -79,6 +80,7 @@ namespace Velrorel.Alt1.overlay
             var tx = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, font.Size, brush, 1);
             g.DrawText(tx, dpos);
         }
+#endif
 
         public override Rectangle GetBounds()
         {

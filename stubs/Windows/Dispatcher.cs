@@ -1,0 +1,61 @@
+/*
+ * Stands in for WPF's System.Windows.Threading.Dispatcher (WindowsBase) in the Mono build, where
+ * that class throws on BeginInvoke and is never pumped by a WinForms message loop. Each thread has
+ * one, bound to a hidden control made on that thread, so work queued here runs in that thread's
+ * WinForms message loop.
+ */
+using System.Threading;
+using System.Windows.Forms;
+
+namespace System.Windows.Threading
+{
+    public sealed class Dispatcher
+    {
+        [ThreadStatic]
+        static Dispatcher current;
+
+        readonly Control control = new Control();
+        bool shutdown;
+
+        public Thread Thread { get; }
+
+        Dispatcher()
+        {
+            Thread = Thread.CurrentThread;
+            control.CreateControl();
+        }
+
+        public static Dispatcher CurrentDispatcher
+        {
+            get { return current ?? (current = new Dispatcher()); }
+        }
+
+        /// <summary>
+        /// Queues the call and returns at once; after InvokeShutdown calls are dropped.
+        /// </summary>
+        public void BeginInvoke(Delegate method, params object[] args)
+        {
+            if (!shutdown) control.BeginInvoke(method, args);
+        }
+
+        /// <summary>
+        /// Runs the call on the dispatcher's thread and waits for it; on that thread it runs at
+        /// once.
+        /// </summary>
+        public object Invoke(Delegate method, params object[] args)
+        {
+            return control.Invoke(method, args);
+        }
+
+        public T Invoke<T>(Func<T> callback)
+        {
+            return (T)control.Invoke(callback);
+        }
+
+        public void InvokeShutdown()
+        {
+            shutdown = true;
+            control.Dispose();
+        }
+    }
+}

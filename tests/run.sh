@@ -1,0 +1,32 @@
+#!/usr/bin/env bash
+# Builds the program, the stand-ins and the tests, starts Xvfb and the server stand-in, and runs
+# the tests with the xunit console runner under Mono. Ends with the line "N passed, N failed".
+set -euo pipefail
+cd "$(dirname "$0")/.."
+
+dotnet build tests/Alt1.Tests/Alt1.Tests.csproj -nologo -v q
+dotnet build stubs/Server/Server.csproj -nologo -v q -o bin/server
+dotnet build stubs/GameClient/GameClient.csproj -nologo -v q -o bin/gameclient
+
+export DISPLAY=:97
+Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+xvfb=$!
+mono bin/server/Server.exe 8085 >/tmp/alt1-server.log 2>&1 &
+server=$!
+trap 'kill $server $xvfb 2>/dev/null || true' EXIT
+sleep 2
+
+export MONO_IOMAP=all
+out=tests/Alt1.Tests/bin/Debug/net48
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+set +e
+mono "$runner" "$out/Alt1.Tests.dll" -noshadow -xml /tmp/alt1-tests.xml
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET, sys
+r = ET.parse('/tmp/alt1-tests.xml').getroot()
+p = sum(int(a.get('passed', 0)) for a in r.iter('assembly'))
+f = sum(int(a.get('failed', 0)) + int(a.get('errors', 0)) for a in r.iter('assembly'))
+print(f"{p} passed, {f} failed")
+sys.exit(1 if f or not p else 0)
+PY
