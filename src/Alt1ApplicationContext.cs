@@ -151,6 +151,7 @@ namespace Velrorel.Alt1
             WinApiPlug.InitEventDict();
             WinEventHook.Start();
             IconManager.StartUp();
+            IconManager.trayIcon.MouseClick += trayIcon_Click;
 
             started = true;
             LateStartup();

@@ -149,7 +149,7 @@ namespace Velrorel.Alt1
 				if(Uri.TryCreate(arg, UriKind.Absolute, out url))
 				{
 					prompt = "Add a new app from:\n" + url.Scheme + "://" + url.Host;
-					action = () => { Config.current.AddAppTemplate(url, "", ""); };
+					action = () => { AddAppTemplate(url, "", ""); };
 				}
 			}
 			if (type == "installdefaultapps")
@@ -207,7 +207,7 @@ namespace Velrorel.Alt1
 			// Invalidate still runs.
 			if (Config.current.velrorelConfig != null)
 			{
-				foreach (var i in Config.current.velrorelConfig.defaultapps) Config.current.AddVelrorelAppTemplate(i);
+				foreach (var i in Config.current.velrorelConfig.defaultapps) AddVelrorelAppTemplate(i);
 			}
 
 			Config.current.Invalidate();

@@ -1,7 +1,6 @@
 /*
- * How an app window is drawn: Normal has a thin drag border on top, WithTitle a title bar;
- * Invalid leaves the layout as it is. OnlyApp and TransparentWithButtons are the settings' choice
- * for windows without a title bar.
+ * How the top of an app window is drawn: Normal with a thin drag border, WithTitle with a title
+ * bar, OnlyApp and TransparentWithButtons without one. Invalid leaves the layout as it is.
  */
 namespace Velrorel.Alt1
 {

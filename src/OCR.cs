@@ -8,8 +8,9 @@
  * A character is read at a spot by laying each glyph over the pixels: the share of the text colour in
  * each pixel (ScreenReader.Unblend) has to be near the glyph's coverage, well covered pixels have to
  * be of that colour and, in a shadow font, fully shadowed pixels black. Of the glyphs that fit, the
- * one with the most ink is read. A buffer from ScreenReader.UnblendCheckBuffer (3 bytes a pixel)
- * holds that fit and share already, in its bytes 0 and 1, and is read without a colour.
+ * one with the most ink, less how far the pixels are off, is read. A buffer from
+ * ScreenReader.UnblendCheckBuffer (3 bytes a pixel) holds that fit and share already, in its bytes 0
+ * and 1, and is read without a colour.
  */
 using Newtonsoft.Json;
 using System;
@@ -132,7 +133,7 @@ namespace Velrorel.Alt1
             }
         }
 
-        /// <summary>How much ink of the glyph fits with its left at x, or -1 where it does not fit.</summary>
+        /// <summary>How much ink of the glyph fits with its left at x, less how far the pixels are off; -1 where it does not fit.</summary>
         static int Match(Pixels px, AAFontImport font, AAChar c, int x, int baseline)
         {
             int score = 0, top = baseline - font.basey;
@@ -147,6 +148,7 @@ namespace Velrorel.Alt1
                     if (a >= 128 && (p >> 8) < 128) return -1;
                     if (font.shadow && a == 0 && i > 0 && y > 0 && c.alpha[i - 1 + (y - 1) * c.width] >= 238 && share > 40) return -1;
                     if (a >= 64) score += a;
+                    score -= Math.Max(0, Math.Abs(share - a) - 32);
                 }
             }
             return score;
@@ -229,31 +231,35 @@ namespace Velrorel.Alt1
             return best;
         }
 
-        /// <summary>Of colors, the one most pixels of rect have (the first one if none); score is the share of rect's pixels that have it.</summary>
+        /// <summary>
+        /// Of colors, the one that most pixels of rect hold (the first one if none). A pixel holds the
+        /// colour that fits its hue best (ScreenReader.Unblend), if it fits well and the pixel is at
+        /// least half as bright. score is the share of rect's pixels that hold the colour.
+        /// </summary>
         public static Color GetChatColor(ImageBuffer buf, Rectangle rect, out double score, Color[] colors)
         {
             rect.Intersect(new Rectangle(0, 0, buf.width, buf.height));
-            Color best = colors[0];
-            int bestcount = 0;
-            foreach (var col in colors)
+            var votes = new int[colors.Length];
+            for (int y = rect.Top; y < rect.Bottom; y++)
             {
-                int count = 0;
-                for (int y = rect.Top; y < rect.Bottom; y++)
+                for (int x = rect.Left; x < rect.Right; x++)
                 {
-                    for (int x = rect.Left; x < rect.Right; x++)
+                    int o = buf.PixelOffset(x, y), pick = -1, fit = 127;
+                    for (int i = 0; i < colors.Length; i++)
                     {
-                        int o = buf.PixelOffset(x, y);
-                        if (ScreenReader.Coldif(buf.data[o + 2], buf.data[o + 1], buf.data[o], col.R, col.G, col.B) <= ScreenReader.defaultMaxdif) count++;
+                        var u = ScreenReader.Unblend(buf.data[o + 2], buf.data[o + 1], buf.data[o], colors[i]);
+                        if (u[1] >= 128 && u[0] > fit)
+                        {
+                            pick = i;
+                            fit = u[0];
+                        }
                     }
-                }
-                if (count > bestcount)
-                {
-                    best = col;
-                    bestcount = count;
+                    if (pick >= 0) votes[pick]++;
                 }
             }
-            score = bestcount == 0 ? 0 : bestcount / (double)(rect.Width * rect.Height);
-            return best;
+            int best = Array.IndexOf(votes, votes.Max());
+            score = votes[best] == 0 ? 0 : votes[best] / (double)(rect.Width * rect.Height);
+            return colors[best];
         }
 
         /// <summary>The text colour around a spot (the mouse).</summary>
@@ -263,39 +269,52 @@ namespace Velrorel.Alt1
             return GetChatColor(buf, new Rectangle(x - 20, y - 6, 40, 12), out score, fontcolors);
         }
 
-        /// <summary>Reads the text of one colour that passes through a spot (the mouse), or null.</summary>
+        /// <summary>Reads the text of one colour that passes through a spot (the mouse): of the baselines near it, the one that reads longest. Null when none reads.</summary>
         public static OcrLine ReadChat(ImageBuffer buf, Color col, AAFontImport font, int x, int y)
         {
             var px = new Pixels(buf, col, true, y - 3 - font.basey, font.height + font.basey + 3);
+            OcrLine best = null;
             for (int b = y - 3; b <= y + font.basey; b++)
             {
                 for (int dx = -font.width; dx <= font.width; dx++)
                 {
-                    if (ReadChar(px, font, x + dx, b) != null) return ReadChatLine(buf, col, font, x + dx, b, true);
+                    if (ReadChar(px, font, x + dx, b) == null) continue;
+                    var line = ReadChatLine(buf, col, font, x + dx, b, true);
+                    if (best == null || line.str.Length > best.str.Length) best = line;
+                    break;
                 }
             }
-            return null;
+            return best;
         }
 
         /// <summary>
-        /// Reads the right-click menu entry under a spot (the mouse): the menu's "Choose Option" header
-        /// has to be above it, the entry starts at the header's left and may change colour between
-        /// words. Null where there is no menu or no entry.
+        /// Reads the right-click menu entry under a spot (the mouse). The menu's left border (light, 3
+        /// pixels left of its "Choose Option" header) is found from the header above the spot, or else
+        /// as a light line through the spot's row; the entry starts just right of it and may change
+        /// colour between words. Null where there is no menu or no entry.
         /// </summary>
         public static OcrLine RightclickReadCursor(ImageBuffer buf, int x, int y)
         {
             if (chooseopt == null) chooseopt = ScreenReader.BitmapToByteArray(Properties.Resources.chooseopt);
             var header = ScreenReader.FindSubImg(buf, chooseopt, Rectangle.FromLTRB(0, 0, x + chooseopt.width, y));
-            if (header.Count == 0) return null;
-            for (int b = Math.Max(y - 3, header[0].Y + chooseopt.height + chatfont.basey); b <= y + chatfont.basey; b++)
+            int border = header.Count != 0 ? header[0].X - 3 : -1;
+            for (int c = x; border < 0 && c >= 0; c--)
             {
-                for (int left = header[0].X - 3; left <= header[0].X + 8; left++)
+                if (Enumerable.Range(Math.Max(0, y - 10), Math.Min(buf.height, y + 11) - Math.Max(0, y - 10)).All(r => buf.GetPixel(c, r).R >= 110)) border = c;
+            }
+            if (border < 0) return null;
+            OcrLine best = null;
+            for (int b = y - 3; b <= y + chatfont.basey; b++)
+            {
+                for (int left = border; left <= border + 11; left++)
                 {
                     var line = ReadColors(buf, chatfont, left, b);
-                    if (line != null) return line;
+                    if (line == null) continue;
+                    if (best == null || line.str.Length > best.str.Length) best = line;
+                    break;
                 }
             }
-            return null;
+            return best;
         }
 
         /// <summary>Reads text starting at x in any of fontcolors, a space where a gap lies between colours.</summary>

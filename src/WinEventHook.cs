@@ -2,7 +2,8 @@
  * Follows top-level windows system-wide through window event hooks, delivered on the thread that
  * called Start (the main thread). A game client window that is created, shown, or moved or resized
  * into a match is linked as an RsInstance; a linked window that is hidden or destroyed is removed.
- * Moves go to WindowTracker, and a new foreground window refreshes every client's focus state.
+ * A new foreground window refreshes every client's focus state, and WindowTracker hears of each
+ * handled event (as moving during a move, as ended when a move or resize ends).
  */
 using System;
 
@@ -15,7 +16,7 @@ namespace Velrorel.Alt1
 
         public static void Start()
         {
-            WinApiPlug.SetWinEventHook(WinApiPlug.EVENT_SYSTEM_FOREGROUND, WinApiPlug.EVENT_SYSTEM_FOREGROUND, IntPtr.Zero, callback, 0, 0, WinApiPlug.WINEVENT_OUTOFCONTEXT);
+            WinApiPlug.SetWinEventHook(WinApiPlug.EVENT_SYSTEM_FOREGROUND, WinApiPlug.EVENT_SYSTEM_MOVESIZEEND, IntPtr.Zero, callback, 0, 0, WinApiPlug.WINEVENT_OUTOFCONTEXT);
             WinApiPlug.SetWinEventHook(WinApiPlug.EVENT_OBJECT_CREATE, WinApiPlug.EVENT_OBJECT_LOCATIONCHANGE, IntPtr.Zero, callback, 0, 0, WinApiPlug.WINEVENT_OUTOFCONTEXT);
         }
 
@@ -38,18 +39,21 @@ namespace Velrorel.Alt1
                         RsInstance.RemoveRsInstance(hwnd);
                     }
                     break;
-                case WinApiPlug.EVENT_OBJECT_LOCATIONCHANGE:
-                    WindowTracker.WindowMoved(hwnd, false, true);
-                    goto case WinApiPlug.EVENT_OBJECT_SHOW;
                 case WinApiPlug.EVENT_OBJECT_CREATE:
                 case WinApiPlug.EVENT_OBJECT_SHOW:
+                case WinApiPlug.EVENT_OBJECT_LOCATIONCHANGE:
                     if (!RsInstance.IsLinkedHwnd(hwnd) && RsInstance.IsRsHwnd(hwnd))
                     {
                         Output.Log(WinApiPlug.eventNames[ev] + ": client window found");
                         RsInstance.AddRsInstance(hwnd);
                     }
                     break;
+                case WinApiPlug.EVENT_SYSTEM_MOVESIZEEND:
+                    break;
+                default:
+                    return;
             }
+            WindowTracker.WindowMoved(hwnd, ev == WinApiPlug.EVENT_OBJECT_LOCATIONCHANGE, ev == WinApiPlug.EVENT_SYSTEM_MOVESIZEEND);
         }
     }
 }

@@ -17,8 +17,6 @@ namespace Velrorel.Alt1.WindowCapture
             this.hwnd = hwnd;
         }
 
-        public abstract CaptureMethod method { get; }
-
         public abstract ImageBuffer CaptureArea(Rectangle rect);
 
         public List<ImageBuffer> CaptureMulti(List<Rectangle> rects)

@@ -13,11 +13,6 @@ namespace Velrorel.Alt1.WindowCapture
         {
         }
 
-        public override CaptureMethod method
-        {
-            get { return CaptureMethod.Desktop; }
-        }
-
         public override ImageBuffer CaptureArea(Rectangle rect)
         {
             rect.Offset(WinApiPlug.ClientPos(hwnd));

@@ -84,6 +84,12 @@ public partial class Alt1Toolbar : TrackedWindow
         FixFpsTimer();
 
 
+        // The feature buttons are empty in the markup; they get the quick menu's icons.
+        SetButtonIcon(infoButton, Properties.Resources.helpicon);
+        SetButtonIcon(settingsButton, Properties.Resources.settingsCog);
+        SetButtonIcon(uploadsButton, Properties.Resources.recentUploadsIconAlt);
+        SetButtonIcon(captureButton, Properties.Resources.captureIcon);
+
         alt1Button.Click += Alt1Button_Click;
         infoButton.Click += (e) => { new IntroWindow2().Show(); };
         captureButton.Click += CaptureButton_Click;
@@ -109,6 +115,8 @@ public partial class Alt1Toolbar : TrackedWindow
             var scale = GetScaling();
             layoutScale = new System.Windows.Size(scale.M11, scale.M22);
             borderElement.LayoutTransform = new ScaleTransform(scale.M11, scale.M22);
+            // The first placement ran before layoutScale was known and set MaxWidth to 0.
+            FixTargetPos();
         };
 
         linkedRs.hooks.HookIfNeeded(linkedRs);
@@ -354,6 +362,13 @@ public partial class Alt1Toolbar : TrackedWindow
 
         // The separator is hidden when no icons were added.
         appsSeperator.Visibility = appsPanel.Children.Count == 0 ? Visibility.Collapsed : Visibility.Visible;
+    }
+
+    private static void SetButtonIcon(FancyIconButtonBorder button, System.Drawing.Image img)
+    {
+        var wrap = new VerticalToolbarWrapper();
+        wrap.Children.Add(new Image() { Source = Lib.BitmapToImageSource(img), Margin = new Thickness(2, 0, 2, 0) });
+        button.Child = wrap;
     }
 
     private void FixIcon()

@@ -111,7 +111,7 @@ namespace Velrorel.Alt1.Wpf
 			return base.ArrangeOverride(finalSize);
 		}
 
-		public static readonly DependencyProperty imgProperty = DependencyProperty.Register(nameof(imgy), typeof(ImageSource), typeof(Wpf.Alt1ToolbarButton));
+		public static readonly DependencyProperty imgProperty = DependencyProperty.Register(nameof(imgy), typeof(ImageSource), typeof(Wpf.ToolbarIconButton));
 
 	}
 

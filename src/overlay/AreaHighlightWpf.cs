@@ -272,7 +272,9 @@ namespace Velrorel.Alt1.overlay
                 // Ascending zIndex puts higher values on top; frozenCreated commands stay hidden.
                 foreach (var c in controller.commands.OrderBy(q => q.zIndex))
                 {
+#if WPF
                     if (c.frozenState != CommandState.frozenCreated) c.DrawWpf(dc, bounds);
+#endif
                 }
 
                 // Only a paint with commands resets the idle-close countdown.

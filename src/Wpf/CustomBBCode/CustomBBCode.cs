@@ -48,7 +48,7 @@ namespace Velrorel.Alt1.Wpf.CustomBBCode
 					{
 						var txt = new CBBTextNode();
 						txt.SetContent(txtbuild);
-						((stack.Peek() as ICBBContainer).AddChild(txt.GetEl()));
+						(stack.Peek() as ICBBContainer).AddChild(txt.GetEl());
 						txtbuild = "";
 					}
 				}
