@@ -224,13 +224,17 @@ namespace Velrorel.Alt1
         public void OpenNisWindow(NisWindow window)
         {
             nisWindows.Add(window);
+#if WPF
             Alt1Toolbar.UpdateApplist();
+#endif
         }
 
         public void CloseNisWindow(NisWindow window)
         {
             nisWindows.Remove(window);
+#if WPF
             Alt1Toolbar.UpdateApplist();
+#endif
         }
 
         public void DrawPermissions()

@@ -127,7 +127,7 @@ namespace Velrorel.Alt1
             foreach (var window in Program.context.allAppWindows.ToList()) window.Close();
             ForceReset();
             Program.context.DrawBookmarks();
-            Program.context.SetHotKeys();
+            Alt1ApplicationContext.SetHotKeys();
         }
 
         public static bool Save()

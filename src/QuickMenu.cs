@@ -489,7 +489,9 @@ namespace Velrorel.Alt1
                 menu.Items.Add(pinned ? "Unpin from toolbar" : "Pin to toolbar", Resources.pushpin, (s, e) =>
                 {
                     bookmark.toolbarPinned = !pinned;
+#if WPF
                     Alt1Toolbar.UpdateApplist();
+#endif
                 });
                 menu.Show(Cursor.Position);
             }

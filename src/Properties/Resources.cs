@@ -83,6 +83,7 @@ namespace Velrorel.Alt1.Properties
         internal static Bitmap reloadbutton2 => Image("reloadbutton2");
         internal static Bitmap reloadbutton3 => Image("reloadbutton3");
         internal static Bitmap required => Image("required");
+        internal static Bitmap restoreicon => Image("restoreicon");
         internal static Bitmap settingsCog => Image("settingsCog");
     }
 }

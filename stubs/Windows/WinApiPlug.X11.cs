@@ -622,7 +622,6 @@ namespace Velrorel.Alt1
                 var r = t.props.rcSource.ToRectangle();
                 if (!t.props.fVisible || r.Width <= 0 || r.Height <= 0 || !IsWindow(t.src)) return;
                 r.Offset(t.props.fSourceClientAreaOnly ? ClientPos(t.src) : GetWindowRect(t.src).Location);
-                Console.Error.WriteLine("tick " + r);
                 var bmp = new Bitmap(r.Width, r.Height);
                 using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
                 t.image?.Dispose();
