@@ -273,7 +273,9 @@ namespace Velrorel.Alt1
             hotkey4 = HotKeyManager.RegisterHotKey((Keys)Config.current.hotkey4);
             hotkey5 = HotKeyManager.RegisterHotKey((Keys)Config.current.hotkey5);
 
-            if (hotkey1 == null || hotkey2 == null || hotkey3 == null || hotkey4 == null || hotkey5 == null)
+            // A key set to None is not bound and is no failure.
+            if (hotkey1 == null && Config.current.hotkey1 != 0 || hotkey2 == null && Config.current.hotkey2 != 0 || hotkey3 == null && Config.current.hotkey3 != 0
+                || hotkey4 == null && Config.current.hotkey4 != 0 || hotkey5 == null && Config.current.hotkey5 != 0)
             {
                 return false;
             }
