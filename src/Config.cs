@@ -300,9 +300,14 @@ namespace Velrorel.Alt1
             {
                 if (window.appConfig == null) continue;
                 window.SetConfig();
-                preset.apps.Add(new PresetApp { bookmarkUrl = window.appConfig.bookmarkUrl, dockRegion = window.appConfig.dockRegion });
+                preset.apps.Add(new PresetApp { bookmarkUrl = window.appConfig.bookmarkUrl, dockRegion = Copy(window.appConfig.dockRegion) });
             }
             Invalidate();
+        }
+
+        static DockedRegion Copy(DockedRegion region)
+        {
+            return JsonConvert.DeserializeObject<DockedRegion>(JsonConvert.SerializeObject(region));
         }
 
         /// <summary>
@@ -316,7 +321,7 @@ namespace Velrorel.Alt1
             {
                 var app = bookmarks.Find(q => q.bookmarkUrl == item.bookmarkUrl);
                 if (app == null) continue;
-                app.dockRegion = item.dockRegion;
+                app.dockRegion = Copy(item.dockRegion);
                 Lib.Forget(NisBrowser.OpenApp(app, RsInstance.Default));
             }
         }

@@ -94,7 +94,9 @@ namespace Velrorel.Alt1
         }
 
 
+#if WPF
         public Wpf.Alt1Toolbar toolbar = null;
+#endif
 
 
         //--------------------------------------
@@ -187,7 +189,9 @@ namespace Velrorel.Alt1
 
             SetPinned();
             SetScale(false);
+#if WPF
             Wpf.Alt1Toolbar.FixState();
+#endif
             IconManager.SetIcon();
 
             if (Config.current.reopenAppsOnRsOpen)
@@ -221,7 +225,11 @@ namespace Velrorel.Alt1
             closed = true;
 
             bool loopdone = false;
+#if WPF
             bool toolbarclosed = toolbar==null;
+#else
+            bool toolbarclosed = true;
+#endif
 
             // Called after the loop and after each toolbar or window close. It ends the message
             // loop and shuts down the dispatcher only when the loop is done, the toolbar is gone
@@ -242,7 +250,9 @@ namespace Velrorel.Alt1
             EventHandler closelistener = (s, e) => TryCloseThread();
 
             // Hooked before FixToolbar closes the toolbar so that the Closed event is not missed.
+#if WPF
             if (toolbar!=null) toolbar.Closed += (s, e) => { toolbarclosed = true; TryCloseThread(); };
+#endif
 
             FixToolbar();
 
@@ -303,6 +313,7 @@ namespace Velrorel.Alt1
         /// </summary>
         public void FixToolbar()
         {
+#if WPF
             if (Config.current.showToolbar && !closed)
             {
                 if (toolbar == null)
@@ -320,6 +331,7 @@ namespace Velrorel.Alt1
                 }
 
             }
+#endif
         }
 
 

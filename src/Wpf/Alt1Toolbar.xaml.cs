@@ -456,7 +456,9 @@ public partial class Alt1Toolbar : TrackedWindow
         foreach (var q in RsInstance.instances.Values)
         {
             // Posted without waiting; instances without a toolbar are skipped.
+#if WPF
             if (q.toolbar != null) q.dispatcher.BeginInvoke(new Action(q.toolbar.DrawApps));
+#endif
         }
     }
 
@@ -464,7 +466,9 @@ public partial class Alt1Toolbar : TrackedWindow
     {
         foreach (var q in RsInstance.instances.Values)
         {
+#if WPF
             if (q.toolbar != null) q.dispatcher.BeginInvoke(new Action(q.toolbar.FixIcon));
+#endif
         }
     }
 
@@ -477,7 +481,9 @@ public partial class Alt1Toolbar : TrackedWindow
         foreach (var q in RsInstance.instances.Values)
         {
             // Invoke blocks until each toolbar has redrawn, unlike the BeginInvoke helpers above.
+#if WPF
             if (q.toolbar != null) q.dispatcher.Invoke(new Action(q.toolbar.DrawStatusText));
+#endif
         }
     }
 
@@ -485,7 +491,9 @@ public partial class Alt1Toolbar : TrackedWindow
     {
         foreach (var q in RsInstance.instances.Values)
         {
+#if WPF
             if (q.toolbar != null) q.dispatcher.Invoke(new Action(q.toolbar.setStyle));
+#endif
         }
     }
 
@@ -493,7 +501,9 @@ public partial class Alt1Toolbar : TrackedWindow
     {
         foreach (var q in RsInstance.instances.Values)
         {
+#if WPF
             if (q.toolbar != null) q.dispatcher.Invoke(new Action(q.toolbar.FixFpsTimer));
+#endif
         }
     }
 
