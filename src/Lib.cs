@@ -24,7 +24,8 @@ namespace Velrorel.Alt1
     {
         public static void Forget(this System.Threading.Tasks.Task task)
         {
-
+            // Nothing awaits the task, so a failure is only logged.
+            task?.ContinueWith(t => Output.Log(t.Exception.InnerException), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
         }
         public static float compareSizeF(SizeF a, SizeF b) { return Math.Abs(a.Width - b.Width) + Math.Abs(a.Height - b.Height); }
 

@@ -5,10 +5,11 @@
  * font have as many rows; "basey" is the row the letters and digits stand on, and every glyph ends in
  * one empty column, where the next character begins. A "shadow" font is drawn over a black copy of
  * itself one pixel down and right; "spacewidth" is the width of a space.
- * A character is read at a spot by laying each glyph over the pixels: the share of the text colour in
- * each pixel (ScreenReader.Unblend) has to be near the glyph's coverage, well covered pixels have to
- * be of that colour and, in a shadow font, fully shadowed pixels black. Of the glyphs that fit, the
- * one with the most ink, less how far the pixels are off, is read. A buffer from
+ * A character is read at a spot by laying each glyph over the pixels: the share of the text colour
+ * in each pixel (ScreenReader.Unblend) has to be near the glyph's coverage, or above it by what a
+ * dark background (up to 100 of 255) adds where the glyph leaves the pixel open; well covered pixels
+ * have to be of that colour and, in a shadow font, fully shadowed pixels black. Of the glyphs that
+ * fit, the one with the most ink, less how far the pixels are off, is read. A buffer from
  * ScreenReader.UnblendCheckBuffer (3 bytes a pixel) holds that fit and share already, in its bytes 0
  * and 1, and is read without a colour.
  */
@@ -144,7 +145,7 @@ namespace Velrorel.Alt1
                     int p = px.At(x + i, top + y);
                     if (p < 0) return -1;
                     int a = c.alpha[i + y * c.width], share = p & 255;
-                    if (Math.Abs(share - a) > 110) return -1;
+                    if (share < a - 24 || share > a + (255 - a) * 100 / 255 + 24) return -1;
                     if (a >= 128 && (p >> 8) < 128) return -1;
                     if (font.shadow && a == 0 && i > 0 && y > 0 && c.alpha[i - 1 + (y - 1) * c.width] >= 238 && share > 40) return -1;
                     if (a >= 64) score += a;

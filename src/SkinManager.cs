@@ -51,10 +51,7 @@ namespace Velrorel.Alt1
                     skin.config.url = new Uri(folder + Path.DirectorySeparatorChar).AbsoluteUri;
                     foreach (var name in Skin.imageNames)
                     {
-                        using (var file = File.OpenRead(Path.Combine(folder, name + ".png")))
-                        {
-                            skin.imgs[name] = new Bitmap(new Bitmap(file));
-                        }
+                        skin.imgs[name] = new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(folder, name + ".png"))));
                     }
                 }
                 catch (Exception e)

@@ -18,11 +18,10 @@ namespace Velrorel.Alt1.Properties
 
         private static Bitmap Image(string name)
         {
-            using (var stream = Open(name + ".png"))
-            {
-                // Copied so that the bitmap does not depend on the stream staying open.
-                return new Bitmap(new Bitmap(stream));
-            }
+            // The bitmap keeps reading its stream, so it gets a copy in memory of its own.
+            var memory = new MemoryStream();
+            using (var stream = Open(name + ".png")) stream.CopyTo(memory);
+            return new Bitmap(memory);
         }
 
         private static string Text(string file)

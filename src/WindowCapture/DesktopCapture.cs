@@ -13,12 +13,18 @@ namespace Velrorel.Alt1.WindowCapture
         {
         }
 
+        /// <summary>What lies off the screen stays black.</summary>
         public override ImageBuffer CaptureArea(Rectangle rect)
         {
-            rect.Offset(WinApiPlug.ClientPos(hwnd));
-            using (var bmp = ScreenReader.GetDisplayRegion(rect))
+            var screen = rect;
+            screen.Offset(WinApiPlug.ClientPos(hwnd));
+            var visible = Rectangle.Intersect(screen, ScreenReader.GetDisplayBounds());
+            using (var bmp = ScreenReader.GetDisplayRegion(visible))
             {
-                return bmp == null ? null : ScreenReader.BitmapToByteArray(bmp);
+                if (bmp == null) return null;
+                var buf = new ImageBuffer(rect.Width, rect.Height, 4);
+                buf.DrawBuffer(ScreenReader.BitmapToByteArray(bmp), visible.X - screen.X, visible.Y - screen.Y);
+                return buf;
             }
         }
     }
