@@ -1,9 +1,12 @@
 #!/usr/bin/env bash
-# Builds the program, the stand-ins and the tests, starts Xvfb and the server stand-in, and runs
-# the tests with the xunit console runner under Mono. Ends with the line "N passed, N failed".
+# Builds both builds of the program (the WPF one only compiles), the stand-ins and the tests,
+# starts Xvfb and the server stand-in, and runs the tests with the xunit console runner under
+# Mono. Ends with the line "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
+# The WPF build only has to compile.
+dotnet build Alt1.csproj -nologo -v q -p:Wpf=true -p:IntermediateOutputPath=obj/wpf/ -p:OutDir=bin/wpf/
 dotnet build tests/Alt1.Tests/Alt1.Tests.csproj -nologo -v q
 dotnet build stubs/Server/Server.csproj -nologo -v q -o bin/server
 dotnet build stubs/GameClient/GameClient.csproj -nologo -v q -o bin/gameclient

@@ -42,7 +42,10 @@ namespace GameClient
                     for (int x = 0; x < bmp.Width; x++)
                     {
                         if (bmp.GetPixel(x, y).R == 0) continue;
-                        l = Math.Min(l, x); r = Math.Max(r, x); t = Math.Min(t, y); b = Math.Max(b, y);
+                        l = Math.Min(l, x);
+                        r = Math.Max(r, x);
+                        t = Math.Min(t, y);
+                        b = Math.Max(b, y);
                     }
                 }
                 bmps[c] = bmp;

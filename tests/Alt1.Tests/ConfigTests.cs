@@ -1,57 +1,54 @@
-using System;
 using System.IO;
-using System.Linq;
 using Velrorel.Alt1;
 using Xunit;
+using static Alt1.Tests.TestProgram;
 
 namespace Alt1.Tests
 {
-    [Collection("program")]
     public class ConfigTests
     {
         public ConfigTests()
         {
-            Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Program.filePath);
-            Program.context = new Alt1ApplicationContext();
+            Start();
+            NewConfig();
         }
 
         [Fact]
         public void LoadWritesNewConfigAndReadsItBack()
         {
-            Assert.True(Config.Load());
+            File.Delete(Program.filePath + "config.json");
+            Assert.True(OnMain(() => Config.Load()));
             Assert.True(File.Exists(Program.filePath + "config.json"));
-            Config.current.hotkey5 = 0x40035;
-            Config.current.CreateFolder("tools/ocr");
-            Config.current.Invalidate();
-
-            Config.current = null;
-            Assert.True(Config.Load());
+            OnMain(() =>
+            {
+                Config.current.hotkey5 = 0x40035;
+                Config.current.CreateFolder("tools/ocr");
+                Config.current = null;
+            });
+            Assert.True(OnMain(() => Config.Load()));
             Assert.Equal(0x40035, Config.current.hotkey5);
             Assert.Equal(Constants.defaultHotkey1, Config.current.hotkey1);
-            Assert.Equal("/tools/ocr/", Config.current.rootfolder.children[0].children[0].GetPath());
+            Assert.NotNull(OnMain(() => Config.current.rootfolder.children.Find(q => q.name == "tools").children.Find(q => q.GetPath() == "/tools/ocr/")));
         }
 
         [Fact]
         public void BrokenConfigIsReplacedByReset()
         {
             File.WriteAllText(Program.filePath + "config.json", "{ not json");
-            Assert.False(Config.Load());
-            Assert.True(Config.ForceReset());
-            Config.current = null;
-            Assert.True(Config.Load());
+            Assert.False(OnMain(() => Config.Load()));
+            Assert.True(OnMain(() => Config.ForceReset()));
+            Assert.True(OnMain(() => { Config.current = null; return Config.Load(); }));
             Assert.Equal(Constants.defaultSkinId, Config.current.skinId);
         }
 
         [Fact]
         public void UpdateConfigMovesMainHandlersOfOldConfigs()
         {
-            Config.ForceReset();
-            var app = new AppConfig { bookmarkUrl = "http://127.0.0.1:8085/apps/a/appconfig.json" };
+            var app = new AppConfig { bookmarkUrl = server + "/apps/a/appconfig.json" };
             app.requestHandlers.Add(new AppRequestHandler { handlerName = "player", isMainHandler = true });
-            Config.current.bookmarks.Add(app);
+            OnMain(() => Config.current.bookmarks.Add(app));
 
-            SquirrelUpdateWindow.UpdateConfig(1006000).Wait();
+            OnMain(() => SquirrelUpdateWindow.UpdateConfig(1006000)).Wait();
 
             var handler = Config.current.GetHandler("player");
             Assert.True(handler.isapp);
@@ -61,30 +58,29 @@ namespace Alt1.Tests
         [Fact]
         public void FolderRemovalKeepsItsApps()
         {
-            Config.ForceReset();
-            var folder = Config.current.CreateFolder("games");
-            var app = new AppConfig { appName = "x", folder = folder };
-            Config.current.AddBookmark(app);
-
-            Config.current.RemoveFolder(folder);
-
-            Assert.Empty(Config.current.rootfolder.children);
-            Assert.Contains(app, Config.current.rootfolder.GetBookmarks());
+            var app = new AppConfig { appName = "x" };
+            OnMain(() =>
+            {
+                app.folder = Config.current.CreateFolder("games");
+                Config.current.AddBookmark(app);
+                Config.current.RemoveFolder(app.folder);
+            });
+            Assert.DoesNotContain(Config.current.rootfolder.children, q => q.name == "games");
+            Assert.Contains(app, OnMain(() => Config.current.rootfolder.GetBookmarks()));
         }
 
         [Fact]
-        public void PresetRenameAndDelete()
+        public void PresetNamesStayUnique()
         {
-            Config.ForceReset();
-            var name = Config.current.NewPreset();
+            var name = OnMain(() => Config.current.NewPreset());
             Assert.Equal("Preset 1", name);
-            Assert.Equal("Preset 2", Config.current.NewPreset());
+            Assert.Equal("Preset 2", OnMain(() => Config.current.NewPreset()));
 
-            Config.current.ChangePresetName(name, "Preset 2");
+            OnMain(() => Config.current.ChangePresetName(name, "Preset 2"));
             Assert.Equal(name, Config.current.presets[name].presetName);
-            Config.current.ChangePresetName(name, "pvm");
+            OnMain(() => Config.current.ChangePresetName(name, "pvm"));
             Assert.Equal("pvm", Config.current.presets["pvm"].presetName);
-            Config.current.DeletePreset("pvm");
+            OnMain(() => Config.current.DeletePreset("pvm"));
             Assert.Single(Config.current.presets);
         }
     }

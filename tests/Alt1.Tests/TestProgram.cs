@@ -1,0 +1,94 @@
+using CefSharp;
+using CefSharp.WinForms;
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Threading;
+using Velrorel.Alt1;
+using Velrorel.Alt1.webview;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Alt1.Tests
+{
+    /// <summary>
+    /// Starts the program once for all tests as Program.Main does, on an STA thread with its
+    /// message loop, with its data in a new temporary folder. The server stand-in runs beside it.
+    /// </summary>
+    public static class TestProgram
+    {
+        static readonly object startLock = new object();
+        static bool started;
+
+        public static void Start()
+        {
+            lock (startLock)
+            {
+                if (started) return;
+                started = true;
+                Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(Program.filePath);
+                Program.exePath = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    Program.mainThread = Thread.CurrentThread;
+                    Program.dispatcher = Dispatcher.CurrentDispatcher;
+                    var settings = new CefSettings { CachePath = Program.filePath + Constants.cacheFolder };
+                    settings.RegisterScheme(new CefCustomScheme { SchemeName = "http", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
+                    Cef.Initialize(settings);
+                    Program.context = new Alt1ApplicationContext();
+                    Alt1ApplicationContext.Started += () => ready.Set();
+                    Application.Run(Program.context);
+                }) { IsBackground = true, Name = "main" };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                Assert.True(ready.WaitOne(60000), "program did not start");
+            }
+        }
+
+        /// <summary>
+        /// Runs f on the program's main thread and returns its result.
+        /// </summary>
+        public static T OnMain<T>(Func<T> f)
+        {
+            return Program.dispatcher.Invoke(f);
+        }
+
+        public static void OnMain(Action a)
+        {
+            OnMain(() => { a(); return 0; });
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, checking it on the main thread.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int ms = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (OnMain(condition)) return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Gives the program a new empty config in a new data folder.
+        /// </summary>
+        public static void NewConfig()
+        {
+            Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Program.filePath);
+            OnMain(() => Config.ForceReset());
+            // The default apps come from the server stand-in; the config settles once both are in.
+            Assert.True(WaitFor(() => Config.current.bookmarks.Count == 2));
+            Thread.Sleep(300);
+        }
+
+        public const string server = "http://127.0.0.1:8085";
+    }
+}
