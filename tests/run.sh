@@ -23,7 +23,7 @@ export MONO_IOMAP=all
 out=tests/Alt1.Tests/bin/Debug/net48
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
-mono "$runner" "$out/Alt1.Tests.dll" -noshadow -xml /tmp/alt1-tests.xml
+mono "$runner" "$out/Alt1.Tests.dll" -noshadow -xml /tmp/alt1-tests.xml "$@"
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET, sys
