@@ -235,7 +235,7 @@ namespace Velrorel.Alt1
         {
             using (Bitmap vr = new Bitmap(region.Width, region.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
                 {
-                    vr.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+                    if (bitmap.HorizontalResolution > 0) vr.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
                     using (Graphics gr = Graphics.FromImage(vr))
                         gr.DrawImage(bitmap, -region.X, -region.Y);
 
