@@ -170,7 +170,7 @@ namespace Velrorel.Alt1
         {
             foreach (var app in Config.current.bookmarks)
             {
-                foreach (var activator in app.activatorObjects)
+                foreach (var activator in app.activatorObjects.Where(q => q.active))
                 {
                     AppOpeningInfo opening = null;
                     bool match = false;

@@ -274,7 +274,7 @@ namespace Velrorel.Alt1
                 }
             }
 
-            var wnd = sourcecontrol.FindForm();
+            var pos = sourcecontrol.PointToScreen(Point.Empty);
             var submenu = new mainWindows.QuickMenuSub();
             submenu.appPanel.folder = newfolder;
 
@@ -282,7 +282,7 @@ namespace Velrorel.Alt1
             DrawAppList(submenu.appPanel);
             submenu.appPanel.Top = 0;
             
-            var rect = new Rectangle(sourcecontrol.Left + wnd.Left - submenu.Width, sourcecontrol.Top + wnd.Top - sizeY(10), submenu.Width, submenu.appPanel.Height);
+            var rect = new Rectangle(pos.X - submenu.Width, pos.Y - sizeY(10), submenu.Width, submenu.appPanel.Height);
             rect.Inflate(5, 5);
             rect = Lib.MoveInScreen(rect);
             rect.Inflate(-5, -5);

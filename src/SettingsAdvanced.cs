@@ -28,6 +28,7 @@ namespace Velrorel.Alt1
             this.FormClosing += (s, e) =>
             {
                 currentWindow = null;
+                Config.current.Invalidate();
             };
 
             debugdrawCheckbox.Click += (s, e) =>
@@ -96,7 +97,9 @@ namespace Velrorel.Alt1
             {
 
                 Config.ResetConfig();
-
+                drawAll();
+                SettingsWindow.currentWindow?.BrowseFolder(Config.current.rootfolder);
+                SettingsWindow.currentWindow?.DrawAll();
             };
 
 

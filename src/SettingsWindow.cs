@@ -69,7 +69,7 @@ namespace Velrorel.Alt1
         private Alt1ApplicationContext appcontext;
         /// <summary>
         /// True while DrawApplist rebuilds the grid; clearing and adding rows raises
-        /// CurrentCellChanged, and this flag makes DrawAppData ignore those calls until the rebuild
+        /// SelectionChanged, and this flag makes DrawAppData ignore those calls until the rebuild
         /// ends.
         /// </summary>
         private bool drawing;
@@ -296,13 +296,13 @@ namespace Velrorel.Alt1
             this.ChangePresetNameButton.Click += delegate
             {
                 // An empty name is ignored. The new text becomes selectedPreset before
-                // ChangePresetName runs with the old and new keys, and the list is not redrawn
-                // here.
+                // ChangePresetName runs with the old and new keys, then the list is redrawn.
                 if (this.presetNameTextBox.Text == "")
                     return;
                 var oldname = selectedPreset;
                 selectedPreset = this.presetNameTextBox.Text;
                 Config.current.ChangePresetName(oldname, selectedPreset);
+                DrawPresets();
             };
 
             this.deletePresetButton.Click += delegate
@@ -379,7 +379,7 @@ namespace Velrorel.Alt1
 
             // Any selection change repaints the permission and bookmark boxes; DrawAppData skips
             // these calls while DrawApplist is rebuilding.
-            this.installedAppsTable.CurrentCellChanged += delegate
+            this.installedAppsTable.SelectionChanged += delegate
             {
                 DrawAppData();
             };
@@ -2024,7 +2024,7 @@ namespace Velrorel.Alt1
             this.openAppColumn.Name = "openAppColumn";
             this.openAppColumn.ReadOnly = true;
             this.openAppColumn.Text = "Open";
-            this.openAppColumn.UseColumnTextForButtonValue = true;
+            this.openAppColumn.UseColumnTextForButtonValue = false;
             this.openAppColumn.Width = 5;
             // 
             // settingsColumn
@@ -2034,7 +2034,7 @@ namespace Velrorel.Alt1
             this.settingsColumn.Name = "settingsColumn";
             this.settingsColumn.ReadOnly = true;
             this.settingsColumn.Text = "Settings";
-            this.settingsColumn.UseColumnTextForButtonValue = true;
+            this.settingsColumn.UseColumnTextForButtonValue = false;
             this.settingsColumn.Width = 5;
             // 
             // deleteColumn
@@ -2044,7 +2044,7 @@ namespace Velrorel.Alt1
             this.deleteColumn.Name = "deleteColumn";
             this.deleteColumn.ReadOnly = true;
             this.deleteColumn.Text = "Remove";
-            this.deleteColumn.UseColumnTextForButtonValue = true;
+            this.deleteColumn.UseColumnTextForButtonValue = false;
             this.deleteColumn.Width = 5;
             // 
             // addMissingAppsButton

@@ -141,13 +141,22 @@ namespace Velrorel.Alt1
 		/// <summary>
 		/// Queries WMI's SecurityCenter2 for installed antivirus products. If any display name
 		/// matches either whole word in the pattern, case-insensitively, the Slow track is
-		/// returned; otherwise, including when no product is listed, Normal is returned.
+		/// returned; otherwise, including when none is listed or WMI is missing, Normal is returned.
 		/// </summary>
 		public static SquirrelUpdateTrack DetermineUpdateTrack()
 		{
 			bool isavg = false;
-			ManagementObjectSearcher wmiData = new ManagementObjectSearcher(@"root\SecurityCenter2", "SELECT * FROM AntiVirusProduct");
-			var data = wmiData.Get();
+			ManagementObjectCollection data;
+			try
+			{
+				data = new ManagementObjectSearcher(@"root\SecurityCenter2", "SELECT * FROM AntiVirusProduct").Get();
+			}
+			catch (Exception e)
+			{
+				// Without WMI (as under Mono) no product can be listed, so the Normal track.
+				Output.Log("antivirus query failed: " + e.Message);
+				return SquirrelUpdateTrack.Normal;
+			}
 			foreach (var virusChecker in data)
 			{
 				if (Regex.Match((string)virusChecker["displayName"], @"\bAVG\b|\bAvast\b", RegexOptions.IgnoreCase).Success)
@@ -435,7 +444,9 @@ namespace Velrorel.Alt1
 
 		private void restartButton_Click(object sender, EventArgs e)
 		{
-			Program.ExitMain(true);
+			// The update sits in its own app-<version> folder; this exe would start the old one.
+			System.Diagnostics.Process.Start(Path.Combine(installPath, "app-" + newestExe.Version, Path.GetFileName(Application.ExecutablePath)));
+			Program.ExitMain();
 		}
 
 		private void browserLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -447,11 +458,11 @@ namespace Velrorel.Alt1
 		/// <summary>
 		/// Writes or deletes a per-user Run value holding the quoted executable path and mirrors
 		/// the choice into the config. Deleting a missing value does not throw. False only when the
-		/// Run key cannot be opened.
+		/// Run key cannot be opened or made.
 		/// </summary>
 		public static bool SetRunOnStart(bool runOnStart)
 		{
-			RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
 			if (key == null)
 			{
 				return false;
@@ -528,7 +539,7 @@ namespace Velrorel.Alt1
 
 			try
 			{
-				RegistryKey rs = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\classes", true);
+				RegistryKey rs = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\classes");
 				if (enable)
 				{
 					RegistryKey key = rs.CreateSubKey(Constants.schemeName);

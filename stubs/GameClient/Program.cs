@@ -8,7 +8,9 @@
  */
 using System;
 using System.Drawing;
+using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace GameClient
@@ -121,6 +123,28 @@ namespace GameClient
         protected override void OnPaint(PaintEventArgs e)
         {
             e.Graphics.DrawImageUnscaled(picture, 0, 0);
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11.so.6")] static extern int XChangeProperty(IntPtr display, IntPtr w, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int count);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Mono sets no _NET_WM_PID; the window and its X parents below the root get this
+        /// process's id, as a game client's window tells its process.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            IntPtr display = XOpenDisplay(IntPtr.Zero), pid = (IntPtr)Process.GetCurrentProcess().Id, root, parent, children;
+            int count;
+            for (var w = Handle; XQueryTree(display, w, out root, out parent, out children, out count) != 0 && w != root; w = parent)
+            {
+                XChangeProperty(display, w, XInternAtom(display, "_NET_WM_PID", false), (IntPtr)6, 32, 0, ref pid, 1);
+            }
+            XCloseDisplay(display);
         }
     }
 }

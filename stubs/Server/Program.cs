@@ -207,7 +207,7 @@ namespace Velrorel.Alt1.Server
                 return;
             }
             var body = string.Concat(items.Select(x => "<article id=\"" + x["id"] + "\"><h2>" + HttpUtility.HtmlEncode((string)x["title"]) + "</h2>\n<p>" + HttpUtility.HtmlEncode((string)x["text"]) + "</p>" + ((string)x["url"] is string u && u != "" ? "<p><a href=\"" + HttpUtility.HtmlAttributeEncode(u) + "\">" + HttpUtility.HtmlEncode(u) + "</a></p>" : "") + "</article>\n"));
-            Send(ctx, 200, "text/html; charset=utf-8", Page(items.Count == 1 && q["id"] != null ? (string)items[0]["title"] : "News", body == "" ? "<p>No messages.</p>" : body));
+            Send(ctx, 200, "text/html; charset=utf-8", Page(items.Count == 1 ? (string)items[0]["title"] : "News", body == "" ? "<p>No messages.</p>" : body));
         }
 
         /// <summary>

@@ -4,6 +4,7 @@
  * one, bound to a hidden control made on that thread, so work queued here runs in that thread's
  * WinForms message loop.
  */
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -23,6 +24,24 @@ namespace System.Windows.Threading
         {
             Thread = Thread.CurrentThread;
             control.CreateControl();
+            control.BeginInvoke(new Action(QuitHere));
+        }
+
+        /// <summary>
+        /// Mono's Application.ExitThread posts its quit to the thread that made the first window
+        /// unless the running ApplicationContext has a MainForm with a window. A hidden one, marked
+        /// loaded so that the thread's timers still run, makes the quit end this thread's loop.
+        /// </summary>
+        static void QuitHere()
+        {
+            const BindingFlags any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            var thread = typeof(Forms.Application).GetNestedType("MWFThread", any);
+            var context = (ApplicationContext)thread?.GetProperty("Context", any).GetValue(thread.GetProperty("Current", any).GetValue(null));
+            if (context == null || context.MainForm != null) return;
+            var form = new Form();
+            form.Handle.ToString();
+            typeof(Form).GetField("is_loaded", any).SetValue(form, true);
+            context.MainForm = form;
         }
 
         public static Dispatcher CurrentDispatcher
