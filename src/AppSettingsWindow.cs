@@ -149,6 +149,7 @@ namespace Velrorel.Alt1
             Config.current.Invalidate();
             Program.context.DrawBookmarks();
             NisBrowser.FixPinned(app);
+            foreach (var w in Program.context.appWindows(app)) w.SetAddressBar();
         }
 
         private void InitializeComponent()

@@ -627,8 +627,7 @@ namespace Velrorel.Alt1 {
 
 
         /// <summary>
-        /// For apps the choice is only stored in appConfig.showAddress and this method does not
-        /// redraw the bar; plain windows update the bar at once.
+        /// For apps the choice is also stored in appConfig.showAddress.
         /// </summary>
         void setAddress(bool show)
         {
@@ -637,10 +636,7 @@ namespace Velrorel.Alt1 {
             {
                 appConfig.showAddress = show;
             }
-            else
-            {
-                SetAddressBar(show);
-            }
+            SetAddressBar(show);
         }
         /// <summary>
         /// For apps only the pinned flag is stored; plain windows pin through PinToRs or unpin

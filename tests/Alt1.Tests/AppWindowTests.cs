@@ -49,9 +49,9 @@ namespace Alt1.Tests
             });
             Assert.True(WaitFor(() => w.webview.Title == "Notes" && !w.webview.IsLoading));
             OnMain(() => Raise(w.backButton, "OnClick", EventArgs.Empty));
-            Assert.True(WaitFor(() => w.webview.Title == "Clock" && w.addressDisplay.Text == server + "/apps/clock/"));
+            Assert.True(WaitFor(() => w.webview.Title == "Clock" && w.webview.Address == server + "/apps/clock/"));
             OnMain(() => Raise(w.forwardButton, "OnClick", EventArgs.Empty));
-            Assert.True(WaitFor(() => w.webview.Title == "Notes" && w.addressDisplay.Text == server + "/apps/notes/"));
+            Assert.True(WaitFor(() => w.webview.Title == "Notes" && w.webview.Address == server + "/apps/notes/"));
             OnMain(() => Raise(w.reloadButton, "OnClick", EventArgs.Empty));
             Assert.True(WaitFor(() => loads == 4));
         }
@@ -86,6 +86,26 @@ namespace Alt1.Tests
         }
 
         [Theory]
+        [InlineData(Permission.Gamestate, 400)]
+        [InlineData(Permission.Pixel, 200)]
+        public void RegionApiNeedsThePixelPermission(Permission granted, int status)
+        {
+            var app = AddApp("api" + status);
+            OnMain(() => app.GetHostConfig().permissions = granted);
+            var w = OnMain(() => NisBrowser.OpenApp(server + "/apps/clock/", app, new AppOpeningInfo(AppOpenMethod.other), null));
+            Assert.True(WaitFor(() => w.webview.CanExecuteJavascriptInMainFrame));
+            var img = new BoundImage(new ImageBuffer(20, 10, 4), new Rectangle(100, 50, 20, 10));
+            var result = 0;
+            OnMain(() =>
+            {
+                w.boundBitmaps[img.id] = img;
+                w.webview.FrameLoadEnd += (s, e) => result = e.HttpStatusCode;
+                w.webview.Load("http://alt1api/pixel/getregion?x=105&y=52&w=4&h=3&format=raw&bindid=" + img.id);
+            });
+            Assert.True(WaitFor(() => result == status));
+        }
+
+        [Theory]
         [InlineData("regex:(?<h>\\d{1,2}):\\d\\d", true, "12:34", "12")]
         [InlineData("regex:(?<h>\\d{1,2}):\\d\\d", true, "at 12:34", null)]
         [InlineData("regex:(?<h>\\d{1,2}):\\d\\d", false, "12:34", null)]
@@ -116,11 +136,12 @@ namespace Alt1.Tests
             {
                 Assert.True(WaitFor(() => RsInstance.Default != null, 30000));
                 var app = AddApp("placed");
-                var w = OnMain(() => NisBrowser.OpenApp(server + "/apps/clock/", app, new AppOpeningInfo(AppOpenMethod.other), RsInstance.Default));
-                Assert.True(WaitFor(() => w.Visible && w.linkedRs != null));
+                // The window lives on the thread of its game client.
+                var w = NisBrowser.OpenApp(server + "/apps/clock/", app, new AppOpeningInfo(AppOpenMethod.other), RsInstance.Default);
+                Assert.True(WaitFor(() => w.Visible));
                 var area = WinApiPlug.GetClientRect(w.linkedRs.hwnd, true);
-                OnMain(() => w.Bounds = new Rectangle(area.Right - 250, area.Top + 20, 200, 150));
-                OnMain(() => w.Close());
+                w.Invoke(new Action(() => w.Bounds = new Rectangle(area.Right - 250, area.Top + 20, 200, 150)));
+                w.Invoke(new Action(() => w.Close()));
                 Assert.True(WaitFor(() => w.IsDisposed && !Program.context.allAppWindows.Contains(w)));
                 var scale = w.targetScale;
                 Assert.Equal(DockSides.Right | DockSides.Top, app.dockRegion.dock);

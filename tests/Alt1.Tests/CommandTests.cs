@@ -118,7 +118,7 @@ namespace Alt1.Tests
         public void CheckForUpdatesTellsThatItIsNotInstalled()
         {
             Alt1Commands.ProcessUrl("alt1:checkforupdates", CommandSource.Unkown);
-            Assert.True(WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.Text == "Not installed")));
+            Assert.True(WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text.StartsWith("You need to have Alt1 installed"))));
         }
 
         [Fact]
@@ -202,7 +202,9 @@ namespace Alt1.Tests
         {
             NewConfig();
             OnMain(() => Config.current.AddBookmark(new AppConfig { appName = "Mine", bookmarkUrl = server + "/apps/mine/appconfig.json" }));
-            var window = OnMain(() => NisBrowser.OpenApp(server + "/apps/clock/", App(clockUrl), new AppOpeningInfo(AppOpenMethod.other), null));
+            Alt1Commands.ProcessUrl("alt1:openapp/" + clockUrl, CommandSource.Unkown);
+            NisBrowser window = null;
+            Assert.True(WaitFor(() => (window = Program.context.allAppWindows.FirstOrDefault()) != null));
             Alt1Commands.ProcessUrl("alt1:config/resetapps", CommandSource.Trusted);
             Assert.True(WaitFor(() => window.IsDisposed && Config.current.bookmarks.Count == 2 && App(clockUrl) != null && App(notesUrl) != null));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Velrorel.Alt1;
@@ -27,7 +28,9 @@ namespace Alt1.Tests
         /// </summary>
         RsInstance StartClient()
         {
-            client = Process.Start(new ProcessStartInfo("mono", "bin/gameclient/GameClient.exe --resources src/Resources") { UseShellExecute = false });
+            // The runner works in the test assembly's folder, five below the repo root.
+            var root = Path.Combine(Path.GetDirectoryName(typeof(GameClientTests).Assembly.Location), "../../../../..");
+            client = Process.Start(new ProcessStartInfo("mono", "bin/gameclient/GameClient.exe --resources src/Resources") { UseShellExecute = false, WorkingDirectory = root });
             RsInstance rs = null;
             Assert.True(WaitFor(() => (rs = RsInstance.instances.Values.FirstOrDefault(i => i.pid == client.Id)) != null, 30000));
             return rs;

@@ -188,6 +188,7 @@ namespace Alt1.Tests
             var clock = OpenClock();
             var notes = Config.current.bookmarks.Find(a => a.appName == "Notes");
             notes.activatorObjects.Add(new AppActivator { activator = "Alice has logged in." });
+            OnMain(() => clock.Location = new Point(900, 100));
 
             PressAlt1(new Point(30, 534));
             Assert.True(WaitFor(() => clock.webview.ExecutedScripts.Any(s => s.Contains("alt1pressed") && s.Contains("\"Welcome to the game.\""))));

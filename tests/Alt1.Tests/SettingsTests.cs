@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Velrorel.Alt1;
+using Velrorel.Alt1.BoundObject;
 using Velrorel.Alt1.customControls;
 using Velrorel.Alt1.mainWindows;
 using Velrorel.Alt1.menus;
@@ -110,6 +111,20 @@ namespace Alt1.Tests
             Assert.True(WaitFor(() => Get<Button>(window, "addMissingAppsButton").Visible));
         }
 
+        [Fact]
+        public void PermissionBoxesEditTheHostOfTheSelectedApp()
+        {
+            var window = Settings("apps");
+            var grid = Get<DataGridView>(window, "installedAppsTable");
+            OnMain(() =>
+            {
+                grid.Rows[Array.IndexOf(Rows(grid), "Clock")].Selected = true;
+                Call(Get<CheckBox>(window, "pixelEventsCheckBox"), "OnClick", EventArgs.Empty);
+            });
+            Assert.Equal("Permissions for 127.0.0.1", OnMain(() => Get<GroupBox>(window, "domainBox").Text));
+            Assert.True(App(clockUrl).GetHostConfig().permissions.HasFlag(Permission.Gamestate));
+        }
+
         static void Drag(RowGridView grid, string from, string to)
         {
             OnMain(() =>
@@ -208,12 +223,15 @@ namespace Alt1.Tests
         }
 
         [Fact]
-        public void LauncherTabListsTheAccountsAndAddsOneToTheStartMenu()
+        public void LauncherTabListsTheAccountsAndLaunchesOne()
         {
             var folder = GameLauncher.launcherFolder;
             GameLauncher.launcherFolder = Path.Combine(Program.filePath, "launcher");
             Directory.CreateDirectory(GameLauncher.launcherFolder);
             File.WriteAllText(Path.Combine(GameLauncher.launcherFolder, "credentials.json"), "{\"GameSessionId\":\"dev-session-0001\"}");
+            var client = Path.Combine(GameLauncher.launcherFolder, "RuneScape.exe");
+            File.WriteAllText(client, "#!/bin/sh\necho \"$JX_SESSION_ID $JX_CHARACTER_ID $JX_DISPLAY_NAME\" > started.txt\n");
+            Process.Start("chmod", "+x " + client).WaitForExit();
             try
             {
                 var window = Settings("apps");
@@ -225,9 +243,9 @@ namespace Alt1.Tests
                 });
                 Assert.True(WaitFor(() => grid.Rows.Count == 2));
                 Assert.Equal("Velro Iron", OnMain(() => grid.Rows[1].Cells[0].Value));
-                OnMain(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 1)));
-                Assert.Equal("1002", Config.current.launcherAccounts.Single().accountId);
-                Assert.True(OnMain(() => (bool)grid.Rows[1].Cells[1].Value));
+                OnMain(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(3, 1)));
+                var started = Path.Combine(GameLauncher.launcherFolder, "started.txt");
+                Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == "dev-session-0001 1002 Velro Iron"));
             }
             finally
             {
@@ -277,8 +295,11 @@ namespace Alt1.Tests
             });
             Assert.True(WaitFor(() => Texts(menu).Contains("Welcome to Alt1")));
             Assert.Contains("Clock", OnMain(() => Texts(menu)));
-            OnMain(() => Call(Lib.FindChildControls<ListButton>(menu).First(b => b.appText == "Tools"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
-            Assert.Equal(new[] { "Notes" }, OnMain(() => Texts(Application.OpenForms.OfType<QuickMenuSub>().Single())));
+            var tools = OnMain(() => Lib.FindChildControls<ListButton>(menu).First(b => b.appText == "Tools"));
+            OnMain(() => Call(tools, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+            var sub = OnMain(() => Application.OpenForms.OfType<QuickMenuSub>().Single());
+            Assert.Equal(new[] { "Notes" }, OnMain(() => Texts(sub)));
+            Assert.InRange(OnMain(() => sub.Top - tools.PointToScreen(System.Drawing.Point.Empty).Y), -40, 40);
         }
 
         [Fact]

@@ -29,6 +29,8 @@ namespace Alt1.Tests
             var info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = output };
             if (home != null)
             {
+                // Mono has no start menu folder: shortcuts go to Programs/ in the working folder.
+                info.WorkingDirectory = home;
                 info.EnvironmentVariables["HOME"] = home;
                 info.EnvironmentVariables["TMPDIR"] = home;
             }
@@ -104,6 +106,7 @@ namespace Alt1.Tests
                     {
                     }
                 }
+                Directory.Delete(dir, true);
             }
         }
 
@@ -148,6 +151,9 @@ namespace Alt1.Tests
             var window = OnMain(() => Application.OpenForms.OfType<ImgUploadedWindow>().Last());
             Assert.Equal(img.GetUrl(false), OnMain(() => window.Controls.OfType<LinkLabel>().First().Text));
             OnMain(() => window.Close());
+            var list = OnMain(() => new UploadedImgList());
+            Assert.Equal(img.GetUrl(false), OnMain(() => list.Controls.OfType<ListView>().First().Items[0].SubItems[1].Text));
+            OnMain(() => list.Dispose());
 
             Assert.True(OnMain(() => UploadedImgList.Delete(img)).Result);
             Assert.DoesNotContain(img, UploadedImgList.Uploads);
