@@ -182,7 +182,8 @@ namespace Velrorel.Alt1
             if (app.folder == null) app.folder = rootfolder;
             bookmarks.Add(app);
             Invalidate();
-            Program.context.DrawBookmarks();
+            // An install hook adds the default apps before the program runs.
+            Program.context?.DrawBookmarks();
         }
 
         public void RemoveApp(AppConfig app)

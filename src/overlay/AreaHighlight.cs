@@ -67,6 +67,8 @@ namespace Velrorel.Alt1.overlay
             setTimer(CleanCommands(Lib.Time())); //timeout exit in case we never draw anything
 
             this.Show();
+            // X sends no expose for a window off the screen, so the first paint is asked for.
+            Invalidate();
 
             // Pinning needs a window handle, so it waits for HandleCreated when Show has not
             // created one yet.

@@ -98,7 +98,6 @@ namespace Velrorel.Alt1
         static readonly object xlock = new object();
         static readonly IntPtr display, root;
         static readonly XErrorHandler errorHandler = OnXError;
-        static IntPtr previousHandler;
         static bool xError;
         static Thread watcher;
         static readonly List<HotkeyGrab> hotkeys = new List<HotkeyGrab>();
@@ -110,17 +109,18 @@ namespace Velrorel.Alt1
         static WinApiPlug()
         {
             // WinForms opens its own X connection and sets its error handler first; errors on our
-            // connection are noted in xError, others go on to that handler.
+            // connection are noted in xError.
             var swapped = SystemInformation.MouseButtonsSwapped;
             display = XOpenDisplay(IntPtr.Zero);
             root = XDefaultRootWindow(display);
-            previousHandler = XSetErrorHandler(errorHandler);
+            XSetErrorHandler(errorHandler);
         }
 
         static int OnXError(IntPtr d, IntPtr error)
         {
+            // WinForms' own handler can't be called back from here under Mono, so its errors are only logged.
             if (d == display) xError = true;
-            else if (previousHandler != IntPtr.Zero) return Marshal.GetDelegateForFunctionPointer<XErrorHandler>(previousHandler)(d, error);
+            else Console.WriteLine("X error on the WinForms connection");
             return 0;
         }
 

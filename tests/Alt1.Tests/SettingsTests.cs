@@ -219,6 +219,8 @@ namespace Alt1.Tests
                 Directory.Delete(Path.Combine(SkinManager.skinFolder, "testred"), true);
                 Directory.Delete(Path.Combine(SkinManager.skinFolder, "testbroken"), true);
                 OnMain(() => SkinManager.DetectSkins());
+                // The skin balloon closes after 2 s; one left open breaks the tray icon's finalizer.
+                Thread.Sleep(2500);
             }
         }
 
