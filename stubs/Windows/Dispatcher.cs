@@ -54,7 +54,12 @@ namespace System.Windows.Threading
         /// </summary>
         public void BeginInvoke(Delegate method, params object[] args)
         {
-            if (!shutdown) control.BeginInvoke(method, args);
+            // Mono drops an exception thrown in a BeginInvoke call; it is handed on as unhandled.
+            if (!shutdown) control.BeginInvoke(new Action(() =>
+            {
+                try { method.DynamicInvoke(args); }
+                catch (TargetInvocationException e) { Forms.Application.OnThreadException(e.InnerException); }
+            }));
         }
 
         /// <summary>
