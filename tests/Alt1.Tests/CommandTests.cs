@@ -65,6 +65,8 @@ namespace Alt1.Tests
         {
             Alt1Commands.ProcessUrl("alt1:showconsole", CommandSource.Unkown);
             Assert.True(TestProgram.WaitFor(() => Application.OpenForms.OfType<Output>().Any()));
+            // Left open, the console scrolls on every later log line, which Mono's TextBox may hang in.
+            TestProgram.OnMain(() => Application.OpenForms.OfType<Output>().First().Close());
         }
 
         [Fact]
