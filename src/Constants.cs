@@ -23,6 +23,11 @@ namespace Velrorel.Alt1
 
         public static string httpOrigin = originSetting ?? "https://" + host;
         /// <summary>
+        /// The imageHost setting replaces the image host's origins. Read here at startup: under Mono
+        /// the settings can't be read any more once System.Web has read its own configuration.
+        /// </summary>
+        public static string imageHost = System.Configuration.ConfigurationManager.AppSettings["imageHost"];
+        /// <summary>
         /// Thirty minutes in milliseconds (30 * 60 * 1000 = 1,800,000).
         /// </summary>
         public static int messageDownloadInterval = 30 * 60 * 1000;

@@ -17,10 +17,7 @@ namespace Velrorel.Alt1
     {
         public static string clientId = "YOUR_IMGUR_CLIENT_ID";
 
-        /// <summary>
-        /// The imageHost setting in the exe's config file replaces the image host's origins.
-        /// </summary>
-        static string hostSetting = System.Configuration.ConfigurationManager.AppSettings["imageHost"];
+        static string hostSetting = Constants.imageHost;
         public static string uploadAddress = (hostSetting ?? "https://api.imgur.com") + "/3/upload.json";
         public static string viewUrl = (hostSetting ?? "https://i.imgur.com") + "/{imgid}.{imageformat}";
         /// <summary>

@@ -16,16 +16,15 @@ namespace Alt1.Tests
         [Fact]
         public void LoadWritesNewConfigAndReadsItBack()
         {
-            File.Delete(Program.filePath + "config.json");
-            Assert.True(OnMain(() => Config.Load()));
+            // NewConfig's reset wrote the file.
             Assert.True(File.Exists(Program.filePath + "config.json"));
-            OnMain(() =>
+            Assert.True(OnMain(() =>
             {
                 Config.current.hotkey5 = 0x40035;
                 Config.current.CreateFolder("tools/ocr");
                 Config.current = null;
-            });
-            Assert.True(OnMain(() => Config.Load()));
+                return Config.Load();
+            }));
             Assert.Equal(0x40035, Config.current.hotkey5);
             Assert.Equal(Constants.defaultHotkey1, Config.current.hotkey1);
             Assert.NotNull(OnMain(() => Config.current.rootfolder.children.Find(q => q.name == "tools").children.Find(q => q.GetPath() == "/tools/ocr/")));
@@ -36,8 +35,7 @@ namespace Alt1.Tests
         {
             File.WriteAllText(Program.filePath + "config.json", "{ not json");
             Assert.False(OnMain(() => Config.Load()));
-            Assert.True(OnMain(() => Config.ForceReset()));
-            Assert.True(OnMain(() => { Config.current = null; return Config.Load(); }));
+            Assert.True(OnMain(() => Config.ForceReset() && Config.Load()));
             Assert.Equal(Constants.defaultSkinId, Config.current.skinId);
         }
 

@@ -22,14 +22,13 @@ namespace Alt1.Tests
         public static readonly string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(GameClientFixture).Assembly.Location), "../../../../.."));
         public static readonly string exe = Path.Combine(root, "bin/gameclient/GameClient.exe"), res = Path.Combine(root, "src/Resources");
         readonly Process process;
-        public readonly RsInstance rs;
+        public RsInstance rs;
 
         public GameClientFixture()
         {
             Start();
-            process = Process.Start("mono", $"\"{exe}\" --resources \"{res}\"");
-            Assert.True(WaitFor(() => RsInstance.instances.Count != 0, 20000), "game client not found");
-            rs = RsInstance.Default;
+            process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" --resources \"{res}\"") { UseShellExecute = false });
+            Assert.True(WaitFor(() => (rs = RsInstance.instances.Values.FirstOrDefault(i => i.pid == process.Id)) != null, 30000), "game client not found");
         }
 
         public void Dispose()

@@ -46,6 +46,13 @@ namespace Alt1.Tests
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
                 Assert.True(ready.WaitOne(60000), "program did not start");
+                // Mono's tray icon crashes in its finalizer once the X connection is gone.
+                AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+                {
+                    var done = new ManualResetEvent(false);
+                    Program.dispatcher.BeginInvoke(new Action(() => { IconManager.trayIcon?.Dispose(); done.Set(); }));
+                    done.WaitOne(5000);
+                };
             }
         }
 
