@@ -138,18 +138,12 @@ namespace Alt1.Tests
         [Fact]
         public void LaunchGameStartsTheClientAsTheAccount()
         {
-            var folder = GameLauncher.launcherFolder;
-            GameLauncher.launcherFolder = Path.Combine(Program.filePath, "launcher");
-            Directory.CreateDirectory(GameLauncher.launcherFolder);
-            File.WriteAllText(Path.Combine(GameLauncher.launcherFolder, "credentials.json"), "{\"GameSessionId\":\"dev-session-0001\"}");
-            var client = Path.Combine(GameLauncher.launcherFolder, "RuneScape.exe");
-            File.WriteAllText(client, "#!/bin/sh\necho \"$JX_CHARACTER_ID $JX_DISPLAY_NAME\" > started.txt\n");
-            Process.Start("chmod", "+x " + client).WaitForExit();
+            var folder = TestProgram.FakeLauncher();
             try
             {
                 Alt1Commands.ProcessUrl("alt1:launchgame/1002", CommandSource.Unkown);
                 var started = Path.Combine(GameLauncher.launcherFolder, "started.txt");
-                Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == "1002 Velro Iron"));
+                Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == "dev-session-0001 1002 Velro Iron"));
             }
             finally
             {

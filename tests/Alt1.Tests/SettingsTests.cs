@@ -227,13 +227,7 @@ namespace Alt1.Tests
         [Fact]
         public void LauncherTabListsTheAccountsAndLaunchesOne()
         {
-            var folder = GameLauncher.launcherFolder;
-            GameLauncher.launcherFolder = Path.Combine(Program.filePath, "launcher");
-            Directory.CreateDirectory(GameLauncher.launcherFolder);
-            File.WriteAllText(Path.Combine(GameLauncher.launcherFolder, "credentials.json"), "{\"GameSessionId\":\"dev-session-0001\"}");
-            var client = Path.Combine(GameLauncher.launcherFolder, "RuneScape.exe");
-            File.WriteAllText(client, "#!/bin/sh\necho \"$JX_SESSION_ID $JX_CHARACTER_ID $JX_DISPLAY_NAME\" > started.txt\n");
-            Process.Start("chmod", "+x " + client).WaitForExit();
+            var folder = FakeLauncher();
             try
             {
                 var window = Settings("apps");

@@ -97,5 +97,21 @@ namespace Alt1.Tests
         }
 
         public const string server = "http://127.0.0.1:8085";
+
+        /// <summary>
+        /// Points the game launcher at a new folder with the server stand-in's session and a client
+        /// script that writes its session, account id and name to started.txt; returns the old folder.
+        /// </summary>
+        public static string FakeLauncher()
+        {
+            var folder = GameLauncher.launcherFolder;
+            GameLauncher.launcherFolder = Path.Combine(Program.filePath, "launcher");
+            Directory.CreateDirectory(GameLauncher.launcherFolder);
+            File.WriteAllText(Path.Combine(GameLauncher.launcherFolder, "credentials.json"), "{\"GameSessionId\":\"dev-session-0001\"}");
+            var client = Path.Combine(GameLauncher.launcherFolder, "RuneScape.exe");
+            File.WriteAllText(client, "#!/bin/sh\necho \"$JX_SESSION_ID $JX_CHARACTER_ID $JX_DISPLAY_NAME\" > started.txt\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + client).WaitForExit();
+            return folder;
+        }
     }
 }
