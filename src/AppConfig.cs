@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Threading.Tasks;
 using Velrorel.Alt1.BoundObject;
 
@@ -92,11 +91,7 @@ namespace Velrorel.Alt1
         {
             try
             {
-                using (var wc = new WebClient())
-                {
-                    var json = await wc.DownloadStringTaskAsync(bookmarkUrl);
-                    UpdateConfig(JsonConvert.DeserializeObject<AppConfigImport>(json));
-                }
+                UpdateConfig(JsonConvert.DeserializeObject<AppConfigImport>(await Lib.DownloadStringAsync(bookmarkUrl)));
             }
             catch (Exception e)
             {
@@ -205,7 +200,7 @@ namespace Velrorel.Alt1
 
         public void SetPermission(Permission perm, bool value)
         {
-            permissions = value ? permissions | perm : permissions & ~perm;
+            SetFlag(perm, value);
             Config.current.Invalidate();
         }
 

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Threading.Tasks;
 using Velrorel.Alt1.Wpf;
 using Velrorel.Alt1.WindowCapture;
@@ -113,12 +112,12 @@ namespace Velrorel.Alt1
         }
 
         /// <summary>
-        /// Replaces the config with a new one holding the default apps and saves it.
+        /// Replaces the config with a new one and saves it. Its default apps come with the next
+        /// UpdateVelrorelConfig (at start, LateStartup's), as none of them is in its cache yet.
         /// </summary>
         public static bool ForceReset()
         {
             _current = new Config();
-            Lib.Forget(Alt1Commands.InstallDefaultApps());
             return Save();
         }
 
@@ -126,6 +125,7 @@ namespace Velrorel.Alt1
         {
             foreach (var window in Program.context.allAppWindows.ToList()) window.Close();
             ForceReset();
+            Lib.Forget(current.UpdateVelrorelConfig());
             Program.context.DrawBookmarks();
             Alt1ApplicationContext.SetHotKeys();
         }
@@ -157,11 +157,7 @@ namespace Velrorel.Alt1
         {
             try
             {
-                using (var wc = new WebClient())
-                {
-                    var json = await wc.DownloadStringTaskAsync(Constants.homepage + "velrorelconfig.json");
-                    velrorelConfig = JsonConvert.DeserializeObject<VelrorelConfig>(json);
-                }
+                velrorelConfig = JsonConvert.DeserializeObject<VelrorelConfig>(await Lib.DownloadStringAsync(Constants.homepage + "velrorelconfig.json"));
             }
             catch (Exception e)
             {
@@ -182,8 +178,7 @@ namespace Velrorel.Alt1
             if (app.folder == null) app.folder = rootfolder;
             bookmarks.Add(app);
             Invalidate();
-            // An install hook adds the default apps before the program runs.
-            Program.context?.DrawBookmarks();
+            Program.context.DrawBookmarks();
         }
 
         public void RemoveApp(AppConfig app)

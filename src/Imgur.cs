@@ -17,16 +17,15 @@ namespace Velrorel.Alt1
     {
         public static string clientId = "YOUR_IMGUR_CLIENT_ID";
 
-        static string hostSetting = Constants.imageHost;
-        public static string uploadAddress = (hostSetting ?? "https://api.imgur.com") + "/3/upload.json";
-        public static string viewUrl = (hostSetting ?? "https://i.imgur.com") + "/{imgid}.{imageformat}";
+        public static string uploadAddress = (Constants.imageHost ?? "https://api.imgur.com") + "/3/upload.json";
+        public static string viewUrl = (Constants.imageHost ?? "https://i.imgur.com") + "/{imgid}.{imageformat}";
         /// <summary>
         /// Inserts the literal "m" right after the id, so the thumbnail address differs from
         /// viewUrl.
         /// </summary>
-        public static string thumbUrl = (hostSetting ?? "https://i.imgur.com") + "/{imgid}m.{imageformat}";
-        public static string editUrl = (hostSetting ?? "http://imgur.com") + "/edit?deletehash={deletehash}";
-        public static string deleteUrl = (hostSetting ?? "https://api.imgur.com") + "/3/image/{deletehash}";
+        public static string thumbUrl = (Constants.imageHost ?? "https://i.imgur.com") + "/{imgid}m.{imageformat}";
+        public static string editUrl = (Constants.imageHost ?? "http://imgur.com") + "/edit?deletehash={deletehash}";
+        public static string deleteUrl = (Constants.imageHost ?? "https://api.imgur.com") + "/3/image/{deletehash}";
 
         /// <summary>
         /// The upload sends a form field named "image"; an error status makes UploadValuesTaskAsync

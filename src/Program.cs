@@ -63,10 +63,7 @@ namespace Velrorel.Alt1
             }
             DpiPerMonitor = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 3);
 
-            var settings = new CefSettings { CachePath = filePath + Constants.cacheFolder };
-            settings.RegisterScheme(new CefCustomScheme { SchemeName = "http", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
-            settings.RegisterScheme(new CefCustomScheme { SchemeName = "https", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
-            Cef.Initialize(settings);
+            InitializeCef();
 
             new Thread(HostPipe) { IsBackground = true, Name = "HostPipe" }.Start();
 
@@ -76,6 +73,17 @@ namespace Velrorel.Alt1
                 Alt1ApplicationContext.Started += () => Alt1Commands.ProcessUrl(protocolUrl, CommandSource.Unkown);
             }
             Application.Run(context);
+        }
+
+        /// <summary>
+        /// Starts the browser engine with its cache in the data folder and the alt1api scheme.
+        /// </summary>
+        public static void InitializeCef()
+        {
+            var settings = new CefSettings { CachePath = filePath + Constants.cacheFolder };
+            settings.RegisterScheme(new CefCustomScheme { SchemeName = "http", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
+            settings.RegisterScheme(new CefCustomScheme { SchemeName = "https", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
+            Cef.Initialize(settings);
         }
 
         /// <summary>

@@ -1,12 +1,9 @@
-using CefSharp;
-using CefSharp.WinForms;
 using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using Velrorel.Alt1;
-using Velrorel.Alt1.webview;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,9 +33,7 @@ namespace Alt1.Tests
                 {
                     Program.mainThread = Thread.CurrentThread;
                     Program.dispatcher = Dispatcher.CurrentDispatcher;
-                    var settings = new CefSettings { CachePath = Program.filePath + Constants.cacheFolder };
-                    settings.RegisterScheme(new CefCustomScheme { SchemeName = "http", DomainName = "alt1api", SchemeHandlerFactory = new A1SchemeHandlerFactory() });
-                    Cef.Initialize(settings);
+                    Program.InitializeCef();
                     Program.context = new Alt1ApplicationContext();
                     Alt1ApplicationContext.Started += () => ready.Set();
                     Application.Run(Program.context);
@@ -84,14 +79,15 @@ namespace Alt1.Tests
         }
 
         /// <summary>
-        /// Gives the program a new empty config in a new data folder.
+        /// Gives the program a new config, with the default apps, in a new data folder.
         /// </summary>
         public static void NewConfig()
         {
             Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Program.filePath);
-            OnMain(() => Config.ForceReset());
-            // The default apps come from the server stand-in; the config settles once both are in.
+            // As at a first start: a reset config, then the feed's default apps from the server stand-in.
+            OnMain(() => { Config.ForceReset(); Lib.Forget(Config.current.UpdateVelrorelConfig()); });
+            // The config settles once both default apps are in.
             Assert.True(WaitFor(() => Config.current.bookmarks.Count == 2));
             Thread.Sleep(300);
         }
