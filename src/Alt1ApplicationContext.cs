@@ -79,7 +79,7 @@ namespace Velrorel.Alt1
             {
                 IconManager.trayIcon.ShowBalloonTip(3000, "Failed to bind Alt1 hotkeys", "An other program might be using the hotkeys already, you can change the hotkeys in the settings menu.", ToolTipIcon.Info);
             }
-            Lib.Forget(SquirrelUpdateWindow.CheckForUpdateAsync(false));
+            if (Config.current.checkUpdatesOnStart) Lib.Forget(SquirrelUpdateWindow.CheckForUpdateAsync(false));
             Lib.Forget(Config.current.UpdateVelrorelConfig());
             Started?.Invoke();
         }

@@ -98,7 +98,6 @@ namespace Velrorel.Alt1
                 Output.Log("app config download failed: " + e.Message);
                 return false;
             }
-            needsInit = false;
             Config.current.Invalidate();
             Program.context.DrawBookmarks();
             return true;
@@ -111,6 +110,7 @@ namespace Velrorel.Alt1
         public void UpdateConfig(AppConfigImport imp)
         {
             if (imp == null) return;
+            needsInit = false;
             appName = imp.appName ?? appName;
             description = imp.description ?? description;
             appUrl = imp.appUrl ?? appUrl;

@@ -25,6 +25,14 @@ namespace Velrorel.Alt1
             set { _current = value; }
         }
 
+        /// <summary>
+        /// Values that are set without Invalidate are saved when the program exits.
+        /// </summary>
+        static Config()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (_current != null) Save(); };
+        }
+
         static JsonSerializerSettings jsonSettings = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace, Formatting = Formatting.Indented };
 
         public static string configPath => Program.filePath + Constants.configFile;
@@ -179,6 +187,7 @@ namespace Velrorel.Alt1
             bookmarks.Add(app);
             Invalidate();
             Program.context.DrawBookmarks();
+            SquirrelUpdateWindow.InvalidateShortcuts();
         }
 
         public void RemoveApp(AppConfig app)
@@ -187,6 +196,7 @@ namespace Velrorel.Alt1
             bookmarks.Remove(app);
             Invalidate();
             Program.context.DrawBookmarks();
+            SquirrelUpdateWindow.InvalidateShortcuts();
         }
 
         public void UpdateAppUsage(AppConfig app)
@@ -273,7 +283,7 @@ namespace Velrorel.Alt1
 
         public void ChangePresetName(string oldname, string newname)
         {
-            if (oldname == null || !presets.TryGetValue(oldname, out var preset) || presets.ContainsKey(newname)) return;
+            if (oldname == null || !presets.TryGetValue(oldname, out var preset)) return;
             presets.Remove(oldname);
             preset.presetName = newname;
             presets[newname] = preset;

@@ -36,7 +36,7 @@ namespace Velrorel.Alt1
             // 
             this.messageBody.Location = new Point(12, 12);
             this.messageBody.Size = new Size(336, 70);
-            this.messageBody.Text = "Alt1 Toolkit is installed and runs in the system tray.\n\nPress Alt+1 over the game to open apps for what is under the mouse, or click the tray icon for the menu with your apps and settings.";
+            this.messageBody.Text = "Alt1 Toolkit is installed and runs in the system tray.\n\nPress Alt+1 over the game to open apps for what is under the mouse, or click the tray icon to show or hide the app windows.";
             // 
             // moreinfoButton
             // 

@@ -46,6 +46,7 @@ namespace Velrorel.Alt1
             {
                 if (Config.current.imgSaveLocal)
                 {
+                    Directory.CreateDirectory(Config.current.imgSaveDirectory);
                     File.WriteAllBytes(Path.Combine(Config.current.imgSaveDirectory, "alt1-" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + "." + format), bytes);
                 }
                 var res = await Imgur.UploadImage(Convert.ToBase64String(bytes));

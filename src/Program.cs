@@ -139,7 +139,16 @@ namespace Velrorel.Alt1
             instanceMutex?.ReleaseMutex();
             if (restart)
             {
-                System.Diagnostics.Process.Start(Application.ExecutablePath);
+                // An update sits in its own app-<version> folder beside this one: start the newest.
+                var exe = Application.ExecutablePath;
+                if (SquirrelUpdateWindow.isInstalled)
+                {
+                    var newest = Directory.GetDirectories(SquirrelUpdateWindow.installPath, "app-*")
+                        .Where(d => NuGet.SemanticVersion.TryParse(Path.GetFileName(d).Substring(4), out _))
+                        .OrderByDescending(d => NuGet.SemanticVersion.Parse(Path.GetFileName(d).Substring(4))).First();
+                    exe = Path.Combine(newest, Path.GetFileName(exe));
+                }
+                System.Diagnostics.Process.Start(exe);
             }
             Application.Exit();
             Environment.Exit(0);

@@ -1,8 +1,6 @@
 /*
  * The hooks that the native library puts into a game client's process: frames for the DirectX and
- * OpenGL captures, the fps readout and cap, and the GL session. The native library is not to be had
- * here and has no hook, so a client is never hooked: HookIfNeeded notes once that a hook is wanted,
- * and the callers take their unhooked ways (no fps, desktop capture).
+ * OpenGL captures, the fps readout and cap, and the GL session.
  */
 using System;
 using Velrorel.Alt1.WindowCapture;
@@ -18,7 +16,6 @@ namespace Velrorel.Alt1
         public readonly IntPtr hwnd;
         public Alt1Native.HookType hooktype = Alt1Native.HookType.None;
         public int currentFpsCap = 0;
-        bool noted = false;
 
         public RsHooks(uint pid, IntPtr hwnd)
         {
@@ -31,34 +28,35 @@ namespace Velrorel.Alt1
             get { return hooktype != Alt1Native.HookType.None; }
         }
 
-        /// <summary>A hook is wanted for a hooked capture method, the fps readout or the fps cap.</summary>
+        /// <summary>Hooks the client when a hooked capture method, the fps readout or the fps cap wants it.</summary>
         public void HookIfNeeded(RsInstance rs)
         {
             bool needed = rs.capturer.GetMethod() != CaptureMethod.Desktop || Config.current.showFps || Config.current.enableFpsCap;
-            if (!needed || hooked || noted) return;
-            noted = true;
-            Output.Log("client " + pid + " wants a hook, but there is none to put in");
+            if (!needed || hooked) return;
+            hooktype = Alt1Native.HookProcess(pid, hwnd);
+            if (hooked) hookedHwnd = hwnd;
         }
 
         public void SetFpsCap(int cap)
         {
-            if (hooked) currentFpsCap = cap;
+            if (hooked && Alt1Native.SetFpsCap(pid, cap)) currentFpsCap = cap;
         }
 
         /// <summary>-1 without a hook.</summary>
         public double GetFps()
         {
-            return -1;
+            return Alt1Native.GetFps(pid);
         }
 
         public Alt1Native.GlSessionInfo GetGlSessionInfo()
         {
-            return Alt1Native.GlSessionInfo.Empty();
+            return Alt1Native.GetGlSessionInfo(pid);
         }
 
-        /// <summary>Ends the client's GL session; there is none without a hook.</summary>
+        /// <summary>Ends the client's GL session.</summary>
         public void KillGlSession()
         {
+            Alt1Native.KillGlSession(pid);
         }
     }
 }

@@ -27,11 +27,13 @@ namespace Velrorel.Alt1
 
         public long GetPing()
         {
+            FixTimers();
             return ping;
         }
 
         public int GetWorld()
         {
+            FixTimers();
             return world;
         }
 

@@ -444,9 +444,7 @@ namespace Velrorel.Alt1
 
 		private void restartButton_Click(object sender, EventArgs e)
 		{
-			// The update sits in its own app-<version> folder; this exe would start the old one.
-			System.Diagnostics.Process.Start(Path.Combine(installPath, "app-" + newestExe.Version, Path.GetFileName(Application.ExecutablePath)));
-			Program.ExitMain();
+			Program.ExitMain(true);
 		}
 
 		private void browserLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

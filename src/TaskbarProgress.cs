@@ -1,13 +1,13 @@
 /*
  * Shows a progress state and value on a window's taskbar button through the shell's
- * ITaskbarList3. X has no taskbar progress, so without WPF (the Mono build) both calls do nothing.
+ * ITaskbarList3. Without WPF (the Mono build) stubs/Windows serves the taskbar instance.
  */
 using System;
 using System.Runtime.InteropServices;
 
 namespace Velrorel.Alt1
 {
-    static class TaskbarProgress
+    static partial class TaskbarProgress
     {
         public enum TaskbarStates
         {
@@ -18,7 +18,6 @@ namespace Velrorel.Alt1
             Paused = 0x8
         }
 
-#if WPF
         [ComImport, Guid("ea1afb91-9e28-4b86-90e9-9e9f8a5eefaf"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
         interface ITaskbarList3
         {
@@ -35,10 +34,12 @@ namespace Velrorel.Alt1
             [PreserveSig] void SetProgressState(IntPtr hwnd, TaskbarStates state);
         }
 
+#if WPF
         [ComImport, Guid("56FDF344-FD6D-11d0-958A-006097C9A090"), ClassInterface(ClassInterfaceType.None)]
         class TaskbarInstance
         {
         }
+#endif
 
         static readonly ITaskbarList3 taskbar = (ITaskbarList3)new TaskbarInstance();
 
@@ -46,20 +47,15 @@ namespace Velrorel.Alt1
         {
             taskbar.HrInit();
         }
-#endif
 
         public static void SetState(IntPtr hwnd, TaskbarStates state)
         {
-#if WPF
             taskbar.SetProgressState(hwnd, state);
-#endif
         }
 
         public static void SetValue(IntPtr hwnd, double value, double max)
         {
-#if WPF
             taskbar.SetProgressValue(hwnd, (ulong)value, (ulong)max);
-#endif
         }
     }
 }

@@ -1,7 +1,9 @@
 /*
  * Stands in for the maker's native library (CPU feature detection, vectorised image search and the
  * hooks into the game client), which cannot be had. It reports no vector features, searches images
- * in plain managed code and has no hook, so no client is ever hooked.
+ * in plain managed code and has no hook: a client is never hooked, so it has no fps, no GL session
+ * and no frame to hand to the hooked captures. The hook DLLs that the uninstall checks ship beside it
+ * as blank files.
  */
 using System;
 using System.Collections.Generic;
@@ -68,6 +70,38 @@ namespace Velrorel.Alt1
         public static CpuFeatureFlags CpuFeatures()
         {
             return CpuFeatureFlags.none;
+        }
+
+        /// <summary>Puts the hook into a client process; None when it could not.</summary>
+        public static HookType HookProcess(uint pid, IntPtr hwnd)
+        {
+            return HookType.None;
+        }
+
+        /// <summary>The hooked client's frames a second, -1 when it is not hooked.</summary>
+        public static double GetFps(uint pid)
+        {
+            return -1;
+        }
+
+        public static bool SetFpsCap(uint pid, int cap)
+        {
+            return false;
+        }
+
+        public static GlSessionInfo GetGlSessionInfo(uint pid)
+        {
+            return GlSessionInfo.Empty();
+        }
+
+        public static void KillGlSession(uint pid)
+        {
+        }
+
+        /// <summary>Copies area of the hooked client's last frame (DirectX or OpenGL) into buf; false when there is none.</summary>
+        public static bool CaptureHooked(IntPtr hwnd, bool opengl, ref CppImageData buf, CppRectangle area)
+        {
+            return false;
         }
 
         /// <summary>

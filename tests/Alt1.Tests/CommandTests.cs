@@ -105,6 +105,7 @@ namespace Alt1.Tests
             var window = OpenForm<AppAddWindow>();
             OnMain(() => window.AcceptButton.PerformClick());
             Assert.Equal("Notes", App(notesUrl)?.appName);
+            Assert.False(App(notesUrl).needsInit);
             var saved = JObject.Parse(File.ReadAllText(Program.filePath + "config.json"));
             Assert.Contains(saved["bookmarks"], b => (string)b["bookmarkUrl"] == notesUrl);
         }

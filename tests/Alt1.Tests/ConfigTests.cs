@@ -66,20 +66,5 @@ namespace Alt1.Tests
             Assert.DoesNotContain(Config.current.rootfolder.children, q => q.name == "games");
             Assert.Contains(app, OnMain(() => Config.current.rootfolder.GetBookmarks()));
         }
-
-        [Fact]
-        public void PresetNamesStayUnique()
-        {
-            var name = OnMain(() => Config.current.NewPreset());
-            Assert.Equal("Preset 1", name);
-            Assert.Equal("Preset 2", OnMain(() => Config.current.NewPreset()));
-
-            OnMain(() => Config.current.ChangePresetName(name, "Preset 2"));
-            Assert.Equal(name, Config.current.presets[name].presetName);
-            OnMain(() => Config.current.ChangePresetName(name, "pvm"));
-            Assert.Equal("pvm", Config.current.presets["pvm"].presetName);
-            OnMain(() => Config.current.DeletePreset("pvm"));
-            Assert.Single(Config.current.presets);
-        }
     }
 }

@@ -153,17 +153,19 @@ namespace Alt1.Tests
         }
 
         [Fact]
-        public void RenamedPresetIsListedByItsNewName()
+        public void RenamedPresetIsListedByItsNewNameAndReplacesOneOfThatName()
         {
             var window = Settings("window");
             OnMain(() =>
             {
                 Get<Button>(window, "newPresetButton").PerformClick();
-                Get<TextBox>(window, "presetNameTextBox").Text = "raid";
+                Get<Button>(window, "newPresetButton").PerformClick();
+                Get<TextBox>(window, "presetNameTextBox").Text = "Preset 1";
                 Get<Button>(window, "ChangePresetNameButton").PerformClick();
             });
-            Assert.Equal(new[] { "raid" }, OnMain(() => Get<ListBox>(window, "presetList").Items.Cast<string>().ToArray()));
-            Assert.Equal("raid", Config.current.presets.Keys.Single());
+            Assert.Equal(new[] { "Preset 1" }, OnMain(() => Get<ListBox>(window, "presetList").Items.Cast<string>().ToArray()));
+            OnMain(() => Get<Button>(window, "deletePresetButton").PerformClick());
+            Assert.Empty(Config.current.presets);
         }
 
         static void Press(string key) => Process.Start("xdotool", "keydown alt sleep 0.1 keydown " + key + " sleep 0.1 keyup " + key + " sleep 0.1 keyup alt").WaitForExit();

@@ -67,6 +67,8 @@ namespace Alt1.Tests
             }
             File.WriteAllText(Path.Combine(app, "Alt1.exe.config"), File.ReadAllText(Path.Combine(app, "Alt1.exe.config")).Replace("8085", "8096"));
             File.WriteAllText(Path.Combine(dir, "Alt1", "Update.exe"), "");
+            // A config left by an earlier install: the install hook's update track replaces its own.
+            File.WriteAllText(Path.Combine(dir, "Alt1", "config.json"), "{\"updateTrack\": 2}");
             var root = Path.GetFullPath(Path.Combine(Program.exePath, "../../../../.."));
             Run("mono", $"\"{root}/bin/server/Server.exe\" 8096 --data \"{dir}/data\" --app \"{app}\" --release 1.10.0", null);
             try
@@ -76,6 +78,7 @@ namespace Alt1.Tests
                 var runValue = Path.Combine(dir, ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/run/values.xml");
                 Assert.Contains("app-1.7.0", File.ReadAllText(runValue));
                 Assert.True(Directory.Exists(Path.Combine(dir, ".mono/registry/CurrentUser/software/classes/alt1")));
+                Assert.Contains("\"updateTrack\": 0", File.ReadAllText(Path.Combine(dir, "Alt1", "config.json")));
 
                 var program = Run("mono", $"\"{app}/Alt1.exe\"", dir, true);
                 var log = "";
