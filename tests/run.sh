@@ -14,9 +14,10 @@ dotnet build stubs/GameClient/GameClient.csproj -nologo -v q -o bin/gameclient
 export DISPLAY=:97
 Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
 xvfb=$!
-mono bin/server/Server.exe 8085 >/tmp/alt1-server.log 2>&1 &
+data=$(mktemp -d)
+mono bin/server/Server.exe 8085 --data "$data" >/tmp/alt1-server.log 2>&1 &
 server=$!
-trap 'kill $server $xvfb 2>/dev/null || true' EXIT
+trap 'kill $server $xvfb 2>/dev/null || true; rm -rf "$data"' EXIT
 sleep 2
 
 export MONO_IOMAP=all

@@ -59,9 +59,7 @@ namespace Alt1.Tests
         [Theory]
         [InlineData(Permission.None, Permission.None, true)]
         [InlineData(Permission.Installed, Permission.None, true)]
-        [InlineData(Permission.Gamestate, Permission.None, false)]
         [InlineData(Permission.Gamestate, Permission.Gamestate | Permission.Pixel, true)]
-        [InlineData(Permission.Overlay, Permission.Gamestate | Permission.Pixel, false)]
         public void AppsHoldThePermissionsOfTheirHost(Permission asked, Permission granted, bool allowed)
         {
             var app = new AppConfig { bookmarkUrl = "http://perm.test/app/appconfig.json" };

@@ -64,17 +64,17 @@ namespace Alt1.Tests
         }
 
         [Fact]
-        public void PinnedWindowFollowsTheClient()
+        public void AppWindowFollowsTheClient()
         {
             var rs = StartClient();
-            var form = OnMain(() => { var f = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(300, 200), Size = new Size(200, 100) }; f.Show(); return f; });
-            var pin = OnMain(() => WindowTracker.PinWindow(form.Handle, rs.hwnd, true, false, false));
-            OnMain(() => pin.SaveCurrentPosition());
+            Alt1Commands.ProcessUrl("alt1:openapp/" + server + "/apps/clock/appconfig.json", CommandSource.Unkown);
+            NisBrowser form = null;
+            Assert.True(WaitFor(() => (form = Program.context.appWindows(rs).FirstOrDefault(w => w.pinLink != null)) != null));
             var before = OnMain(() => form.Location);
             var r = WinApiPlug.GetWindowRect(rs.hwnd);
             Process.Start("xdotool", $"windowmove {rs.hwnd} {r.X + 100} {r.Y + 50}").WaitForExit();
             Assert.True(WaitFor(() => form.Location == new Point(before.X + 100, before.Y + 50)));
-            OnMain(() => { WindowTracker.UnpinWindow(pin); form.Close(); });
+            OnMain(() => form.Close());
         }
     }
 }

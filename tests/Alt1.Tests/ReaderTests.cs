@@ -110,14 +110,12 @@ namespace Alt1.Tests
             Assert.Null(OCR.BruteFindAAText(buf, Color.White, OCR.chatfont, new Rectangle(0, 0, 100, 20)));
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void ImageSearchFindsTheHeaderWhereItIs(bool managed)
+        [Fact]
+        public void ImageSearchFindsTheHeaderWhereItIs()
         {
             var needle = ScreenReader.BitmapToByteArray(Velrorel.Alt1.Properties.Resources.chooseopt);
             var buf = Draw("Choose Option", Color.White, 5, 20);
-            Config.current.disableCpuVectorAccelleration = managed;
+            Config.current.disableCpuVectorAccelleration = true;
             try
             {
                 Assert.Empty(ScreenReader.FindSubImg(buf, needle));

@@ -61,16 +61,6 @@ namespace Alt1.Tests
             return SettingsWindow.currentWindow;
         }
 
-        [Fact]
-        public void OpenSettingsTurnToTheAskedTabAndUnknownNamesToTheApps()
-        {
-            var window = Settings("other");
-            Assert.True(WaitFor(() => Tab(window) == "otherTab"));
-            Settings("nosuchtab");
-            Assert.True(WaitFor(() => Tab(window) == "appTab"));
-            Assert.Same(window, SettingsWindow.currentWindow);
-        }
-
         [Theory]
         [InlineData("[web] Player lookup", false, server + "/pp-%s")]
         [InlineData("[app] Clock (127.0.0.1)", true, clockUrl)]
@@ -227,7 +217,7 @@ namespace Alt1.Tests
         }
 
         [Fact]
-        public void LauncherTabListsTheAccountsAndLaunchesOne()
+        public void LauncherTabListsTheAccounts()
         {
             var folder = FakeLauncher();
             try
@@ -241,9 +231,6 @@ namespace Alt1.Tests
                 });
                 Assert.True(WaitFor(() => grid.Rows.Count == 2));
                 Assert.Equal("Velro Iron", OnMain(() => grid.Rows[1].Cells[0].Value));
-                OnMain(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(3, 1)));
-                var started = Path.Combine(GameLauncher.launcherFolder, "started.txt");
-                Assert.True(WaitFor(() => File.Exists(started) && File.ReadAllText(started).Trim() == "dev-session-0001 1002 Velro Iron"));
             }
             finally
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -25,8 +26,7 @@ namespace Alt1.Tests
             {
                 if (started) return;
                 started = true;
-                Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-                Directory.CreateDirectory(Program.filePath);
+                NewDataFolder();
                 Program.exePath = Path.GetDirectoryName(typeof(Program).Assembly.Location);
                 var ready = new ManualResetEvent(false);
                 var thread = new Thread(() =>
@@ -47,8 +47,20 @@ namespace Alt1.Tests
                     var done = new ManualResetEvent(false);
                     Program.dispatcher.BeginInvoke(new Action(() => { IconManager.trayIcon?.Dispose(); done.Set(); }));
                     done.WaitOne(5000);
+                    foreach (var folder in dataFolders) Directory.Delete(folder, true);
                 };
             }
+        }
+
+        static readonly List<string> dataFolders = new List<string>();
+
+        /// <summary>
+        /// Points the program at a new temporary data folder, removed when the tests end.
+        /// </summary>
+        static void NewDataFolder()
+        {
+            Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            dataFolders.Add(Directory.CreateDirectory(Program.filePath).FullName);
         }
 
         /// <summary>
@@ -83,8 +95,7 @@ namespace Alt1.Tests
         /// </summary>
         public static void NewConfig()
         {
-            Program.filePath = Path.Combine(Path.GetTempPath(), "alt1test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Program.filePath);
+            NewDataFolder();
             // As at a first start: a reset config, then the feed's default apps from the server stand-in.
             OnMain(() => { Config.ForceReset(); Lib.Forget(Config.current.UpdateVelrorelConfig()); });
             // The config settles once both default apps are in.
