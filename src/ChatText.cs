@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Velrorel.Alt1.debugUtil;
-using Velrorel.Alt1.nisTracker;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -251,14 +251,14 @@ namespace Velrorel.Alt1
 				Rectangle prect = ToRect();
 				Size ps = new Size(borderWidth, borderWidth);
 
-				RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(prect), Color.Blue, 2, 3000, "", false, 0);
+				OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(prect), Color.Blue, 2, 3000, "", false, 0);
 
-				if (tl != null) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (tr != null) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tr.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (bl != null) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(webpos(bl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (br != null) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(webpos(br.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (tl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (tr != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tr.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (bl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(bl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (br != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(br.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
 
-				RsInstance.Default.highlightOld.DrawText(WindowTracker.RsToScreen(prect.Location), amount + "", Color.Cyan, 12, 3000, "", false, null, true, false, 0);
+				OldHighlightApi.DrawText(WindowTracker.RsToScreen(prect.Location), amount + "", Color.Cyan, 12, 3000, "", false, null, true, false, 0);
 			}
 		}
 
@@ -286,9 +286,9 @@ namespace Velrorel.Alt1
 
 			public void DebugDraw()
 			{
-				RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(innerRect), Color.Cyan, 3, 3000, "", false, 0);
-				RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(outerRect), Color.DarkGreen, 2, 3000, "", false, 0);
-				RsInstance.Default.highlightOld.DrawText(WindowTracker.RsToScreen(innerRect.Location), name==""?"Unknown":name, Color.Green, 12, 3000, "", false, null, true, false, 0);
+				OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(innerRect), Color.Cyan, 3, 3000, "", false, 0);
+				OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(outerRect), Color.DarkGreen, 2, 3000, "", false, 0);
+				OldHighlightApi.DrawText(WindowTracker.RsToScreen(innerRect.Location), name==""?"Unknown":name, Color.Green, 12, 3000, "", false, null, true, false, 0);
 			}
 		}
 

@@ -9,16 +9,13 @@
  * in each pixel (ScreenReader.Unblend) has to be near the glyph's coverage, or above it by what a
  * dark background (up to 100 of 255) adds where the glyph leaves the pixel open; well covered pixels
  * have to be of that colour and, in a shadow font, fully shadowed pixels black. Of the glyphs that
- * fit, the one with the most ink, less how far the pixels are off, is read. A buffer from
- * ScreenReader.UnblendCheckBuffer (3 bytes a pixel) holds that fit and share already, in its bytes 0
- * and 1, and is read without a colour.
+ * fit, the one with the most ink, less how far the pixels are off, is read.
  */
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Velrorel.Alt1.debugUtil;
 
 namespace Velrorel.Alt1
 {
@@ -28,8 +25,6 @@ namespace Velrorel.Alt1
         public static AAFontImport xpfont;
         public static AAFontImport chatmono;
         public static Dictionary<string, AAFontImport> fonts;
-        /// <summary>While set, each character read goes to FontDecoderOverview.</summary>
-        public static bool debugOutput = false;
 
         /// <summary>Colours of the chat and menu text.</summary>
         public static Color[] fontcolors =
@@ -37,7 +32,6 @@ namespace Velrorel.Alt1
             Color.FromArgb(255, 255, 255), Color.FromArgb(164, 153, 125), Color.FromArgb(215, 195, 119), Color.FromArgb(127, 169, 255),
             Color.FromArgb(255, 255, 0), Color.FromArgb(0, 255, 255), Color.FromArgb(0, 255, 0), Color.FromArgb(255, 0, 0),
         };
-        public static Color xpCounterCol = Color.FromArgb(220, 220, 220);
 
         static ImageBuffer chooseopt;
 
@@ -101,15 +95,13 @@ namespace Velrorel.Alt1
         {
             readonly ImageBuffer buf;
             readonly Color col;
-            readonly bool checkcolor;
             readonly int top, rows;
             readonly int[] known;
 
-            public Pixels(ImageBuffer buf, Color col, bool checkcolor, int top, int rows)
+            public Pixels(ImageBuffer buf, Color col, int top, int rows)
             {
                 this.buf = buf;
                 this.col = col;
-                this.checkcolor = checkcolor;
                 this.top = top;
                 this.rows = rows;
                 known = new int[buf.width * rows];
@@ -128,9 +120,8 @@ namespace Velrorel.Alt1
             int Read(int x, int y)
             {
                 int o = buf.PixelOffset(x, y);
-                if (buf.bpp < 4) return buf.data[o + 1] + (checkcolor ? buf.data[o] : 255) * 256;
                 var u = ScreenReader.Unblend(buf.data[o + 2], buf.data[o + 1], buf.data[o], col);
-                return u[1] + (checkcolor ? u[0] : 255) * 256;
+                return u[1] + u[0] * 256;
             }
         }
 
@@ -171,22 +162,14 @@ namespace Velrorel.Alt1
             return best;
         }
 
-        static void Debug(ImageBuffer buf, AAFontImport font, OcrChar ch, int x, int y, bool fails)
-        {
-            if (!debugOutput || (ch == null && !fails)) return;
-            var area = new Rectangle(ch == null ? x : ch.left, y - font.basey, ch == null ? font.width : ch.width, font.height);
-            FontDecoderOverview.Add(buf, area, ch == null ? "?" : ch.chr + " " + ch.score);
-        }
-
         /// <summary>
         /// Reads text of one colour whose first character starts at x and stands on row y, on
-        /// through single spaces; backwards also reads what ends at x. Without checkcolor only the
-        /// share of the colour counts; debugfails sends the spot where reading stopped to the debug
-        /// output too. An empty str when nothing is read.
+        /// through single spaces; backwards also reads what ends at x. An empty str when nothing is
+        /// read.
         /// </summary>
-        public static OcrLine ReadChatLine(ImageBuffer buf, Color col, AAFontImport font, int x, int y, bool backwards = false, bool checkcolor = true, bool allowspace = true, bool debugfails = false)
+        public static OcrLine ReadChatLine(ImageBuffer buf, Color col, AAFontImport font, int x, int y, bool backwards = false)
         {
-            var px = new Pixels(buf, col, checkcolor, y - font.basey, font.height);
+            var px = new Pixels(buf, col, y - font.basey, font.height);
             string str = "";
             int left = x, right = x;
             for (int dir = 1; dir >= (backwards ? -1 : 1); dir -= 2)
@@ -195,9 +178,8 @@ namespace Velrorel.Alt1
                 while (true)
                 {
                     var ch = ReadChar(px, font, pos, y, dir < 0);
-                    bool space = ch == null && allowspace && str != "";
+                    bool space = ch == null && str != "";
                     if (space) ch = ReadChar(px, font, pos + dir * font.spacewidth, y, dir < 0);
-                    Debug(buf, font, ch, pos, y, debugfails);
                     if (ch == null) break;
                     str = dir > 0 ? str + (space ? " " : "") + ch.chr : ch.chr + (space ? " " : "") + str;
                     pos = dir > 0 ? ch.left + ch.width : ch.left;
@@ -206,30 +188,6 @@ namespace Velrorel.Alt1
                 else left = pos;
             }
             return new OcrLine { str = str, area = new Rectangle(left, y - font.basey, right - left, font.basey + 1) };
-        }
-
-        /// <summary>The character with its left at x standing on row y, or null.</summary>
-        public static OcrChar ReadChatChar(ImageBuffer buf, Color col, AAFontImport font, int x, int y)
-        {
-            var ch = ReadChar(new Pixels(buf, col, !col.IsEmpty, y - font.basey, font.height), font, x, y);
-            Debug(buf, font, ch, x, y, false);
-            return ch;
-        }
-
-        /// <summary>The best character whose top left lies in rect, or null.</summary>
-        public static OcrChar BruteFindAAText(ImageBuffer buf, Color col, AAFontImport font, Rectangle rect)
-        {
-            var px = new Pixels(buf, col, !col.IsEmpty, rect.Y, rect.Height + font.height);
-            OcrChar best = null;
-            for (int y = rect.Top; y < rect.Bottom; y++)
-            {
-                for (int x = rect.Left; x < rect.Right; x++)
-                {
-                    var ch = ReadChar(px, font, x, y + font.basey);
-                    if (ch != null && (best == null || ch.score > best.score)) best = ch;
-                }
-            }
-            return best;
         }
 
         /// <summary>
@@ -273,7 +231,7 @@ namespace Velrorel.Alt1
         /// <summary>Reads the text of one colour that passes through a spot (the mouse): of the baselines near it, the one that reads longest. Null when none reads.</summary>
         public static OcrLine ReadChat(ImageBuffer buf, Color col, AAFontImport font, int x, int y)
         {
-            var px = new Pixels(buf, col, true, y - 3 - font.basey, font.height + font.basey + 3);
+            var px = new Pixels(buf, col, y - 3 - font.basey, font.height + font.basey + 3);
             OcrLine best = null;
             for (int b = y - 3; b <= y + font.basey; b++)
             {

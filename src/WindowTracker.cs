@@ -215,8 +215,6 @@ namespace Velrorel.Alt1
         public static SizeF rsScale => RsInstance.Default?.windowScale ?? new SizeF(1, 1);
         public static SizeF GetWindowScale(IntPtr hwnd) => DpiStuff.GetWindowScale(hwnd);
         public static void SetRsScale() => RsInstance.SetScaleAll(true);
-        public static Rectangle RsRectToScreen(Rectangle rect) => RsInstance.Default?.ClientRectToScreen(rect) ?? rect;
-        public static Point RsToScreen(Point pnt) => RsInstance.Default?.ClientToScreen(pnt) ?? pnt;
         #endregion
     }
 }

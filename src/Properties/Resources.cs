@@ -70,12 +70,6 @@ namespace Velrorel.Alt1.Properties
         internal static Bitmap matchhomeport2 => Image("matchhomeport2");
         internal static Bitmap message2 => Image("message2");
         internal static Bitmap minimiseicon => Image("minimiseicon");
-        internal static Bitmap nisbl => Image("nisbl");
-        internal static Bitmap nisbr => Image("nisbr");
-        internal static Bitmap nistabtl => Image("nistabtl");
-        internal static Bitmap nistabtr => Image("nistabtr");
-        internal static Bitmap nistl => Image("nistl");
-        internal static Bitmap nistr => Image("nistr");
         internal static Bitmap pushpin => Image("pushpin");
         internal static Bitmap recentUploadsIconAlt => Image("recentUploadsIconAlt");
         internal static Bitmap reloadbutton1 => Image("reloadbutton1");

@@ -51,21 +51,18 @@ namespace Velrorel.Alt1.WindowCapture
 		/// <inheritdoc cref="CaptureInstance.CaptureArea(Rectangle)" />
 		public static ImageBuffer CaptureArea(Rectangle rect)
 		{
-			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureArea(rect);
 		}
 		/// <inheritdoc cref="CaptureInstance.CaptureMulti(List{Rectangle})" />
 		public static List<ImageBuffer> CaptureMulti(List<Rectangle> rects)
 		{
-			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureMulti(rects);
 		}
 		/// <inheritdoc cref="CaptureInstance.CaptureFull" />
 		public static ImageBuffer CaptureFull()
 		{
-			if (instance == null) SetMethod(WindowTracker.rsWindow);
 			if (instance == null) return null;
 			return instance.CaptureFull();
 		}

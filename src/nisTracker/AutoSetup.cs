@@ -14,7 +14,6 @@ namespace Velrorel.Alt1.nisTracker
         public bool allowmulticol = true;
         public bool backwards = false;
         public bool allowgap = false;
-        public bool debug = false;
     }
 
     public class ArgObj
@@ -27,7 +26,6 @@ namespace Velrorel.Alt1.nisTracker
         public int budget = 1000;
         public bool allowgap = true;
         public bool allowmulticol = true;
-        public bool debug = false;
     }
 
 }

@@ -281,7 +281,7 @@ namespace Velrorel.Alt1.nisTracker
 
 			Rectangle box = new Rectangle(bottomleft, top, bottomright - bottomleft, bottom - top);
 
-			if (Config.current.debugDraw) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(box), Color.Purple, 2, 3000);
+			if (Config.current.debugDraw) Velrorel.Alt1.overlay.OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(box), Color.Purple, 2, 3000);
 
 			return new ChatboxState() { time = Lib.TimeJs(), captArea = box };
 		}
@@ -305,6 +305,4 @@ namespace Velrorel.Alt1.nisTracker
 			return true;
 		}
 	}
-
-	enum Interfaces { xprise, xpcounter, chatbox }
 }

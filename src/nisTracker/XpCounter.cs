@@ -152,7 +152,7 @@ namespace Velrorel.Alt1.nisTracker
 					Rectangle r = new Rectangle(x * xskip, y * yskip, xskip, yskip);
 					r.Inflate(triggermargin, triggermargin);
 
-					if (Config.current.debugDraw) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(r), Color.Red, 2, 2000);
+					if (Config.current.debugDraw) Velrorel.Alt1.overlay.OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(r), Color.Red, 2, 2000);
 
 					r.Y += -OCR.xpfont.basey; 
 
@@ -188,7 +188,7 @@ namespace Velrorel.Alt1.nisTracker
 
 					lines.Add(line);
 
-					if (Config.current.debugDraw) RsInstance.Default.highlightOld.DrawText(WindowTracker.RsToScreen(line.area.Location), line.str, Color.Blue, 8, 1000);
+					if (Config.current.debugDraw) Velrorel.Alt1.overlay.OldHighlightApi.DrawText(WindowTracker.RsToScreen(line.area.Location), line.str, Color.Blue, 8, 1000);
 				}
 			}
 
@@ -201,7 +201,7 @@ namespace Velrorel.Alt1.nisTracker
 				if (Regex.Match(l.str, @"^\d{1,3}([, ]\d{3})+$").Success)
 				{
 					nums.Add(l);
-					if (Config.current.debugDraw) RsInstance.Default.highlightOld.DrawRectangle(WindowTracker.RsRectToScreen(l.area), Color.Purple, 2, 3000);
+					if (Config.current.debugDraw) Velrorel.Alt1.overlay.OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(l.area), Color.Purple, 2, 3000);
 					Console.WriteLine(l.str);
 				}
 
@@ -261,22 +261,6 @@ namespace Velrorel.Alt1.nisTracker
 
 			return bestmat;
 		}
-	}
-
-	public class XpCountersState
-	{
-		public long time { get; set; }
-        [JsonConverter(typeof(JsonExtension.RectangleConv))]
-        public Rectangle captArea;
-		public List<XpCounterState> counters = new List<XpCounterState>();
-	}
-	public class XpCounterState
-	{
-        [JsonConverter(typeof(JsonExtension.PointConv))]
-        public Point pos;
-		public string skill;
-		public string text;
-		public int value;
 	}
 	
 }

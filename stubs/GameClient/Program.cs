@@ -2,8 +2,8 @@
  * Stands in for the game client: a plain window titled "RuneScape" (what RsInstance.IsRsHwnd looks
  * for) with an 800x600 client area showing a still picture that holds what the program's readers
  * look for: a chat box (its three-line borders) with chat lines, a right-click menu headed by the
- * chooseopt image, an XP counter, the home teleport icon and an interface panel with its corner
- * images. Text is drawn with GlyphFont, from which --makefonts DIR writes the OCR font data.
+ * chooseopt image, an XP counter and the home teleport icon. Text is drawn with GlyphFont, from
+ * which --makefonts DIR writes the OCR font data.
  * Reference images are read from src/Resources (or the folder given by --resources DIR).
  */
 using System;
@@ -54,17 +54,6 @@ namespace GameClient
             {
                 g.Clear(Color.FromArgb(34, 44, 30));
                 Image(g, res, "matchhomeport1", 12, 12);
-
-                // interface panel with a tab: 4 pixel border, corners marked by the corner images
-                var p = new Rectangle(40, 90, 240, 150);
-                g.FillRectangle(new SolidBrush(Color.FromArgb(62, 53, 41)), new Rectangle(p.X, p.Y - 28, 70, 28));
-                g.FillRectangle(new SolidBrush(Color.FromArgb(62, 53, 41)), p);
-                g.FillRectangle(new SolidBrush(Color.FromArgb(24, 22, 20)), Rectangle.Inflate(p, -4, -4));
-                Image(g, res, "nistabtl", p.X, p.Y - 28);
-                Image(g, res, "nistl", p.X, p.Y);
-                Image(g, res, "nistr", p.Right - 4, p.Y);
-                Image(g, res, "nisbl", p.X, p.Bottom - 4);
-                Image(g, res, "nisbr", p.Right - 4, p.Bottom - 4);
 
                 // XP counter: numbers in (220,220,220) on black, left aligned
                 g.FillRectangle(Brushes.Black, 600, 40, 150, 90);

@@ -107,7 +107,6 @@ namespace Alt1.Tests
             Assert.Equal(0, score);
             Assert.Null(OCR.ReadChat(buf, Color.White, OCR.chatfont, 50, 16));
             Assert.Null(OCR.RightclickReadCursor(buf, 50, 16));
-            Assert.Null(OCR.BruteFindAAText(buf, Color.White, OCR.chatfont, new Rectangle(0, 0, 100, 20)));
         }
 
         [Theory]
