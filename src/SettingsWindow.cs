@@ -379,6 +379,8 @@ namespace Velrorel.Alt1
 
             // Any selection change repaints the permission and bookmark boxes; DrawAppData skips
             // these calls while DrawApplist is rebuilding.
+            // Not CurrentCellChanged: under Mono a click raises it before the clicked row is
+            // selected, and the boxes showed the row selected before.
             this.installedAppsTable.SelectionChanged += delegate
             {
                 DrawAppData();
@@ -2024,6 +2026,9 @@ namespace Velrorel.Alt1
             this.openAppColumn.Name = "openAppColumn";
             this.openAppColumn.ReadOnly = true;
             this.openAppColumn.Text = "Open";
+            // Not true: under Mono row.CreateCells in DrawApplist then throws (the button cell reads
+            // its column's Text before the row is in the grid) and the settings window does not
+            // open. The rows hold the button texts.
             this.openAppColumn.UseColumnTextForButtonValue = false;
             this.openAppColumn.Width = 5;
             // 
@@ -2034,7 +2039,7 @@ namespace Velrorel.Alt1
             this.settingsColumn.Name = "settingsColumn";
             this.settingsColumn.ReadOnly = true;
             this.settingsColumn.Text = "Settings";
-            this.settingsColumn.UseColumnTextForButtonValue = false;
+            this.settingsColumn.UseColumnTextForButtonValue = false; // not true, as openAppColumn
             this.settingsColumn.Width = 5;
             // 
             // deleteColumn
@@ -2044,7 +2049,7 @@ namespace Velrorel.Alt1
             this.deleteColumn.Name = "deleteColumn";
             this.deleteColumn.ReadOnly = true;
             this.deleteColumn.Text = "Remove";
-            this.deleteColumn.UseColumnTextForButtonValue = false;
+            this.deleteColumn.UseColumnTextForButtonValue = false; // not true, as openAppColumn
             this.deleteColumn.Width = 5;
             // 
             // addMissingAppsButton

@@ -118,7 +118,7 @@ namespace Alt1.Tests
             var grid = Get<DataGridView>(window, "installedAppsTable");
             OnMain(() =>
             {
-                grid.Rows[Array.IndexOf(Rows(grid), "Clock")].Selected = true;
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Rows(grid), "Clock")].Cells[1];
                 Call(Get<CheckBox>(window, "pixelEventsCheckBox"), "OnClick", EventArgs.Empty);
             });
             Assert.Equal("Permissions for 127.0.0.1", OnMain(() => Get<GroupBox>(window, "domainBox").Text));
