@@ -3,13 +3,16 @@
  * loads its address: http(s) and file urls are fetched on a background thread (after the request handler's
  * OnBeforeResourceLoad), urls of a scheme registered through Cef.Initialize are served by that scheme's
  * handler factory, and other schemes (alt1:) go to the request handler's OnProtocolExecution. Events come in
- * CefSharp's order on the UI thread. It paints the page's title and address, keeps back/forward history,
- * shows the menu handler's model on a right click and runs no JavaScript.
+ * CefSharp's order on the UI thread. It paints the page's title and address, the scripts given to the page
+ * (how many, and the start of the last one as one line) and the first lines of the body's text, or the status
+ * and type of an answer that is not HTML; it keeps back/forward history, shows the menu handler's model on a
+ * right click and runs no JavaScript.
  */
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -33,6 +36,7 @@ namespace CefSharp.WinForms
         {
             public int Status = 200;
             public string Html = "";
+            public string MimeType = "text/html";
             public CefErrorCode Error;
             public string ErrorText;
         }
@@ -42,6 +46,7 @@ namespace CefSharp.WinForms
         int historyIndex = -1;
         int loadId;
         bool disposed;
+        string pageText = "";
 
         public ChromiumWebBrowser(string address = "")
         {
@@ -134,6 +139,7 @@ namespace CefSharp.WinForms
             {
                 ExecutedScripts.Add(script);
             }
+            Ui(Invalidate);
         }
 
         void Ui(Action action)
@@ -252,6 +258,7 @@ namespace CefSharp.WinForms
                         {
                         }
                         page.Status = response.StatusCode;
+                        page.MimeType = response.MimeType;
                         page.Html = Encoding.UTF8.GetString(data.ToArray());
                     }
                     return page;
@@ -269,6 +276,7 @@ namespace CefSharp.WinForms
                 using (var reader = new StreamReader(web.GetResponseStream(), Encoding.UTF8))
                 {
                     page.Status = web is HttpWebResponse http ? (int)http.StatusCode : 200;
+                    page.MimeType = web is HttpWebResponse ? web.ContentType : page.MimeType;
                     page.Html = reader.ReadToEnd();
                 }
             }
@@ -298,12 +306,14 @@ namespace CefSharp.WinForms
             if (page.Error != CefErrorCode.None)
             {
                 Title = url;
+                pageText = page.ErrorText;
                 LoadError?.Invoke(this, new LoadErrorEventArgs(browser, frame, page.Error, page.ErrorText, url));
             }
             else
             {
                 var title = Regex.Match(page.Html, "<title[^>]*>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 Title = title.Success ? WebUtility.HtmlDecode(title.Groups[1].Value.Trim()) : url;
+                pageText = page.MimeType.StartsWith("text/html") ? BodyText(page.Html) : "HTTP " + page.Status + " " + page.MimeType;
                 CanExecuteJavascriptInMainFrame = true;
                 RenderProcessMessageHandler?.OnContextCreated(this, browser, frame);
                 FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(browser, frame, url, page.Status));
@@ -315,7 +325,22 @@ namespace CefSharp.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, Title + "\n" + Address, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
+            string scripts;
+            lock (ExecutedScripts)
+            {
+                var last = ExecutedScripts.Count == 0 ? "" : Regex.Replace(ExecutedScripts[ExecutedScripts.Count - 1], @"\s+", " ");
+                scripts = "scripts: " + ExecutedScripts.Count + (last == "" ? "" : ", last: " + (last.Length > 200 ? last.Substring(0, 200) + "..." : last));
+            }
+            TextRenderer.DrawText(e.Graphics, Title + "\n" + Address + "\n" + scripts + "\n" + pageText, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
+        }
+
+        /// <summary>The first lines of the text in the body of html, without its scripts and styles.</summary>
+        static string BodyText(string html)
+        {
+            var body = Regex.Match(html, "<body[^>]*>(.*)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            var text = Regex.Replace(body.Success ? body.Groups[1].Value : html, @"<(script|style)\b.*?</\1>|</?(p|div|br|h\d|li|tr|pre)\b[^>]*>", "\n", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            var lines = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")).Split('\n');
+            return string.Join("\n", lines.Select(l => Regex.Replace(l, @"\s+", " ").Trim()).Where(l => l != "").Take(10));
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
