@@ -351,15 +351,18 @@ namespace Velrorel.Alt1
 
         /// <summary>
         /// _NET_ACTIVE_WINDOW where a window manager keeps it, otherwise the top-level window
-        /// holding the input focus.
+        /// holding the input focus, or under the pointer while the focus is PointerRoot (follows it).
         /// </summary>
         public static IntPtr GetForegroundWindow()
         {
             var w = (IntPtr)PropertyLong(root, "_NET_ACTIVE_WINDOW");
             if (w == IntPtr.Zero)
             {
-                int revert;
+                int revert, rx, ry, x, y;
+                IntPtr r;
+                uint mask;
                 lock (xlock) XGetInputFocus(display, out w, out revert);
+                if (w == (IntPtr)1) lock (xlock) XQueryPointer(display, root, out r, out w, out rx, out ry, out x, out y, out mask);
             }
             w = TopLevel(w);
             return w == IntPtr.Zero ? w : FromX(w);
@@ -373,7 +376,9 @@ namespace Velrorel.Alt1
                 Action activate = () => { if (c is Form f) f.Activate(); else c.Focus(); };
                 if (c.InvokeRequired) c.BeginInvoke(activate);
                 else activate();
-                return true;
+                if (!(c is Form)) return true;
+                // Activate needs a window manager: the form's top-level X window is raised and focused too.
+                hWnd = TopLevel(hWnd);
             }
             lock (xlock)
             {
