@@ -23,8 +23,18 @@ sleep 2
 export MONO_IOMAP=all
 out=tests/Alt1.Tests/bin/Debug/net48
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# Mono 6.8 now and then aborts in its own runtime ("double free or corruption" under
+# mono_thread_hazardous_try_free) and its crash reporter then hangs; no-gdb-backtrace turns the
+# reporter off, so the crash ends the run, and a run that the runtime ended is run once more.
+export MONO_DEBUG=no-gdb-backtrace
 set +e
-mono "$runner" "$out/Alt1.Tests.dll" -noshadow -xml /tmp/alt1-tests.xml "$@"
+for try in 1 2; do
+    rm -f /tmp/alt1-tests.xml
+    timeout -k 10 900 mono "$runner" "$out/Alt1.Tests.dll" -noshadow -xml /tmp/alt1-tests.xml "$@"
+    rc=$?
+    [ $rc -lt 124 ] && break
+    echo "the test run ended with $rc (runtime crash or timeout)"
+done
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET, sys
