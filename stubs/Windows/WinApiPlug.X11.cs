@@ -717,3 +717,25 @@ namespace Velrorel.Alt1
         }
     }
 }
+
+namespace Velrorel.Alt1
+{
+    /// <summary>
+    /// Mono's System.Drawing copies the screen (Graphics.CopyFromScreen) through one shared X
+    /// connection, which the program uses from several threads as it may on Windows; Xlib takes such
+    /// calls one at a time once XInitThreads ran before any other of its calls, as this assembly loads.
+    /// </summary>
+    static class XThreads
+    {
+        [DllImport("libX11.so.6")] static extern int XInitThreads();
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init() => XInitThreads();
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
