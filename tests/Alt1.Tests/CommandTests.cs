@@ -106,7 +106,8 @@ namespace Alt1.Tests
             OnMain(() => window.AcceptButton.PerformClick());
             Assert.Equal("Notes", App(notesUrl)?.appName);
             Assert.False(App(notesUrl).needsInit);
-            var saved = JObject.Parse(File.ReadAllText(Program.filePath + "config.json"));
+            // Read on the main thread, where the program saves its config.
+            var saved = JObject.Parse(OnMain(() => File.ReadAllText(Program.filePath + "config.json")));
             Assert.Contains(saved["bookmarks"], b => (string)b["bookmarkUrl"] == notesUrl);
         }
 
