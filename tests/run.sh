@@ -25,7 +25,8 @@ out=tests/Alt1.Tests/bin/Debug/net48
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 # Mono 6.8 now and then aborts in its own runtime ("double free or corruption" under
 # mono_thread_hazardous_try_free) and its crash reporter then hangs; no-gdb-backtrace turns the
-# reporter off, so the crash ends the run, and a run that the runtime ended is run once more.
+# reporter off, so the crash ends the run; a run that the runtime ended, or that ran past its
+# time, is run once more.
 export MONO_DEBUG=no-gdb-backtrace
 set +e
 for try in 1 2; do

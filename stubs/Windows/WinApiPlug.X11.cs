@@ -24,7 +24,7 @@ namespace Velrorel.Alt1
 {
     public static partial class WinApiPlug
     {
-        const string X11 = "libX11.so.6";
+        internal const string X11 = "libX11.so.6";
         const int WS_EX_TRANSPARENT = 0x20;
         const int KeyPress = 2, CreateNotify = 16, DestroyNotify = 17, UnmapNotify = 18, MapNotify = 19, ConfigureNotify = 22, PropertyNotify = 28;
         const uint ShiftMask = 1, ControlMask = 4, Mod1Mask = 8, Mod4Mask = 0x40;
@@ -716,18 +716,17 @@ namespace Velrorel.Alt1
             return true;
         }
     }
-}
 
-namespace Velrorel.Alt1
-{
     /// <summary>
     /// Mono's System.Drawing copies the screen (Graphics.CopyFromScreen) through one shared X
     /// connection, which the program uses from several threads as it may on Windows; Xlib takes such
     /// calls one at a time once XInitThreads ran before any other of its calls, as this assembly loads.
+    /// A class of its own: a call into WinApiPlug would first run its static constructor, which
+    /// opens X connections.
     /// </summary>
     static class XThreads
     {
-        [DllImport("libX11.so.6")] static extern int XInitThreads();
+        [DllImport(WinApiPlug.X11)] static extern int XInitThreads();
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Init() => XInitThreads();
