@@ -200,7 +200,12 @@ namespace Alt1.Tests
         {
             var clock = OpenClock();
             var menu = rs.ClientRectToScreen(new Rectangle(470, 220, 190, 90));
-            OnMain(() => clock.Bounds = new Rectangle(menu.X + 100, menu.Y + 40, 200, 100));
+            // Placed through its dock region, as a move by hand leaves it: the pinned window goes
+            // back to that region whenever the client's window changes. The client then paints the
+            // menu where the window was.
+            clock.SetDockRegion(new DockedRegion { Left = 570, Top = 260, Width = 200, Height = 100, dock = DockSides.NW });
+            Assert.True(WaitFor(() => clock.Bounds == new Rectangle(menu.X + 100, menu.Y + 40, 200, 100)));
+            Assert.True(WaitFor(() => RightclickDetect.DetectContextMenu(rs.capturer.CaptureFull(), 520, 225).Height == 90));
             Cursor.Position = new Point(menu.X + 40, menu.Y + 5);
             RightclickDetect.CheckRightclick(rs);
             Assert.True(WaitFor(() => clock.transRect == new Rectangle(0, 0, 90, 50)));
