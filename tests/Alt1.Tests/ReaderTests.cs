@@ -171,6 +171,17 @@ namespace Alt1.Tests
             return Program.context.appWindows(clock).First();
         }
 
+        /// <summary>
+        /// Places a pinned app window over the client area through its dock region, as a move by
+        /// hand leaves it (the window goes back to that region whenever the client's window
+        /// changes), and waits until it is there.
+        /// </summary>
+        void Place(NisBrowser w, Rectangle client)
+        {
+            w.SetDockRegion(new DockedRegion { Left = client.X, Top = client.Y, Width = client.Width, Height = client.Height, dock = DockSides.NW });
+            Assert.True(WaitFor(() => w.Bounds == rs.ClientRectToScreen(client)));
+        }
+
         void PressAlt1(Point client)
         {
             Cursor.Position = rs.ClientToScreen(client);
@@ -184,7 +195,7 @@ namespace Alt1.Tests
             var clock = OpenClock();
             var notes = Config.current.bookmarks.Find(a => a.appName == "Notes");
             notes.activatorObjects.Add(new AppActivator { activator = "Alice has logged in." });
-            OnMain(() => clock.Location = new Point(900, 100));
+            Place(clock, new Rectangle(860, 60, 200, 80));
 
             PressAlt1(new Point(30, 534));
             Assert.True(WaitFor(() => clock.webview.ExecutedScripts.Any(s => s.Contains("alt1pressed") && s.Contains("\"Welcome to the game.\""))));
@@ -200,11 +211,8 @@ namespace Alt1.Tests
         {
             var clock = OpenClock();
             var menu = rs.ClientRectToScreen(new Rectangle(470, 220, 190, 90));
-            // Placed through its dock region, as a move by hand leaves it: the pinned window goes
-            // back to that region whenever the client's window changes. The client then paints the
-            // menu where the window was.
-            clock.SetDockRegion(new DockedRegion { Left = 570, Top = 260, Width = 200, Height = 100, dock = DockSides.NW });
-            Assert.True(WaitFor(() => clock.Bounds == new Rectangle(menu.X + 100, menu.Y + 40, 200, 100)));
+            Place(clock, new Rectangle(570, 260, 200, 100));
+            // The client paints the menu again where the window was.
             Assert.True(WaitFor(() => RightclickDetect.DetectContextMenu(rs.capturer.CaptureFull(), 520, 225).Height == 90));
             Cursor.Position = new Point(menu.X + 40, menu.Y + 5);
             RightclickDetect.CheckRightclick(rs);
