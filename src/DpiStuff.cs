@@ -70,7 +70,7 @@ namespace Velrorel.Alt1
 
         public static bool GetRsDpiSetting(SetDPIEnum setdpi = SetDPIEnum.None)
         {
-            var layersregkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Layers", true);
+            using var layersregkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Layers", true);
             // A missing key gives false without reading or writing anything.
             if (layersregkey == null) return false;
 

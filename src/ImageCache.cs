@@ -53,6 +53,7 @@ namespace Velrorel.Alt1
       Image im = await Lib.DownloadImgAsync(url);
       string thumb = ImageToBase64Thumb(
             im, 32, 32);
+      im?.Dispose();
       // The limit counts base64 characters, not decoded bytes. The exception reaches the caller's
       // catch, which clears the icon.
       if (thumb.Length > Constants.maxThumbSize * 1024)
@@ -154,8 +155,9 @@ namespace Velrorel.Alt1
     {
       if (bmp == null) return null;
       IntPtr hIcon = bmp.GetHicon();
-      Icon icon = Icon.FromHandle(hIcon);
-      WinApiPlug.DeleteObject(hIcon);
+      // FromHandle does not own the handle, so the icon is copied before the handle is destroyed.
+      Icon icon = (Icon)Icon.FromHandle(hIcon).Clone();
+      WinApiPlug.DestroyIcon(hIcon);
       return icon;
     }
 

@@ -318,6 +318,7 @@ namespace Velrorel.Alt1
                 if (func != null && func()) return;
                 if (action != null) action();
                 n--;
+                if (n <= 0) return;
             }
             var t = new System.Windows.Forms.Timer();
             t.Interval = time;
@@ -428,7 +429,8 @@ namespace Velrorel.Alt1
 
             pProcess.StartInfo.FileName = program;
             pProcess.StartInfo.RedirectStandardInput = true;
-            pProcess.StartInfo.RedirectStandardOutput = true;
+            // Output is only taken when it is read; an unread pipe would fill and stop the program.
+            pProcess.StartInfo.RedirectStandardOutput = waitForExit;
             pProcess.StartInfo.CreateNoWindow = true;
             pProcess.StartInfo.UseShellExecute = false;
             pProcess.Start();
@@ -441,6 +443,7 @@ namespace Velrorel.Alt1
                 pProcess.StandardOutput.ReadToEnd();
                 pProcess.WaitForExit();
             }
+            pProcess.Dispose();
         }
 
 
@@ -490,7 +493,11 @@ namespace Velrorel.Alt1
                     }
                     using (var stream = response.GetResponseStream())
                     {
-                        return Image.FromStream(stream);
+                        // The image reads its stream for as long as it lives, so it gets a copy
+                        // that outlives the response.
+                        var copy = new MemoryStream();
+                        stream.CopyTo(copy);
+                        return Image.FromStream(copy);
                     }
                 }
             }

@@ -181,7 +181,7 @@ namespace Velrorel.Alt1
             }
             if (result.Height == -1) result.Height = buffer.height - result.Y;
 
-            if (result.Height == -1)
+            if (result.Width == -1)
             {
                 return Rectangle.Empty;
             }

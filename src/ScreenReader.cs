@@ -56,7 +56,7 @@ namespace Velrorel.Alt1
         public static ImageBuffer UnblendBuffer(ImageBuffer buffer, Color refcol, Rectangle rect, bool rgba = false)
         {
             int nbpp = rgba ? 4 : 2;
-            ImageBuffer nxt = new ImageBuffer(buffer.width, buffer.height, nbpp);
+            ImageBuffer nxt = new ImageBuffer(rect.Width, rect.Height, nbpp);
             byte[] res = nxt.data;
             for (int i = 0; i < rect.Height; i++)
             {
@@ -186,9 +186,10 @@ namespace Velrorel.Alt1
                 return null;
             }
 
+            Bitmap result = null;
             try
             {
-                Bitmap result = new Bitmap(rect.Width, rect.Height);
+                result = new Bitmap(rect.Width, rect.Height);
                 using (Graphics g = Graphics.FromImage(result))
                 {
                         g.CopyFromScreen(rect.Location, new Point(0, 0), rect.Size);
@@ -198,6 +199,7 @@ namespace Velrorel.Alt1
             }
             catch
             {
+                result?.Dispose();
                 Output.Log("Getregion fail, this shouldn't happen.");
                 return null;
             }

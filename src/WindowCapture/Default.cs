@@ -158,6 +158,7 @@ namespace Velrorel.Alt1.WindowCapture
 			if (outsize.Width < 200 || outsize.Height < 200) return methods;
 
 			Rectangle area = new Rectangle(outsize.Width / 2 - 200, 200, 400, 400);
+			area.Intersect(new Rectangle(Point.Empty, outsize.Size));
 
 			using (DirectXCapture dxcapt = new DirectXCapture(hwnd))
 			using (OpenGLCapture openglcapt = new OpenGLCapture(hwnd))

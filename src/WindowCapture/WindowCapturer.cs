@@ -108,6 +108,7 @@ namespace Velrorel.Alt1.WindowCapture
             var size = GetClientSize().size;
             if (size.Width < 200 || size.Height < 200) return methods;
             var area = new Rectangle(size.Width / 2 - 200, 200, 400, 400);
+            area.Intersect(new Rectangle(Point.Empty, size));
 
             foreach (var m in new[] { CaptureMethod.OpenGL, CaptureMethod.DirectX, CaptureMethod.Desktop })
             {

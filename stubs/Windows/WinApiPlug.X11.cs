@@ -679,9 +679,9 @@ namespace Velrorel.Alt1
         }
 
         /// <summary>
-        /// Mono's icon handles hold no GDI object to free.
+        /// Mono's icon handles hold no user32 icon to free.
         /// </summary>
-        public static bool DeleteObject(IntPtr hObject)
+        public static bool DestroyIcon(IntPtr hIcon)
         {
             return true;
         }

@@ -61,6 +61,15 @@ namespace Alt1.Tests
         }
 
         [Fact]
+        public void DelayStartedAtOnceRunsAsOftenAsAsked()
+        {
+            var calls = 0;
+            OnMain(() => Lib.Delay(() => { calls++; }, 50, 1, true));
+            System.Threading.Thread.Sleep(400);
+            Assert.Equal(1, OnMain(() => calls));
+        }
+
+        [Fact]
         public void ShowConsoleOpensTheConsole()
         {
             Alt1Commands.ProcessUrl("alt1:showconsole", CommandSource.Unkown);

@@ -127,6 +127,34 @@ namespace Alt1.Tests
             }
         }
 
+        [Fact]
+        public void UnblendOfARegionHoldsJustThatRegion()
+        {
+            var col = OCR.fontcolors[2];
+            var buf = Draw("Welcome", col, 5, 20);
+            var rect = new Rectangle(4, 8, 40, 16);
+            var part = ScreenReader.UnblendBuffer(buf, col, rect);
+            Assert.Equal(new Size(40, 16), new Size(part.width, part.height));
+            for (int y = 0; y < rect.Height; y++)
+            {
+                for (int x = 0; x < rect.Width; x++)
+                {
+                    var src = buf.GetPixel(rect.X + x, rect.Y + y);
+                    Assert.Equal(ScreenReader.Unblend(src.R, src.G, src.B, col)[1], part.data[part.PixelOffset(x, y) + 1]);
+                }
+            }
+        }
+
+        [Fact]
+        public void HeaderWithoutARightBorderIsNoMenu()
+        {
+            var needle = ScreenReader.BitmapToByteArray(Velrorel.Alt1.Properties.Resources.chooseopt);
+            var buf = new ImageBuffer(300, 100, 4);
+            for (int i = 0; i < buf.data.Length; i++) buf.data[i] = 255;
+            buf.DrawBuffer(needle, 20, 10);
+            Assert.Equal(Rectangle.Empty, RightclickDetect.DetectContextMenu(buf, 40, 15));
+        }
+
         /// <summary>Closes the app windows, which lie over the client, and brings the client to the front.</summary>
         void Uncover()
         {
