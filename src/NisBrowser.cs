@@ -688,8 +688,8 @@ namespace Velrorel.Alt1 {
             menu.Items.Add(new ToolStripSeparator());
 
             // Clicking passes the inverse of the checked state; the checked value is
-            // appConfig.showAddress, false for plain windows.
-            menu.Items.Add(new ToolStripMenuItem("Address bar", null, (a, b) => { setAddress(!((ToolStripMenuItem)a).Checked); }) { Checked = (appConfig?.showAddress ?? false) });
+            // appConfig.showAddress, or for plain windows whether the bar is shown.
+            menu.Items.Add(new ToolStripMenuItem("Address bar", null, (a, b) => { setAddress(!((ToolStripMenuItem)a).Checked); }) { Checked = (appConfig?.showAddress ?? addressShown) });
             // Checked shows the app's pinned flag, or for plain windows whether a pin link
             // currently exists.
             menu.Items.Add(new ToolStripMenuItem("Pin to RS", null, (a, b) => { setPinned(!((ToolStripMenuItem)a).Checked); }) { Checked = (appConfig?.pinned ?? pinLink != null) });
@@ -832,8 +832,8 @@ namespace Velrorel.Alt1 {
         public override void ShowSettings()
         {
             // Falls back to the separate settings window when the window is hidden or too small
-            // for the inline panel: width below sizeX(120) or sizeY(Height) below 162.
-            if (this.windowHidden || this.Width < sizeX(120) || sizeY(this.Height) < 162)
+            // for the inline panel: width below sizeX(120) or height below sizeY(162).
+            if (this.windowHidden || this.Width < sizeX(120) || this.Height < sizeY(162))
             {
                 AppSettingsWindow.ShowSettings(appConfig);
             }

@@ -274,6 +274,7 @@ namespace Velrorel.Alt1
 
                 BuildDragContext?.Invoke(sender, e, cms);
 
+                c.ContextMenuStrip?.Dispose();
                 c.ContextMenuStrip = cms;
             }
             else
@@ -373,7 +374,7 @@ namespace Velrorel.Alt1
         {
             windowHidden = !visible;
             if (visible) BringToFront();
-            if (visible && Config.current.defaultLayout == NisWindowLayout.WithTitle)
+            if (visible && nisLayout == NisWindowLayout.WithTitle)
                 borderDrag.Visible = false;
             if (!visible)
                 borderDrag.Visible = true;
@@ -516,8 +517,8 @@ namespace Velrorel.Alt1
             settingBorderBL.Width = sizeX(currentSkin.config.borderLeft);
             settingBorderBL.BackgroundImage = currentSkin.imgs["borderBL"];
 
-            settingBorderB.Top = settingBorderB.Bottom - currentSkin.imgs["borderB"].Height;
-            settingBorderB.Height = currentSkin.imgs["borderB"].Height;
+            settingBorderB.Top = settingBorderB.Bottom - sizeY(currentSkin.imgs["borderB"].Height);
+            settingBorderB.Height = sizeY(currentSkin.imgs["borderB"].Height);
             settingBorderB.BackgroundImage = currentSkin.imgs["borderB"];
 
             int drawx = Width;
@@ -1004,6 +1005,7 @@ namespace Velrorel.Alt1
             {
                 snapBuffer = ScreenReader.BitmapToByteArray(snapBitmap);
             }
+            area.Dispose();
 
 
             snapBitmapGap.Intersect(Bounds);

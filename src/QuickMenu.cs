@@ -236,7 +236,7 @@ namespace Velrorel.Alt1
                 extraPanel.Visible = true;
                 activeAppsShown = true;
 
-                int bY = sizeY(10);
+                int bY = 10;
                 foreach (var button in buttons)
                 {
                     button.Height = sizeY(24);
@@ -379,7 +379,7 @@ namespace Velrorel.Alt1
                 }
             }
 
-            int button_y = sizeY(10);
+            int button_y = 10;
 
             if (inverted) DrawAppListFolders(targetpanel, ref button_y);
 

@@ -110,9 +110,9 @@ namespace Velrorel.Alt1
         private long ignoreLinkedWndToggle = 0;
         /// <summary>
         /// Lets only one DrawCaptureTask run at a time; a task started by DrawCapture while this is
-        /// set returns at once, so timer ticks do not stack up captures.
+        /// set (1) returns at once, so timer ticks do not stack up captures.
         /// </summary>
-        private bool currentlyDrawingCapture = false;
+        private int currentlyDrawingCapture = 0;
 
         /// <summary>
         /// Attaches a handler to each control that writes Config.current, then calls DrawAll last
@@ -994,16 +994,16 @@ namespace Velrorel.Alt1
             // still running returns without doing anything.
             new Task(() =>
             {
-                if (currentlyDrawingCapture)
+                // Checked and set in one step, so two tasks started together cannot both run.
+                if (Interlocked.Exchange(ref currentlyDrawingCapture, 1) == 1)
                     return;
-                currentlyDrawingCapture = true;
                 try
                 {
                     DrawCaptureTask();
                 }
                 finally
                 {
-                    currentlyDrawingCapture = false;
+                    currentlyDrawingCapture = 0;
                 }
             }).Start();
         }

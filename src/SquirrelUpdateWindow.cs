@@ -352,15 +352,17 @@ namespace Velrorel.Alt1
 			Output.Log("update progress: " + p.ToString());
 			// BeginInvoke needs a window handle, so progress is only logged when no window exists
 			// or its handle is not created yet.
-			if (currentWindow == null || !currentWindow.IsHandleCreated)
+			// One read of the window, which a close on its own thread can clear meanwhile.
+			var window = currentWindow;
+			if (window == null || !window.IsHandleCreated)
 			{
 				return;
 			}
 			// The value is marshalled onto the window's own thread before the progress bar is
 			// touched.
-			currentWindow.BeginInvoke(new Action(() =>
+			window.BeginInvoke(new Action(() =>
 			{
-				currentWindow.updateProgress.Value = p;
+				window.updateProgress.Value = p;
 			}));
 		}
 

@@ -66,6 +66,7 @@ namespace Velrorel.Alt1
 			var gmh = new GlobalMouseHandler();
 			gmh.TheMouseMoved += gmh_TheMouseMoved;
 			Application.AddMessageFilter(gmh);
+			FormClosed += (s, e) => Application.RemoveMessageFilter(gmh);
 
 			if (fullWindow)
 			{
@@ -601,6 +602,9 @@ namespace Velrorel.Alt1
 			menu.Closed += (s2, e2) =>
 			{
 				currentContextMenu = null;
+				// The hover wait starts again, so the menu does not reopen at once.
+				notMovedSince = Lib.Time();
+				BeginInvoke(new Action(menu.Dispose));
 			};
 
 			WinApiPlug.SetForegroundWindow(menu.Handle);

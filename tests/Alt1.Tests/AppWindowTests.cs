@@ -54,6 +54,29 @@ namespace Alt1.Tests
             Assert.True(WaitFor(() => w.webview.Title == "Notes" && w.webview.Address == server + "/apps/notes/"));
             OnMain(() => Raise(w.reloadButton, "OnClick", EventArgs.Empty));
             Assert.True(WaitFor(() => loads == 4));
+            // The drag handle's right-click menu hides the bar of a plain window.
+            OnMain(() =>
+            {
+                Raise(w.borderDrag, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                w.borderDrag.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Address bar").PerformClick();
+            });
+            Assert.False(OnMain(() => w.AddressBar.Visible));
+        }
+
+        [Fact]
+        public void RestoredWindowKeepsItsOwnLayout()
+        {
+            var w = OnMain(() => NisBrowser.OpenBrowser(server + "/apps/clock/"));
+            var layout = Config.current.defaultLayout;
+            OnMain(() =>
+            {
+                w.SetLayout(NisWindowLayout.Normal);
+                Config.current.defaultLayout = NisWindowLayout.WithTitle;
+                w.SetVisibility(false);
+                w.SetVisibility(true);
+                Config.current.defaultLayout = layout;
+            });
+            Assert.True(OnMain(() => w.borderDrag.Visible));
         }
 
         [Theory]
