@@ -36,7 +36,7 @@ namespace Velrorel.Alt1.customControls
             {
                 if (!this.grid.Rows[e.RowIndex].IsNewRow)
                 {
-                    this.grid.Rows.RemoveAt(e.RowIndex);
+                    toggleRow(e.RowIndex, true);
                 }
             }
             else

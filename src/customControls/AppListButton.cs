@@ -34,7 +34,7 @@ namespace Velrorel.Alt1.customControls
 
         protected override void OnClick(EventArgs e)
         {
-            if (closeButtonArea.Contains(this.hoverpos))
+            if (showCloseButton && closeButtonArea.Contains(this.hoverpos))
             {
                 this.CloseClicked(this);
                 return;

@@ -110,7 +110,7 @@ namespace Velrorel.Alt1.customControls
             }
             else
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.White), 0, 0, this.Width, this.Height);
+                using (var white = new SolidBrush(Color.White)) e.Graphics.FillRectangle(white, 0, 0, this.Width, this.Height);
             }
 
             var path = Lib.RoundedRect(this.Size, this.borderRadius, this.borderWidth);
@@ -119,6 +119,9 @@ namespace Velrorel.Alt1.customControls
             var brush = new LinearGradientBrush(new Rectangle(0, 0, this.Width, this.Height), this.gradientStart, this.gradientEnd, this.gradientAngle);
             e.Graphics.FillPath(brush, path);
             e.Graphics.DrawPath(pen, path);
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
         }
 
         protected override void Dispose(bool disposing)

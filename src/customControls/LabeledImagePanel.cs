@@ -31,6 +31,7 @@ namespace Velrorel.Alt1.customControls
                 g.DrawString(imgid, font, Brushes.White, new PointF(this.Width / 2f - tsize.Width / 2 - 1, 2));
                 g.DrawString(imgid, font, Brushes.White, new PointF(this.Width / 2f - tsize.Width / 2 + 1, 2));
                 g.DrawString(imgid, font, Brushes.Black, new PointF(this.Width / 2f - tsize.Width / 2, 1));
+                font.Dispose();
             }
             if (datetag != null && datetag != "")
             {
@@ -41,6 +42,7 @@ namespace Velrorel.Alt1.customControls
                 g.DrawString(datetag, font, Brushes.White, new PointF(this.Width - tsize.Width - 2, this.Height - tsize.Height - 3));
                 g.DrawString(datetag, font, Brushes.White, new PointF(this.Width - tsize.Width - 4, this.Height - tsize.Height - 3));
                 g.DrawString(datetag, font, Brushes.Black, new PointF(this.Width - tsize.Width - 3, this.Height - tsize.Height-2));
+                font.Dispose();
             }
         }
     }

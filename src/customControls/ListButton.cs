@@ -96,7 +96,7 @@ namespace Velrorel.Alt1.customControls
             }
             else
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.White), 0, 0, this.Width, this.Height);
+                using (var white = new SolidBrush(Color.White)) e.Graphics.FillRectangle(white, 0, 0, this.Width, this.Height);
             }
 
             //when app active/ui is showing app, full width bar below
@@ -108,6 +108,7 @@ namespace Velrorel.Alt1.customControls
                 cb.Factors = new[] { 0f, 1, 1, 0 };
                 bluegrad.Blend = cb;
                 g.FillRectangle(bluegrad, 1, 1, Width-2,Height-2);
+                bluegrad.Dispose();
             }
 
             //draw hover glow 
@@ -128,6 +129,7 @@ namespace Velrorel.Alt1.customControls
                 blueGrad.Blend = cb;
 
                 g.FillRectangle(blueGrad, ClientRectangle);
+                blueGrad.Dispose();
             }
         }
     }

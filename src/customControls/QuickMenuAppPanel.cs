@@ -86,7 +86,7 @@ namespace Velrorel.Alt1.customControls
                 // Clearing a committed row removes it; clearing the placeholder does nothing.
                 if (!this.Rows[e.RowIndex].IsNewRow)
                 {
-                    this.Rows.RemoveAt(e.RowIndex);
+                    removeRow(e.RowIndex);
                 }
             }
             else

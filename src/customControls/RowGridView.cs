@@ -105,6 +105,7 @@ namespace Velrorel.Alt1.customControls
                         var p = new Pen(Color.Navy, 2);
                         p.DashPattern = new float[] { 1, 1 };
                         e.Graphics.DrawLine(p, e.ClipRectangle.Left, y, e.ClipRectangle.Right, y);
+                        p.Dispose();
                     }
                 }
             }

@@ -12,7 +12,7 @@ namespace Velrorel.Alt1.customControls
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), 0, 0, this.Width, this.Height);
+            using (var back = new SolidBrush(this.BackColor)) e.Graphics.FillRectangle(back, 0, 0, this.Width, this.Height);
 
             if (!lazyDraw && this.BackgroundImage != null)
             {

@@ -39,10 +39,13 @@ namespace Velrorel.Alt1.customControls
 
 
 
-			var updates = LoadUpdates();
-			table.SuspendLayout();
-			SetContent(updates);
-			table.ResumeLayout();
+			// The changelog is fetched off the UI thread and shown on it when it arrives.
+			System.Threading.Tasks.Task.Run(() => LoadUpdates()).ContinueWith(t =>
+			{
+				table.SuspendLayout();
+				SetContent(t.Result);
+				table.ResumeLayout();
+			}, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
 			this.Controls.Add(table);
 		}

@@ -267,6 +267,7 @@ namespace Velrorel.Alt1.overlay
                 var p = new Pen(Color.DarkGreen);
                 p.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
                 e.Graphics.DrawRectangle(p, new Rectangle(0, 0, Size.Width - 1, Size.Height - 1));
+                p.Dispose();
             }
 
             setTimer(nextcommandexpiration);

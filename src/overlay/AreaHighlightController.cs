@@ -209,7 +209,9 @@ namespace Velrorel.Alt1.overlay
         /// </summary>
         public void UpdateState()
         {
-            if (currentWindow == null)
+            // One read of the window, which its own thread clears when it closes.
+            var window = currentWindow;
+            if (window == null)
             {
                 rwlock.EnterReadLock();
                 try
@@ -228,7 +230,7 @@ namespace Velrorel.Alt1.overlay
             {
                 if (invalidated)
                 {
-                    currentWindow.BeginInvoke(new Action(currentWindow.Invalidate));
+                    window.BeginInvoke(new Action(window.Invalidate));
                 }
             }
         }

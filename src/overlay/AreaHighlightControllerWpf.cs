@@ -205,7 +205,9 @@ namespace Velrorel.Alt1.overlay
         /// </summary>
         public void UpdateState()
         {
-            if(currentWindow == null)
+            // One read of the window, which its own thread clears when it closes.
+            var window = currentWindow;
+            if(window == null)
             {
                 rwlock.EnterReadLock();
                 try
@@ -223,7 +225,7 @@ namespace Velrorel.Alt1.overlay
             {
                 if(invalidated)
                 {
-                    currentWindow.Dispatcher.BeginInvoke(new Action(currentWindow.PaintElements));
+                    window.Dispatcher.BeginInvoke(new Action(window.PaintElements));
                 }
             }
         }

@@ -137,6 +137,7 @@ namespace Velrorel.Alt1.overlay
         {
             var p = new Pen(color, width);
             g.DrawLine(p, pos1.X-frame.X, pos1.Y-frame.Y, pos2.X - frame.X, pos2.Y - frame.Y);
+            p.Dispose();
         }
 
 #if WPF
@@ -174,7 +175,7 @@ namespace Velrorel.Alt1.overlay
             g.FillRectangle(p, rect.X - frame.X, rect.Y - frame.Y, lineWidth, rect.Height);
             g.FillRectangle(p, rect.X - frame.X + rect.Width - lineWidth, rect.Y - frame.Y, lineWidth, rect.Height);
             g.FillRectangle(p, rect.X - frame.X, rect.Y - frame.Y + rect.Height - lineWidth, rect.Width, lineWidth);
-            
+            p.Dispose();
         }
 
 #if WPF

@@ -55,8 +55,8 @@ namespace Velrorel.Alt1.overlay
         {
             Point dpos = new Point(pos.X - frame.X, pos.Y - frame.Y);
             if (shadow)
-                g.DrawString(text, font, new SolidBrush(AreaHighlightController.NotBlack(Color.Black)), Point.Add(dpos, new Size(1, 1)));
-            g.DrawString(text, font, new SolidBrush(color), dpos);
+                using (var b = new SolidBrush(AreaHighlightController.NotBlack(Color.Black))) g.DrawString(text, font, b, Point.Add(dpos, new Size(1, 1)));
+            using (var b = new SolidBrush(color)) g.DrawString(text, font, b, dpos);
         }
 
 #if WPF

@@ -2,9 +2,11 @@
  * Exposes flat draw calls over the controller. Each draw method builds one command and passes its
  * colour through NotBlack. It sets an expiry of Lib.Time() plus itime, a group and a z-index, then
  * hands the command to AddCommand with the frozen flag and calls UpdateState. clearGroup removes
- * every command whose group matches, while holding a lock on the controller's command list.
+ * every command whose group matches in a copy of the controller's command list.
  */
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace Velrorel.Alt1.overlay
 {
@@ -21,19 +23,22 @@ namespace Velrorel.Alt1.overlay
 
         public void clearGroup(string groupid)
         {
-            // The lock on the command list keeps it stable during the scan. Walking from the last
-            // index down means any removal can only shift items that have already been checked.
-            lock (controller.commands)
-                for (int i = controller.commands.Count - 1; i >= 0; i--)
+            // The scan runs over a copy taken under the read lock, as the window's paint and timer
+            // change the list under the write lock. RemoveCommand takes that lock for each match.
+            List<HighlightCommand> commands;
+            controller.rwlock.EnterReadLock();
+            try { commands = controller.commands.ToList(); }
+            finally { controller.rwlock.ExitReadLock(); }
+            for (int i = commands.Count - 1; i >= 0; i--)
+            {
+                var c = commands[i];
+                if (c.group == groupid)
                 {
-                    var c = controller.commands[i];
-                    if (c.group == groupid)
-                    {
-                        controller.RemoveCommand(c);
-                    }
+                    controller.RemoveCommand(c);
                 }
+            }
 
-            // UpdateState runs once, after the lock is released and all matches are gone.
+            // UpdateState runs once, after all matches are gone.
             controller.UpdateState();
         }
 

@@ -414,6 +414,7 @@ namespace Velrorel.Alt1.overlay
             var cl = new Pen(color, width);
 
             g.DrawLine(cl, pos1.X-frame.X, pos1.Y-frame.Y, pos2.X-frame.X, pos2.Y-frame.Y);
+            cl.Dispose();
         }
 
         public override Rectangle GetBounds()
@@ -445,6 +446,7 @@ namespace Velrorel.Alt1.overlay
             g.FillRectangle(cl, rect.X - frame.X, rect.Y - frame.Y, lineWidth, rect.Height);
             g.FillRectangle(cl, rect.X - frame.X+rect.Width- lineWidth, rect.Y - frame.Y, lineWidth, rect.Height);
             g.FillRectangle(cl, rect.X - frame.X, rect.Y - frame.Y+ rect.Height - lineWidth, rect.Width, lineWidth);
+            cl.Dispose();
         }
         public override Rectangle GetBounds()
         {
@@ -493,8 +495,8 @@ namespace Velrorel.Alt1.overlay
             var drawpos = new Point(pos.X - frame.X, pos.Y - frame.Y);
             // The shadow is painted first, one pixel down and to the right, so the colored text
             // lands on top of it.
-            if (shadow) g.DrawString(text, font, new SolidBrush(AreaHighlightController.NotBlack(Color.Black)), Point.Add(drawpos, new Size(1, 1)));
-            g.DrawString(text, font, new SolidBrush(color), drawpos);
+            if (shadow) using (var b = new SolidBrush(AreaHighlightController.NotBlack(Color.Black))) g.DrawString(text, font, b, Point.Add(drawpos, new Size(1, 1)));
+            using (var b = new SolidBrush(color)) g.DrawString(text, font, b, drawpos);
         }
         public override Rectangle GetBounds()
         {
@@ -521,15 +523,18 @@ namespace Velrorel.Alt1.overlay
         /// </summary>
         public void clearGroup(string groupid)
         {
-            lock (controller.commands)
+            // The scan runs over a copy taken under the read lock, as the form's timer and paint
+            // change the list under the write lock.
+            var commands = new System.Collections.Generic.List<HighlightCommand>();
+            controller.rwlock.EnterReadLock();
+            try { commands.AddRange(controller.commands); }
+            finally { controller.rwlock.ExitReadLock(); }
+            for (var i = commands.Count - 1; i >= 0; i--)
             {
-                for (var i = controller.commands.Count - 1; i >= 0; i--)
+                var command = commands[i];
+                if (command.group == groupid)
                 {
-                    var command = controller.commands[i];
-                    if (command.group == groupid)
-                    {
-                        controller.RemoveCommand(command);
-                    }
+                    controller.RemoveCommand(command);
                 }
             }
             controller.UpdateState();

@@ -288,6 +288,53 @@ namespace Alt1.Tests
         }
 
         [Fact]
+        public void ListButtonClickClosesOnlyWhileItShowsTheCloseButton()
+        {
+            var counts = OnMain(() =>
+            {
+                var b = new AppListButton { Width = 131, Height = 24, showCloseButton = true };
+                int closed = 0, clicked = 0;
+                b.CloseClicked += s => closed++;
+                b.Click += (s, e) => clicked++;
+                using (var bmp = new System.Drawing.Bitmap(b.Width, b.Height))
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    Call(b, "OnPaint", new PaintEventArgs(g, b.ClientRectangle));
+                }
+                b.hoverpos = new System.Drawing.Point(b.Width - 12, 12);
+                Call(b, "OnClick", EventArgs.Empty);
+                b.showCloseButton = false;
+                Call(b, "OnClick", EventArgs.Empty);
+                return new[] { closed, clicked };
+            });
+            Assert.Equal(new[] { 1, 1 }, counts);
+        }
+
+        [Fact]
+        public void AppSettingsClearingTheLastActivatorRemovesIt()
+        {
+            var clock = App(clockUrl);
+            OnMain(() =>
+            {
+                clock.activatorObjects.Add(new AppActivator { activator = "Hans" });
+                clock.activatorObjects.Add(new AppActivator { activator = "Bob" });
+                AppSettingsWindow.ShowSettings(clock);
+            });
+            var window = OnMain(() => Application.OpenForms.OfType<AppSettingsWindow>().Single());
+            var grid = Get<DataGridView>(Get<ActivatorList2>(window, "activatorList"), "grid");
+            try
+            {
+                OnMain(() => grid.Rows[clock.activatorObjects.Count - 1].Cells[0].Value = "");
+                Assert.Equal("Hans", clock.activatorObjects.Last().activator);
+                Assert.Equal(clock.activatorObjects.Count + 1, OnMain(() => grid.Rows.Count));
+            }
+            finally
+            {
+                OnMain(() => window.Close());
+            }
+        }
+
+        [Fact]
         public void NewsWindowShowsTheServersNewsAndEachMessage()
         {
             Alt1Commands.ProcessUrl("alt1:shownews", CommandSource.Unkown);
