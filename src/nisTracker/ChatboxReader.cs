@@ -31,6 +31,8 @@ namespace Velrorel.Alt1.nisTracker
 			if (!searching && lastRead == null && !notFound)
 			{
 				JsEventForwarder.DoEvent(new JsEventInterfaceSearching(Interfaces.chatbox));
+				// Set before the task starts, so a second call meanwhile starts no second search.
+				searching = true;
 				Task findTask = new Task(FindTask);
 				findTask.Start();
 			}
@@ -39,9 +41,6 @@ namespace Velrorel.Alt1.nisTracker
 
 		static void FindTask()
 		{
-			if (searching) return;
-
-			searching = true;
 			ChatboxState found = FindInner();
 			if (found != null)
 			{
@@ -60,7 +59,7 @@ namespace Velrorel.Alt1.nisTracker
 		{
 			if (lastRead == null)
 				return null;
-			if (lastRead.time > Lib.Time() + 500)
+			if (lastRead.time + 500 > Lib.TimeJs())
 				return lastRead;
 			ChatboxState state = ReadState(data);
 			JsEventForwarder.DoEvent(new JsEventInterfaceRead(Interfaces.chatbox, state, 0));
@@ -81,7 +80,7 @@ namespace Velrorel.Alt1.nisTracker
 				JsEventForwarder.DoEvent(new JsEventInterfaceRead(Interfaces.chatbox, state, readingcallback));
 				readingcallback = 0;
 			});
-			return readingcallback;
+			return id;
 		}
 
 		public static ArgObj parseArgs(string data, NisBrowser contextBrowser = null)
@@ -140,7 +139,7 @@ namespace Velrorel.Alt1.nisTracker
 				lines.Insert(0, line); //we insert it line by line, because this handles partial overlap between reappends single lines
 
 
-				for (int lineOverlap = lines.Count; lineOverlap >= 3 && lineOverlap < lastRead.lines.Count; lineOverlap--)
+				for (int lineOverlap = lines.Count; lineOverlap >= 3 && lineOverlap <= lastRead.lines.Count; lineOverlap--)
 				{
 					bool match = true;
 
@@ -240,7 +239,7 @@ namespace Velrorel.Alt1.nisTracker
 
 			for (int x = 0; x < buf.width; x++)
 			{
-				for (int y = 0; y + 1 < buf.height; y++)
+				for (int y = 0; y + 2 < buf.height; y++)
 				{
 					if (!checkBorderSegment(buf, x, y))
 						continue;

@@ -31,6 +31,8 @@ namespace Velrorel.Alt1.nisTracker
 			if (!searching && lastRead == null && !notFound)
 			{
 				JsEventForwarder.DoEvent(new JsEventInterfaceSearching(Interfaces.xpcounter));
+				// Set before the task starts, so a second call meanwhile starts no second search.
+				searching = true;
 				Task findTask = new Task(FindTask);
 				findTask.Start();
 			}
@@ -39,9 +41,6 @@ namespace Velrorel.Alt1.nisTracker
 
 		static void FindTask()
 		{
-			if (searching) return;
-
-			searching = true;
 			XpCountersState found = FindInner();
 			if (found != null)
 			{
@@ -60,7 +59,7 @@ namespace Velrorel.Alt1.nisTracker
 		{
 			if (lastRead == null)
 				return null;
-			if (lastRead.time > Lib.TimeJs() + 500)
+			if (lastRead.time + 500 > Lib.TimeJs())
 				return lastRead;
 			XpCountersState state = ReadState();
 			JsEventForwarder.DoEvent(new JsEventInterfaceRead(Interfaces.xpcounter, state, 0));
@@ -81,7 +80,7 @@ namespace Velrorel.Alt1.nisTracker
 				JsEventForwarder.DoEvent(new JsEventInterfaceRead(Interfaces.xpcounter, state, readingcallback));
 				readingcallback = 0;
 			});
-			return readingcallback;
+			return id;
 		}
 
 		public static XpCountersState ReadState()
