@@ -42,8 +42,8 @@ public partial class Alt1Toolbar : TrackedWindow
     private double lineTop;
     private double lineHeight;
     /// <summary>
-    /// The TransformFromDevice factors captured on Loaded; they turn device-pixel widths into WPF
-    /// units for MaxWidth.
+    /// The TransformFromDevice factors captured on SourceInitialized, before the first pin move;
+    /// they turn device-pixel widths into WPF units for MaxWidth.
     /// </summary>
     private System.Windows.Size layoutScale;
 
@@ -103,8 +103,9 @@ public partial class Alt1Toolbar : TrackedWindow
         // right edge fixed.
         SizeChanged += (s, e) => SetHorizontalPosition(e.NewSize.Width);
 
-        // Pinning needs the HWND, which exists only from SourceInitialized on.
-        SourceInitialized += (s, e) => { FixPinned(); };
+        // Pinning needs the HWND, which exists only from SourceInitialized on. layoutScale is taken
+        // first, since the first placement already sets MaxWidth from it.
+        SourceInitialized += (s, e) => { var scale = GetScaling(); layoutScale = new System.Windows.Size(scale.M11, scale.M22); FixPinned(); };
 
         Closing += Alt1Toolbar_Closing;
 
@@ -113,10 +114,7 @@ public partial class Alt1Toolbar : TrackedWindow
         Loaded += (s, e) =>
         {
             var scale = GetScaling();
-            layoutScale = new System.Windows.Size(scale.M11, scale.M22);
             borderElement.LayoutTransform = new ScaleTransform(scale.M11, scale.M22);
-            // The first placement ran before layoutScale was known and set MaxWidth to 0.
-            FixTargetPos();
         };
 
         linkedRs.hooks.HookIfNeeded(linkedRs);
