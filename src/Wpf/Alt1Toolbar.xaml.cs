@@ -291,11 +291,11 @@ public partial class Alt1Toolbar : TrackedWindow
         appsPanel.Children.Clear();
 
         const int numpinned = 5;
-        // Frequently used unpinned apps with an icon and usage above 3, in ascending usage order,
-        // at most five; pinned apps follow them.
+        // Frequently used unpinned apps with an icon and usage above 3, the five most used in
+        // descending usage order; pinned apps follow them.
         var mru = Config.current.bookmarks
          .Where(q => q.usage > 3 && q.icon != null && !q.toolbarPinned)
-         .OrderBy(q => q.usage)
+         .OrderByDescending(q => q.usage)
          .Take(numpinned);
 
         var toolbarpinned = Config.current.bookmarks.Where(q => q.toolbarPinned && q.icon != null);
