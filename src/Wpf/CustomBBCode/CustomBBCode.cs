@@ -22,9 +22,9 @@ namespace Velrorel.Alt1.Wpf.CustomBBCode
 			var el = new CBBStackPanel();
 			var stack = new Stack<ICBBElement>();
 			stack.Push(el);
-			// The final $ alternative always matches at the end of the string, so the loop sees
+			// The final \z alternative always matches at the end of the string, so the loop sees
 			// one last zero-length match that flushes any pending text.
-			var patt = new Regex(@"\[\[|\]\]|\[(?<tag>\w+)(=(?<tagarg>\w+))?\]|\[/(?<closingtag>\w+)\]|$");
+			var patt = new Regex(@"\[\[|\]\]|\[(?<tag>\w+)(=(?<tagarg>\w+))?\]|\[/(?<closingtag>\w+)\]|\z");
 
 			var match= patt.Match(code,0);
 			int coffset = 0;
