@@ -14,7 +14,7 @@ namespace Velrorel.Alt1.Wpf
 	public partial class KeyboardHotkeys : UserControl
 	{
 		public static readonly DependencyProperty hotkeyProperty = DependencyProperty.Register(nameof(hotkey), typeof(string), typeof(Wpf.KeyboardHotkeys));
-		public string hotkey { get; set; }
+		public string hotkey { get => (string)GetValue(hotkeyProperty); set => SetValue(hotkeyProperty, value); }
 
 		public KeyboardHotkeys()
 		{
