@@ -24,6 +24,7 @@ namespace Velrorel.Alt1.Wpf
 		public void SetHotkey(string value)
 		{
 			panel.Children.Clear();
+			if(value==null) { return; }
 			// Splits on single spaces. "Alt + 1" gives a 40-wide Alt key, a centred "+" label and
 			// a 30-wide "1" key; a doubled space yields an empty part, which is drawn as a blank
 			// key.
