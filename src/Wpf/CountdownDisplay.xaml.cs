@@ -1,7 +1,7 @@
 /*
  * Shows the time left until targettime as h:mm or h:mm:ss and redraws on each minute or second
  * boundary. SetTime arms a one-shot timer for the next boundary and redraws only when the target
- * changes. Each tick stops the timer, redraws, and rearms through SetTime.
+ * changes or nothing is shown yet. Each tick stops the timer, redraws, and rearms through SetTime.
  */
 using System;
 using System.Windows.Controls;
@@ -65,7 +65,7 @@ namespace Velrorel.Alt1.Wpf
       // Waits until the next whole unit: 45000 ms into a minute leaves 15000 ms.
       timer.Interval = TimeSpan.FromMilliseconds(u - (int)(Lib.TimeJs() % u));
       timer.Start();
-      if (this.targettime != targettime)
+      if (this.targettime != targettime || Text == "")
       {
         this.targettime = targettime;
         Draw();
