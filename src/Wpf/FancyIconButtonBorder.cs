@@ -55,6 +55,7 @@ namespace Velrorel.Alt1.Wpf
 		public FancyIconButtonBorder()
 		{
 			brush = new RadialGradientBrush();
+			brush.MappingMode = BrushMappingMode.Absolute;
 			activebrush = new SolidColorBrush(Color.FromArgb(130, 50, 50, 120));
 			// This must run after brush is created, because it clears and refills brush's stops;
 			// IsActive starts false, so the inactive colours come first.
