@@ -525,9 +525,9 @@ namespace Velrorel.Alt1.overlay
         {
             // The scan runs over a copy taken under the read lock, as the form's timer and paint
             // change the list under the write lock.
-            var commands = new System.Collections.Generic.List<HighlightCommand>();
+            System.Collections.Generic.List<HighlightCommand> commands;
             controller.rwlock.EnterReadLock();
-            try { commands.AddRange(controller.commands); }
+            try { commands = controller.commands.ToList(); }
             finally { controller.rwlock.ExitReadLock(); }
             for (var i = commands.Count - 1; i >= 0; i--)
             {
