@@ -423,7 +423,7 @@ namespace Velrorel.Alt1
 
                 pinLink.PinStop += () =>
                 {
-                    WinApiPlug.SetWindowPos(pinHandle, WinApiPlug.HWND.TOPMOST, 0, 0, 0, 0, WinApiPlug.SWP2.NOMOVE | WinApiPlug.SWP2.NOSIZE);
+                    WinApiPlug.SetWindowPos(pinHandle, WinApiPlug.HWND.TOPMOST, 0, 0, 0, 0, WinApiPlug.SWP.NOMOVE | WinApiPlug.SWP.NOSIZE);
                     pinLink = null;
                 };
                 pinLink.scaleChanged += () =>

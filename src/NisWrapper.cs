@@ -50,7 +50,7 @@ namespace Velrorel.Alt1
         void FitEmbed()
         {
             embed.Bounds = contentPanel.RectangleToScreen(contentPanel.ClientRectangle);
-            WinApiPlug.SetWindowPos(Handle, embedHwnd, 0, 0, 0, 0, WinApiPlug.SWP2.NOMOVE | WinApiPlug.SWP2.NOSIZE | WinApiPlug.SWP2.NOACTIVATE);
+            WinApiPlug.SetWindowPos(Handle, embedHwnd, 0, 0, 0, 0, WinApiPlug.SWP.NOMOVE | WinApiPlug.SWP.NOSIZE | WinApiPlug.SWP.NOACTIVATE);
         }
 
         /// <summary>

@@ -136,7 +136,7 @@ namespace Velrorel.Alt1
             if (follow)
             {
                 var r = dock.GetBounds(parentHwnd, currentScale);
-                WinApiPlug.SetWindowPos(hwnd, IntPtr.Zero, r.X, r.Y, r.Width, r.Height, WinApiPlug.SWP2.NOZORDER | WinApiPlug.SWP2.NOACTIVATE);
+                WinApiPlug.SetWindowPos(hwnd, IntPtr.Zero, r.X, r.Y, r.Width, r.Height, WinApiPlug.SWP.NOZORDER | WinApiPlug.SWP.NOACTIVATE);
             }
             PinMove?.Invoke(WinApiPlug.GetClientRect(parentHwnd, true));
         }
@@ -165,7 +165,7 @@ namespace Velrorel.Alt1
 
         void FixZOrder(IntPtr fg)
         {
-            uint flags = WinApiPlug.SWP2.NOMOVE | WinApiPlug.SWP2.NOSIZE | WinApiPlug.SWP2.NOACTIVATE;
+            uint flags = WinApiPlug.SWP.NOMOVE | WinApiPlug.SWP.NOSIZE | WinApiPlug.SWP.NOACTIVATE;
             if (!keepZOrder)
             {
                 if (fg == parentHwnd) WinApiPlug.SetWindowPos(hwnd, WinApiPlug.HWND.TOP, 0, 0, 0, 0, flags);
@@ -207,7 +207,7 @@ namespace Velrorel.Alt1
         {
             var fg = WinApiPlug.GetForegroundWindow();
             bool topmost = (WinApiPlug.GetWindowLong(fg, WinApiPlug.GWL.EXSTYLE) & 0x8) != 0; //WS_EX_TOPMOST
-            WinApiPlug.SetWindowPos(fg, topmost ? WinApiPlug.HWND.NOTOPMOST : WinApiPlug.HWND.TOPMOST, 0, 0, 0, 0, WinApiPlug.SWP2.NOMOVE | WinApiPlug.SWP2.NOSIZE);
+            WinApiPlug.SetWindowPos(fg, topmost ? WinApiPlug.HWND.NOTOPMOST : WinApiPlug.HWND.TOPMOST, 0, 0, 0, 0, WinApiPlug.SWP.NOMOVE | WinApiPlug.SWP.NOSIZE);
         }
 
         #region single client

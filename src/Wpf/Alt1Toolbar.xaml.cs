@@ -260,7 +260,7 @@ public partial class Alt1Toolbar : TrackedWindow
     private void FixTargetPos()
     {
         this.MaxWidth = targetMaxwidth * layoutScale.Width;
-        uint flags = WinApiPlug.SWP2.NOACTIVATE | WinApiPlug.SWP2.NOZORDER | WinApiPlug.SWP2.NOSENDCHANGING;
+        uint flags = WinApiPlug.SWP.NOACTIVATE | WinApiPlug.SWP.NOZORDER | WinApiPlug.SWP.NOSENDCHANGING;
         // Left is X minus Width, so the right edge stays anchored as the width changes;
         // activation, Z-order and the changing message are left alone.
         WinApiPlug.SetWindowPos(new WindowInteropHelper(this).Handle, IntPtr.Zero,

@@ -397,7 +397,7 @@ namespace Velrorel.Alt1
         /// </summary>
         public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
         {
-            bool move = (uFlags & SWP2.NOMOVE) == 0, size = (uFlags & SWP2.NOSIZE) == 0, order = (uFlags & SWP2.NOZORDER) == 0;
+            bool move = (uFlags & SWP.NOMOVE) == 0, size = (uFlags & SWP.NOSIZE) == 0, order = (uFlags & SWP.NOZORDER) == 0;
             var c = Control.FromHandle(hWnd);
             if (c != null)
             {
