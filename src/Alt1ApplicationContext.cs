@@ -84,7 +84,7 @@ namespace Velrorel.Alt1
             Started?.Invoke();
         }
 
-        public void Startup(object pointlessarg1, EventArgs pointlessarg2)
+        public void Startup(object sender, EventArgs e)
         {
             // Unsubscribed first so the handler runs only once, even though Idle fires repeatedly.
             Application.Idle -= Startup;

@@ -46,14 +46,14 @@ namespace Velrorel.Alt1
 		public static void Rightclick()
 		{
 			var cpos = Cursor.Position;
-			bool hadPlayer = false;
+			bool handled = false;
 			foreach (var rs in RsInstance.instances.Values) {
 				Lib.Forget(rs.capturer.TryAutoToggle(false));
 				var wcpos = rs.ScreenToClient(cpos);
 
 				var captureArea = new Rectangle(wcpos.X - 300, wcpos.Y - 50, 600, 100);
 				var img = rs.capturer.CaptureArea(captureArea);
-				var matchFirstArgument = false;
+				var textFound = false;
 
 				if (img != null)
 				{
@@ -69,22 +69,22 @@ namespace Velrorel.Alt1
 						var s = readCursor.str;
 						JsEventForwarder.DoEvent(new JsEventAlt1Pressed(s, cpos, wcpos), "", null, rs);
 
-						matchFirstArgument = true;
+						textFound = true;
 						Output.Log(s);
 						var m = Regex.Match(s, @"^(Kick\/ban|Message|Quick Message|Trail|Join|Add Note|Delete|Remove friend|Temp ban|Edit Note) ([\w _,-]+)$");
-						if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value, exact:false).exportName, rs); hadPlayer = true; }
+						if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value, exact:false).exportName, rs); handled = true; }
 						m = Regex.Match(s, @"^(Report|Add friend|Add ignore) ([\w _,-]+)$");
-						if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value).exportName, rs); hadPlayer = true; }
+						if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value).exportName, rs); handled = true; }
 						m = Regex.Match(s, @"^(Report|Walk here|Follow|Trade with|Req Assist|Report|Duel) ([\w _,-]+) \((skill|level):? [\d]+( \d+)?\)$");
-						if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value).exportName, rs); hadPlayer = true; }
+						if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value).exportName, rs); handled = true; }
 						m = Regex.Match(s, @"^(Examine|Talk to|Trade) (.+?)(\(level:? \d+\))?$");
-						if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("object", m.Groups[2].Value, rs); hadPlayer = true; }
+						if (!handled && m.Success) { JsEventForwarder.OpenEvent("object", m.Groups[2].Value, rs); handled = true; }
 						m = Regex.Match(s, @"^(Examine|Info) (.+)$");
-						if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("object", m.Groups[2].Value, rs); hadPlayer = true; }
+						if (!handled && m.Success) { JsEventForwarder.OpenEvent("object", m.Groups[2].Value, rs); handled = true; }
 
 						JsEventForwarder.ActivateApp(s, rs);
 					}
-					if (!matchFirstArgument) {
+					if (!textFound) {
 						var color = OCR.GetChatColor(img, 300, 50);
 						var chat = OCR.ReadChat(img, color, OCR.chatfont, 300, 50);
 						if (chat != null && chat.str != "")
@@ -96,53 +96,53 @@ namespace Velrorel.Alt1
 							}
 							var s = chat.str;
 							Output.Log(s);
-							matchFirstArgument = true;
+							textFound = true;
 							JsEventForwarder.DoEvent(new JsEventAlt1Pressed(s, cpos, wcpos), "", null, rs);
 							Match m;
 							m = Regex.Match(s, @"(\W|^)(i|I)/(\w{3,5})(\W|$)");
-							if (!hadPlayer && m.Success) { Lib.OpenBrowserImg(m.Groups[3].Value); hadPlayer = true; }
+							if (!handled && m.Success) { Lib.OpenBrowserImg(m.Groups[3].Value); handled = true; }
 							m = Regex.Match(s, @"(\W|^)(p|P)/(\w{1,12})(\W|$)");
-							if (!hadPlayer && m.Success) { Process.Start(Constants.httpOrigin + "/pp-" + m.Groups[3].Value); hadPlayer = true; }
+							if (!handled && m.Success) { Process.Start(Constants.httpOrigin + "/pp-" + m.Groups[3].Value); handled = true; }
 							if (color == Color.FromArgb(164, 153, 125)) {
 								m = Regex.Match(s, @"^([\w -]{1,12})$");
-								if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); hadPlayer = true; }
+								if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); handled = true; }
 							}
 							if (color == Color.FromArgb(255, 255, 255)) {
 								m = Regex.Match(s, @"^(\] )?(To|From) ([\w -]{1,12})");
-								if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[3].Value, exact:false).exportName, rs); hadPlayer = true; }
+								if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[3].Value, exact:false).exportName, rs); handled = true; }
 								m = Regex.Match(s, @"^(\] )?([\w -]{2,12}):?$");
-								if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value, exact:false).exportName, rs); hadPlayer = true; }
+								if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[2].Value, exact:false).exportName, rs); handled = true; }
 							}
-							if (color == Color.FromArgb(215, 195, 119) && !hadPlayer) {
+							if (color == Color.FromArgb(215, 195, 119) && !handled) {
 								foreach (var preset in Config.current.presets) {
 									if (preset.Value.activator == s) {
 										Config.current.LoadPreset(preset.Key);
-										hadPlayer = true;
+										handled = true;
 										break;
 									}
 								}
 							}
 							m = Regex.Match(s, @"^([\w -]{1,12}) has logged (in|out)\.?$");
-							if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); hadPlayer = true; }
+							if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); handled = true; }
 							m = Regex.Match(s, @"News: ([\w -]{1,12}) (completed a|has achieved|has just achieved|has been awarded|has unlocked|has received)");
-							if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); hadPlayer = true; }
+							if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); handled = true; }
 							m = Regex.Match(s, @"^News: ([\w -]{1,12}) just died in");
-							if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); hadPlayer = true; }
+							if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); handled = true; }
 
 							m = Regex.Match(s, @"^([\w -]{1,12}) wishes to trade with you$");
-							if (!hadPlayer && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); hadPlayer = true; }
+							if (!handled && m.Success) { JsEventForwarder.OpenEvent("player", new Player(m.Groups[1].Value, exact:false).exportName, rs); handled = true; }
 
 							m = Regex.Match(s, @"\b(\d{2})-(\d{2})-(\d{3})-(\d{8})\b");
-							if (!hadPlayer && m.Success) { Process.Start("http://services.runescape.com/m=forum/forums.ws?" + m.Groups[1].Value + "," + m.Groups[2].Value + "," + m.Groups[3].Value + "," + m.Groups[4].Value); hadPlayer = true; }
+							if (!handled && m.Success) { Process.Start("http://services.runescape.com/m=forum/forums.ws?" + m.Groups[1].Value + "," + m.Groups[2].Value + "," + m.Groups[3].Value + "," + m.Groups[4].Value); handled = true; }
 
 							m = Regex.Match(s, @"[pP]uush ((:?\w ?){5})");
-							if (!hadPlayer && m.Success) { hadPlayer = true; PuushWarning.Alt1Pressed(m.Groups[1].Value.Replace(" ", "")); }
+							if (!handled && m.Success) { handled = true; PuushWarning.Alt1Pressed(m.Groups[1].Value.Replace(" ", "")); }
 
 							JsEventForwarder.ActivateApp(s, rs);
 						}
 					}
 				}
-				if (!matchFirstArgument) {
+				if (!textFound) {
 					JsEventForwarder.DoEvent(new JsEventAlt1Pressed(""
 							, cpos
 							, rs.ScreenToClient(cpos)

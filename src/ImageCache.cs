@@ -232,26 +232,26 @@ namespace Velrorel.Alt1
       {
         // Reads a big-endian length, so bytes 0,0,0,13 give 13. After the 4-byte type is read,
         // index sits at the chunk data.
-        int num4 = (((int)data[index++] * 256 * 256 + (int)data[index++]) * 256 + (int)data[index++]) * 256 + (int)data[index++];
-        string str1 = Encoding.UTF8.GetString(new byte[4] { data[index++], data[index++], data[index++], data[index++] });
-        Output.Log(str1 + ", length: " + num4);
+        int chunkLength = (((int)data[index++] * 256 * 256 + (int)data[index++]) * 256 + (int)data[index++]) * 256 + (int)data[index++];
+        string chunkType = Encoding.UTF8.GetString(new byte[4] { data[index++], data[index++], data[index++], data[index++] });
+        Output.Log(chunkType + ", length: " + chunkLength);
 
-        if (str1 == "sRGB")
+        if (chunkType == "sRGB")
         {
           Output.Log("- Changed sRGB, old value:" + data[index]);
           // Overwrites the first data byte and the four bytes following the data with fixed
           // values.
           data[index] = 3;
-          data[index + num4] = 55;
-          data[index + num4 + 1] = 199;
-          data[index + num4 + 2] = 77;
-          data[index + num4 + 3] = 83;
+          data[index + chunkLength] = 55;
+          data[index + chunkLength + 1] = 199;
+          data[index + chunkLength + 2] = 77;
+          data[index + chunkLength + 3] = 83;
         }
 
-        if (str1 == "IEND")
+        if (chunkType == "IEND")
           break;
         // Skips the data, and the loop's index += 4 then skips the four trailing bytes.
-        index += num4;
+        index += chunkLength;
       }
     }
   }

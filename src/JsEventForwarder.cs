@@ -50,7 +50,7 @@ namespace Velrorel.Alt1
                     continue;
                 }
 
-                string imgKey = "";
+                string eventJson = "";
                 if (e is JsEventAlt1Pressed)
                 {
                     Rightclick(e as JsEventAlt1Pressed, window);
@@ -59,18 +59,18 @@ namespace Velrorel.Alt1
                 var deleteBoundBitmapId = -1;
                 if (e is JsEventMenuDetected)
                 {
-                    var dete = e as JsEventMenuDetected;
+                    var menuEvent = e as JsEventMenuDetected;
                     deleteBoundBitmapId = window.lastRightclickBindid;
-                    window.lastRightclickBindid = dete.bindId;
-                    window.boundBitmaps[dete.bindId] = dete.img;
+                    window.lastRightclickBindid = menuEvent.bindId;
+                    window.boundBitmaps[menuEvent.bindId] = menuEvent.img;
                 }
 
-                imgKey = JsonConvert.SerializeObject(e);
+                eventJson = JsonConvert.SerializeObject(e);
                 
                 var js = "(function(){"
                         + "if(window.alt1 && alt1.events && alt1.events['" + e.eventName + "']){"
                             + "for(var i in alt1.events['" + e.eventName + "']){"
-                                + "alt1.events['" + e.eventName + "'][i](" + imgKey + ");"
+                                + "alt1.events['" + e.eventName + "'][i](" + eventJson + ");"
                                 + "}"
                             + "}"
                         + "})()";

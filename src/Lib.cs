@@ -364,8 +364,8 @@ namespace Velrorel.Alt1
         /// <returns></returns>
         public static string SomewhatStaticMachineIdHash()
         {
-            var hashedMac = NetworkInterface.GetAllNetworkInterfaces().Where(nic => nic.OperationalStatus == OperationalStatus.Up).Select(nic => nic.GetPhysicalAddress().ToString()).FirstOrDefault();
-            return string.Format("{0:X8}", hashedMac.GetHashCode());
+            var mac = NetworkInterface.GetAllNetworkInterfaces().Where(nic => nic.OperationalStatus == OperationalStatus.Up).Select(nic => nic.GetPhysicalAddress().ToString()).FirstOrDefault();
+            return string.Format("{0:X8}", mac.GetHashCode());
         }
 
         //enables reflecting, so that Reflect(obj, "a.b") equals obj.a.b

@@ -399,11 +399,11 @@ namespace Velrorel.Alt1
             }
         }
 
-        public static void SetScaleAll(bool forecRerender)
+        public static void SetScaleAll(bool forceRerender)
         {
             foreach (var inst in instances.Values)
             {
-                inst.SetScale(forecRerender);
+                inst.SetScale(forceRerender);
             }
         }
         /// <summary>

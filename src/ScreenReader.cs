@@ -421,7 +421,7 @@ namespace Velrorel.Alt1
             {
                 for (int j = area.Y; j <= heightLimit; j++)
                 {
-                    bool addpx = false;
+                    bool mismatch = false;
                     foreach (Point p in cpoints)
                     {
                         int o1 = (i + p.X) * buf.bpp + (j + p.Y) * buf.stride;
@@ -429,11 +429,11 @@ namespace Velrorel.Alt1
 
                         if (Coldif(buf.data[o1], buf.data[o1 + 1], buf.data[o1 + 2], needle.data[o2], needle.data[o2 + 1], needle.data[o2 + 2]) * needle.data[o2 + 3] / 255 > defaultMaxdif)
                         {
-                            addpx = true; break;
+                            mismatch = true; break;
                         }
                     }
 
-                    if(!addpx && SimpleCompare(buf, needle, defaultMaxdif, i, j) ) {
+                    if(!mismatch && SimpleCompare(buf, needle, defaultMaxdif, i, j) ) {
                         results.Add(new Point(i,j));
                         if(results.Count > limit) {
                             return results;
