@@ -15,9 +15,7 @@ namespace Velrorel.Alt1
             if (control == null) return null;
             var form = control.FindForm();
             if (form == null) return null;
-            var br = form as NisBrowser;
-            if (br == null) return null;
-            return br;
+            return form as NisBrowser;
         }
     }
 }

@@ -34,9 +34,7 @@ namespace Velrorel.Alt1
       {
         // A relative URL is resolved against the app's bookmark URI.
         var uri = new Uri(app.bookmarkUriObj, url);
-        string u = uri.AbsoluteUri;
-        string img = await DownloadJsonThumbAsync(u);
-        app.icon = img;
+        app.icon = await DownloadJsonThumbAsync(uri.AbsoluteUri);
         app.iconUrl = url;
         Config.current.Invalidate();
       }
@@ -91,7 +89,7 @@ namespace Velrorel.Alt1
       using (Image img = Base64ToImage(base64String))
       {
         if (img == null) return null;
-        double ar = (double)img.Width / (double)img.Height;
+        double ar = (double)img.Width / img.Height;
         double tar = maxw / (double)maxh;
         float scale;
         if (ar > tar)
@@ -120,7 +118,7 @@ namespace Velrorel.Alt1
       if (image == null) return "";
       // A thin image can round to zero. For example, 1×100 into 32×32 gives scale 0.32 and width
       // 0, so the Bitmap constructor throws and the catch returns an empty string.
-      double ar = (double)image.Width / (double)image.Height;
+      double ar = (double)image.Width / image.Height;
       double tar = maxw / (double)maxh;
       float scale;
       if (ar > tar)
@@ -232,7 +230,7 @@ namespace Velrorel.Alt1
       {
         // Reads a big-endian length, so bytes 0,0,0,13 give 13. After the 4-byte type is read,
         // index sits at the chunk data.
-        int chunkLength = (((int)data[index++] * 256 * 256 + (int)data[index++]) * 256 + (int)data[index++]) * 256 + (int)data[index++];
+        int chunkLength = ((data[index++] * 256 * 256 + data[index++]) * 256 + data[index++]) * 256 + data[index++];
         string chunkType = Encoding.UTF8.GetString(new byte[4] { data[index++], data[index++], data[index++], data[index++] });
         Output.Log(chunkType + ", length: " + chunkLength);
 

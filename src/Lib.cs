@@ -255,12 +255,12 @@ namespace Velrorel.Alt1
 
         public static long TimeJs()
         {
-            return (long)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10000);
+            return DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10000;
         }
 
         public static long TimeJs(long time)
         {
-            return (long)(new DateTime((long)time * 10000).Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10000);
+            return new DateTime(time * 10000).Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10000;
         }
 
         public static void CopyImgUrl(UploadedImgInfo img)

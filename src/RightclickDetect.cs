@@ -58,9 +58,7 @@ namespace Velrorel.Alt1
 
             var img = instance.capturer.CaptureArea(initcrop);
 
-            var mpt = initclientpos;
-
-            var menuarea = DetectContextMenu(img, mpt.X, mpt.Y);
+            var menuarea = DetectContextMenu(img, initclientpos.X, initclientpos.Y);
 
             if (menuarea.IsEmpty)
             {

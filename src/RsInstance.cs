@@ -585,8 +585,6 @@ namespace Velrorel.Alt1
 
         public static bool FindRsProc(IntPtr window, ref object obj)
         {
-            var searchData = (WinApiPlug.SearchData)obj;
-
             if (RsInstance.IsRsHwnd(window))
             {
                 RsInstance.AddRsInstance(window);

@@ -245,7 +245,7 @@ namespace Velrorel.Alt1
 
 
 
-                    var result = new ImageBuffer((int)bmpdata.Stride, 4, (int)bmpdata.Width, (int)bmpdata.Height);
+                    var result = new ImageBuffer(bmpdata.Stride, 4, bmpdata.Width, bmpdata.Height);
                     Marshal.Copy(bmpdata.Scan0, result.data, 0, result.bytelength);
 
 
