@@ -5,6 +5,7 @@
  * a base field do not update the fields already derived from it.
  */
 using System.Linq;
+using System.Windows.Forms;
 
 namespace Velrorel.Alt1
 {
@@ -63,14 +64,13 @@ namespace Velrorel.Alt1
         public static string imageDirectPath = "/i/{imgid}.{imageformat}";
 
         /// <summary>
-        /// The first four defaults share the same high bits and differ only in the low byte (0x31
-        /// to 0x34); the fifth is zero.
+        /// Alt+1 to Alt+4; the fifth is unbound.
         /// </summary>
-        public static int defaultHotkey1 = 0x40030 | 0x31;
-        public static int defaultHotkey2 = 0x40030 | 0x32;
-        public static int defaultHotkey3 = 0x40030 | 0x33;
-        public static int defaultHotkey4 = 0x40030 | 0x34;
-        public static int defaultHotkey5 = 0x0000 | 0x00;
+        public static int defaultHotkey1 = (int)(Keys.Alt | Keys.D1);
+        public static int defaultHotkey2 = (int)(Keys.Alt | Keys.D2);
+        public static int defaultHotkey3 = (int)(Keys.Alt | Keys.D3);
+        public static int defaultHotkey4 = (int)(Keys.Alt | Keys.D4);
+        public static int defaultHotkey5 = (int)Keys.None;
 
 
         /// <summary> Distance from  target to snap. </summary>
