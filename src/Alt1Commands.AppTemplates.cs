@@ -1,5 +1,5 @@
 /*
- * The older app template helpers: AddAppTemplate installs one app from its config url into a
+ * The app template helpers: AddAppTemplate installs one app from its config url into a
  * folder, and InstallNewDefaultApps adds the default apps missing from the cached default list.
  */
 using System;
