@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Drawing;
 using System.Windows.Forms;
-using Velrorel.Alt1.WindowCapture;
 
 namespace Velrorel.Alt1.WindowCapture
 {
@@ -82,10 +81,10 @@ namespace Velrorel.Alt1.WindowCapture
                 Default.ToggleAttempts++;
             }
 
-            List<CaptureMethod> list = await Default.DetectModesAsync();
-            if (list.Count != 0 && !list.Contains(Config.current.captureMethod))
+            List<CaptureMethod> methods = await Default.DetectModesAsync();
+            if (methods.Count != 0 && !methods.Contains(Config.current.captureMethod))
             {
-                Default.AutoToggleTo(list.First<CaptureMethod>());
+                Default.AutoToggleTo(methods.First());
             }
         }
 		/// <summary>
@@ -97,7 +96,7 @@ namespace Velrorel.Alt1.WindowCapture
 			if (method == Config.current.captureMethod) return;
 			if (method == CaptureMethod.None) return;
 
-			CaptureMethod fromthod = Config.current.captureMethod;
+			CaptureMethod fromMethod = Config.current.captureMethod;
 
 			Default.SetMethod(method);
 
@@ -110,7 +109,7 @@ namespace Velrorel.Alt1.WindowCapture
 			
 
 
-			if (fromthod == CaptureMethod.Desktop)
+			if (fromMethod == CaptureMethod.Desktop)
             {
 				tip = "Alt1 switched capture mode.";
                 if(method == CaptureMethod.DirectX)
@@ -183,28 +182,28 @@ namespace Velrorel.Alt1.WindowCapture
 				{
 					if (i != 0) await Task.Delay(2000);
 
-					ImageBuffer img2 = openglcapt.CaptureArea(area);
-					if (img2 != null)
+					ImageBuffer glimg = openglcapt.CaptureArea(area);
+					if (glimg != null)
 					{
-						int lum2 = ScreenReader.BufferBorderLuminance(img2);
-						if (lum2 > 10)
+						int gllum = ScreenReader.BufferBorderLuminance(glimg);
+						if (gllum > 10)
 						{
 							glworking = true;
-							glmoving = glmoving || (gllast != null && !ScreenReader.SimpleCompare(gllast, img2, 0, 0));
-							gllast = img2;
+							glmoving = glmoving || (gllast != null && !ScreenReader.SimpleCompare(gllast, glimg, 0, 0));
+							gllast = glimg;
 						}
 					}
 
 
-					ImageBuffer img3 = dxcapt.CaptureArea(area);
-					if (img3 != null)
+					ImageBuffer dximg = dxcapt.CaptureArea(area);
+					if (dximg != null)
 					{
-						int lum3 = ScreenReader.BufferBorderLuminance(img3);
-						if (lum3 > 10)
+						int dxlum = ScreenReader.BufferBorderLuminance(dximg);
+						if (dxlum > 10)
 						{
 							dxworking = true;
-							dxmoving = dxmoving || (dxlast != null && !ScreenReader.SimpleCompare(dxlast, img3, 0, 0));
-							dxlast = img3;
+							dxmoving = dxmoving || (dxlast != null && !ScreenReader.SimpleCompare(dxlast, dximg, 0, 0));
+							dxlast = dximg;
 						}
 					}
 				}
@@ -295,16 +294,16 @@ namespace Velrorel.Alt1.WindowCapture
 
 			if (img == null) return CaptureDPIMode.None;
 			// test 1 scaling corner
-			int rw2 = (int)(img.width / scale.Width) + 10;
-			int rh2 = (int)(img.height / scale.Height) + 10;
+			int rw = (int)(img.width / scale.Width) + 10;
+			int rh = (int)(img.height / scale.Height) + 10;
 			
-			int l1 = ScreenReader.BufferBorderLuminance(img, new Rectangle(0, 0, rw2, rh2));
+			int l1 = ScreenReader.BufferBorderLuminance(img, new Rectangle(0, 0, rw, rh));
 
 			// test 2 nice corner
-			int l2 = ScreenReader.BufferBorderLuminance(img, new Rectangle(rw2, 0, img.width - rw2, img.height));
+			int l2 = ScreenReader.BufferBorderLuminance(img, new Rectangle(rw, 0, img.width - rw, img.height));
 
 			// test 3 weird corner
-			int l3 = ScreenReader.BufferBorderLuminance(img, new Rectangle(0, rh2, rw2, img.height - rh2));
+			int l3 = ScreenReader.BufferBorderLuminance(img, new Rectangle(0, rh, rw, img.height - rh));
 
 			//good capture
 			if (l1 <= 10) return CaptureDPIMode.Unknown;
