@@ -6,18 +6,18 @@ namespace Velrorel.Alt1.util
 	{
 		public static bool ToggleFile(string name, bool enable)
 		{
-			var src = "./" + name;
-			var dest = "./dllfixes/" + name;
+			var inUse = "./" + name;
+			var stored = "./dllfixes/" + name;
 
-			bool enabled = File.Exists(src);
+			bool enabled = File.Exists(inUse);
 			if (enabled && !enable)
 			{
-				File.Delete(src);
+				File.Delete(inUse);
 				return true;
 			}
 			else if (!enabled & enable)
 			{
-				File.Copy(dest, src);
+				File.Copy(stored, inUse);
 				return true;
 			}
 			return false;
