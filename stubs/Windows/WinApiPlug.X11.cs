@@ -110,7 +110,7 @@ namespace Velrorel.Alt1
         {
             // WinForms opens its own X connection and sets its error handler first; errors on our
             // connection are noted in xError.
-            var swapped = SystemInformation.MouseButtonsSwapped;
+            _ = SystemInformation.MouseButtonsSwapped;
             display = XOpenDisplay(IntPtr.Zero);
             root = XDefaultRootWindow(display);
             XSetErrorHandler(errorHandler);
