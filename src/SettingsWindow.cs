@@ -461,7 +461,7 @@ namespace Velrorel.Alt1
             this.updateTrackDropdown.SelectedValueChanged += delegate
             {
                 // Any selection that is not a DropDownItem, including null, stores track 0.
-                Config.current.updateTrack = this.updateTrackDropdown.SelectedItem is DropDownItem ture ? (SquirrelUpdateTrack)ture.value : 0;
+                Config.current.updateTrack = this.updateTrackDropdown.SelectedItem is DropDownItem item ? (SquirrelUpdateTrack)item.value : 0;
                 Config.current.Invalidate();
             };
             // Each item's value is the SquirrelUpdateTrack that DrawOther matches against
@@ -740,7 +740,7 @@ namespace Velrorel.Alt1
         /// apps[2]. An app dropped on another app is reordered in Config.current.bookmarks; an app
         /// dropped on a folder row is moved into that folder. Other combinations only redraw.
         /// </summary>
-        private void InstalledAppsTable_rowOrderChanged(int arg1, int arg2)
+        private void InstalledAppsTable_rowOrderChanged(int draggedRow, int targetRow)
         {
             var folders = this.currentFolder.GetChildren().ToList();
             var parent = this.currentFolder.GetParent();
@@ -748,10 +748,10 @@ namespace Velrorel.Alt1
 
             var apps = this.currentFolder.GetBookmarks().ToList<AppConfig>();
 
-            if (arg1 >= folders.Count && arg2 >= folders.Count && arg1 - folders.Count < apps.Count)
+            if (draggedRow >= folders.Count && targetRow >= folders.Count && draggedRow - folders.Count < apps.Count)
             {
-                var a = apps[arg1 - folders.Count];
-                var b = apps[arg2 - folders.Count];
+                var a = apps[draggedRow - folders.Count];
+                var b = apps[targetRow - folders.Count];
                 // The target index is read before Remove. Example: bookmarks [A, B, C], drag A
                 // onto C gives i = 2, removal leaves [B, C], insert gives [B, C, A]; drag C onto A
                 // gives i = 0 and [C, A, B].
@@ -764,10 +764,10 @@ namespace Velrorel.Alt1
                 this.selectedApp = a;
             }
 
-            if (arg2 < folders.Count && arg1 >= folders.Count)
+            if (targetRow < folders.Count && draggedRow >= folders.Count)
             {
-                var app = apps[arg1 - folders.Count];
-                var folder = folders[arg2];
+                var app = apps[draggedRow - folders.Count];
+                var folder = folders[targetRow];
 
                 // Moving into a folder only changes the app's folder; the app leaves this view on
                 // the redraw below.
@@ -1273,13 +1273,13 @@ namespace Velrorel.Alt1
         {
             Config c = Config.current;
 
-            var p = c.presets.Count != 0;
-            ChangePresetNameButton.Enabled = p;
-            loadPresetButton.Enabled = p;
-            savePresetButton.Enabled = p;
-            deletePresetButton.Enabled = p;
-            presetLinkDropdown.Enabled = p;
-            presetNameTextBox.Enabled = p;
+            var hasPresets = c.presets.Count != 0;
+            ChangePresetNameButton.Enabled = hasPresets;
+            loadPresetButton.Enabled = hasPresets;
+            savePresetButton.Enabled = hasPresets;
+            deletePresetButton.Enabled = hasPresets;
+            presetLinkDropdown.Enabled = hasPresets;
+            presetNameTextBox.Enabled = hasPresets;
 
             if (selectedPreset == null || !c.presets.ContainsKey(selectedPreset))
             {
@@ -1611,12 +1611,12 @@ namespace Velrorel.Alt1
         async Task LoadLauncherAccounts()
         {
             
-            var jaccs = GameLauncher.LoadLoginCredentials();
+            var creds = GameLauncher.LoadLoginCredentials();
 
-            var a = await GameLauncher.LoadAccountData(jaccs.GameSessionId);
+            var accountData = await GameLauncher.LoadAccountData(creds.GameSessionId);
             
 
-            this.launcherRows = a.accounts.Select(q => new LauncherAccountRowData { username = q.DisplayName, accountid = q.AccountId, jacc = jaccs, rsacc = q }).ToList();
+            this.launcherRows = accountData.accounts.Select(q => new LauncherAccountRowData { username = q.DisplayName, accountid = q.AccountId, jacc = creds, rsacc = q }).ToList();
             this.DrawLauncherStatus();
         }
 
