@@ -1202,7 +1202,7 @@ namespace Velrorel.Alt1
                 LinkableWindow lw = null;
                 foreach (LinkableWindow linkablewindow in this.linkedWindowMulti.Items)
                 {
-                    if ((IntPtr)linkablewindow.hwnd == window.hwnd)
+                    if (linkablewindow.hwnd == window.hwnd)
                     {
                         lw = linkablewindow;
                         break;
