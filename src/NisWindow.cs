@@ -319,7 +319,7 @@ namespace Velrorel.Alt1
                     t.Interval = 100;
                     t.Tick += (a, b) =>
                     {
-                        if (RestoryIfOutside(beforeHideBounds))
+                        if (RestoreIfOutside(beforeHideBounds))
                         {
                             t.Stop();
                             t.Dispose();
@@ -338,7 +338,7 @@ namespace Velrorel.Alt1
             MinimizeClick?.Invoke(sender, e);
         }
 
-        private bool RestoryIfOutside(Rectangle bounds)
+        private bool RestoreIfOutside(Rectangle bounds)
         {
             if (!windowHidden) return true;
             Point p = Cursor.Position;

@@ -47,7 +47,7 @@ namespace Velrorel.Alt1
                     data.args = "protocolurl=" + "alt1://openapp/" + Uri.EscapeUriString(app.bookmarkUrl);
                     var basename = appsFolder + "\\" + safename;
                     data.filename = basename + ".lnk";
-                    data.iconUrl = basename + ".ico";
+                    data.iconPath = basename + ".ico";
                     data.description = app.description;
                     data.name = app.appName;
                     data.icon = app.icon;
@@ -113,7 +113,7 @@ namespace Velrorel.Alt1
                         var icon = ImageCache.Base64ToImage(data.icon, 32, 32);
                         if (icon != null)
                         {
-                            var fs = new FileStream(data.iconUrl, FileMode.Create);
+                            var fs = new FileStream(data.iconPath, FileMode.Create);
                             ImageCache.ImgToIconStream(fs, icon);
                             fs.Close();
                             icon.Dispose();
@@ -124,7 +124,7 @@ namespace Velrorel.Alt1
                         link.WorkingDirectory = Program.exePath;
                         link.Description = data.description;
                         link.DisplayMode = ShellLink.LinkDisplayMode.edmNormal;
-                        link.IconPath = data.iconUrl;
+                        link.IconPath = data.iconPath;
                         link.Save(data.filename);
 
                         Output.Log("App shortcut added for: " + data.name);

@@ -177,20 +177,20 @@ namespace Velrorel.Alt1
 		/// accepts an entry pointing at any path, and SetRunOnStart then rewrites it with this
 		/// executable's path.
 		/// </summary>
-		public static void InstallThisVersion(UpdateManager mgr, bool isIninitial = false)
+		public static void InstallThisVersion(UpdateManager mgr, bool isInitial = false)
 		{
 			if (mgr != null)
 			{
 				mgr.CreateShortcutForThisExe();
 				Output.Log("Shortcuts refs updated");
 			}
-			if (isIninitial || GetRunOnStart(true))
+			if (isInitial || GetRunOnStart(true))
 			{
 				SetRunOnStart(true);
 				Output.Log("Runonstart ref updated");
 			}
 
-			if (isIninitial || GetSchemeInstalled())
+			if (isInitial || GetSchemeInstalled())
 			{
 				SetScheme(true);
 				Output.Log("Alt1 scheme ref updated");
@@ -539,10 +539,10 @@ namespace Velrorel.Alt1
 
 			try
 			{
-				RegistryKey rs = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\classes");
+				RegistryKey classesKey = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\classes");
 				if (enable)
 				{
-					RegistryKey key = rs.CreateSubKey(Constants.schemeName);
+					RegistryKey key = classesKey.CreateSubKey(Constants.schemeName);
 
 					key.SetValue(null, "Alt1");
 					// The empty "URL Protocol" value is what makes Windows treat the key as a link
@@ -560,7 +560,7 @@ namespace Velrorel.Alt1
 				}
 				else
 				{
-					rs.DeleteSubKeyTree(Constants.schemeName,false);
+					classesKey.DeleteSubKeyTree(Constants.schemeName,false);
 					b = false;
 				}
 			}
@@ -680,7 +680,7 @@ namespace Velrorel.Alt1
 			public string description;
 			public string name;
 			public string icon;
-			public string iconUrl;
+			public string iconPath;
 
 			public string getShellArguments()
 			{
@@ -713,7 +713,7 @@ namespace Velrorel.Alt1
 
 			// Every link must target the entry executable; a link aimed anywhere else fails the
 			// match and is recreated.
-			var selfUrl = (Assembly.GetEntryAssembly().Location ?? "");
+			var selfPath = (Assembly.GetEntryAssembly().Location ?? "");
 
 			if (!removeAll)
 			{
@@ -736,7 +736,7 @@ namespace Velrorel.Alt1
 						string filename = folder + "\\" + name;
 						shortcut.alt1schemeurl = alturl;
 						shortcut.filename = filename + ".lnk";
-						shortcut.iconUrl = filename + ".ico";
+						shortcut.iconPath = filename + ".ico";
 						shortcut.description = app.description;
 						shortcut.name = app.appName;
 						shortcut.icon = app.icon;
@@ -762,7 +762,7 @@ namespace Velrorel.Alt1
 					string filename = folder + "\\" + name;
 					shortcut.alt1schemeurl = alturl;
 					shortcut.filename = filename + ".lnk";
-					shortcut.iconUrl = filename + ".ico";
+					shortcut.iconPath = filename + ".ico";
 					shortcut.description = "RuneScape launcher shortcut provided by Alt1 Toolkit. Use this link to directly log in as " + account.username + ".";
 					shortcut.name = name;
 					shortcut.icon = account.accountIcon;
@@ -792,7 +792,7 @@ namespace Velrorel.Alt1
 							// match, so the link is deleted and written again.
 							if (link.Description != s.description) continue;
 
-							if (link.Target != selfUrl) continue;
+							if (link.Target != selfPath) continue;
 							if (link.Arguments != s.getShellArguments()) continue;
 
 							found = true;
@@ -820,19 +820,19 @@ namespace Velrorel.Alt1
 						// points at that file name.
 						if (icon != null)
 						{
-							var fs = new FileStream(s.iconUrl, FileMode.Create);
+							var fs = new FileStream(s.iconPath, FileMode.Create);
 							ImageCache.ImgToIconStream(fs, icon);
 							fs.Close();
 							icon.Dispose();
 						}
 
 
-						link.Target = selfUrl;
+						link.Target = selfPath;
 						link.Arguments = s.getShellArguments();
 						link.WorkingDirectory = Program.exePath;
 						link.Description = s.description;
 						link.DisplayMode = Squirrel.Shell.ShellLink.LinkDisplayMode.edmNormal;
-						link.IconPath = s.iconUrl;
+						link.IconPath = s.iconPath;
 						link.Save(s.filename);
 						Output.Log("App shortcut added for: " + s.name);
 					}

@@ -46,7 +46,7 @@ namespace Velrorel.Alt1
 
 		public bool clickThrough = false;
 
-		public double targetOpactity = 1.0;
+		public double targetOpacity = 1.0;
 
 
 		public ThumbWrapper(IntPtr window, bool fullWindow = false)
@@ -205,7 +205,7 @@ namespace Velrorel.Alt1
 				}
 			}
 
-			FixOpactity();
+			FixOpacity();
 		}
 
 		void gmh_TheMouseMoved()
@@ -395,9 +395,9 @@ namespace Velrorel.Alt1
 			}
 		}
 
-		void FixOpactity()
+		void FixOpacity()
 		{
-			double newOpactity;
+			double newOpacity;
 
 			if (BackColor == TransparencyKey) //in clicktrough
 			{
@@ -407,20 +407,20 @@ namespace Velrorel.Alt1
 
 				var distance = Math.Sqrt(distanceX * distanceX + distanceY * distanceY);
 
-				newOpactity = Lib.Clip(0.1, 0.95, targetOpactity * Lib.Clip(0.0, 1.0, distance / 200.0));
+				newOpacity = Lib.Clip(0.1, 0.95, targetOpacity * Lib.Clip(0.0, 1.0, distance / 200.0));
 			}
 			else
 			{
-				newOpactity = targetOpactity;
+				newOpacity = targetOpacity;
 			}
 
-			Opacity = newOpactity;
+			Opacity = newOpacity;
 		}
 
-		public void SetTargetOpactity(double v)
+		public void SetTargetOpacity(double v)
 		{
-			targetOpactity = v;
-			FixOpactity();
+			targetOpacity = v;
+			FixOpacity();
 			var nis = NisWrapper.GetEmbed(Handle);
 			if (nis != null) nis.SetStartWS(false);
 		}
@@ -510,34 +510,34 @@ namespace Velrorel.Alt1
 
 			opacity.DropDownItems.Add(new ToolStripMenuItem("25%", null, (s2, e2) =>
 			{
-				SetTargetOpactity(0.25);
+				SetTargetOpacity(0.25);
 			})
 			{
-				Checked = targetOpactity == 0.25
+				Checked = targetOpacity == 0.25
 			});
 
 			opacity.DropDownItems.Add(new ToolStripMenuItem("50%", null, (s2, e2) =>
 			{
-				SetTargetOpactity(0.5);
+				SetTargetOpacity(0.5);
 			})
 			{
-				Checked = targetOpactity == 0.5
+				Checked = targetOpacity == 0.5
 			});
 
 			opacity.DropDownItems.Add(new ToolStripMenuItem("75%", null, (s2, e2) =>
 			{
-				SetTargetOpactity(0.75);
+				SetTargetOpacity(0.75);
 			})
 			{
-				Checked = targetOpactity == 0.75
+				Checked = targetOpacity == 0.75
 			});
 
 			opacity.DropDownItems.Add(new ToolStripMenuItem("100%", null, (s2, e2) =>
 			{
-				SetTargetOpactity(1.0);
+				SetTargetOpacity(1.0);
 			})
 			{
-				Checked = targetOpactity == 1.0
+				Checked = targetOpacity == 1.0
 			});
 
 			menu.Items.Add(opacity);
