@@ -236,12 +236,12 @@ namespace Velrorel.Alt1
 
         int sizeX(int size)
         {
-            return (int)Math.Round ((double)(size * cScale.Width));
+            return (int)Math.Round (size * cScale.Width);
         }
 
         int sizeY(int size)
         {
-            return (int)Math.Round((double)(size * cScale.Height));
+            return (int)Math.Round(size * cScale.Height);
         }
 
         protected override void Dispose(bool disposing)

@@ -1240,13 +1240,12 @@ namespace Velrorel.Alt1 {
         }
 
         /// <summary>
-        /// Zoom is the mean of the two scale factors: cScale of 1.25 by 1.5 gives 1.375. The object
-        /// cast makes a plain reference null check, which matters because ScaleControl can call
-        /// this before the constructor assigns webview.
+        /// Zoom is the mean of the two scale factors: cScale of 1.25 by 1.5 gives 1.375. The null
+        /// check matters because ScaleControl can call this before the constructor assigns webview.
         /// </summary>
         public void ZoomWebview()
         {
-            if ((object)webview != null)
+            if (webview != null)
             {
                 webview.SetScale((cScale.Width / 2.0f + cScale.Height / 2.0f));
             }

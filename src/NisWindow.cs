@@ -656,7 +656,7 @@ namespace Velrorel.Alt1
             const int WM_DPICHANGED = 0x02E0;
             if (m.Msg == WM_DPICHANGED)
             {
-                windowsDpi = (Size)new Size(m.WParam.ToInt32() >> 16 & 0xffff, m.WParam.ToInt32() & 0xffff);
+                windowsDpi = new Size(m.WParam.ToInt32() >> 16 & 0xffff, m.WParam.ToInt32() & 0xffff);
                 SetScale(false);
                 return;
             }
