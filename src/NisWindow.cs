@@ -956,9 +956,7 @@ namespace Velrorel.Alt1
             if (ttx >= snapBuffer.width || tty >= snapBuffer.height) return Color.FromArgb(255, 0, 255);
 
             int offset = ttx * snapBuffer.bpp + (tty * snapBuffer.stride);
-            Color p = Color.FromArgb(snapBuffer.data[offset + 3], snapBuffer.data[offset + 2], snapBuffer.data[offset + 1], snapBuffer.data[offset + 0]);
-
-            return p;
+            return Color.FromArgb(snapBuffer.data[offset + 3], snapBuffer.data[offset + 2], snapBuffer.data[offset + 1], snapBuffer.data[offset + 0]);
         }
 
 		public void SetDockRegion(DockedRegion dock)
