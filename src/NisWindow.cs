@@ -319,7 +319,7 @@ namespace Velrorel.Alt1
                     t.Interval = 100;
                     t.Tick += (a, b) =>
                     {
-                        if (RestoryIfOutside(beforeHideBounds))
+                        if (RestoreIfOutside(beforeHideBounds))
                         {
                             t.Stop();
                             t.Dispose();
@@ -338,7 +338,7 @@ namespace Velrorel.Alt1
             MinimizeClick?.Invoke(sender, e);
         }
 
-        private bool RestoryIfOutside(Rectangle bounds)
+        private bool RestoreIfOutside(Rectangle bounds)
         {
             if (!windowHidden) return true;
             Point p = Cursor.Position;
@@ -656,7 +656,7 @@ namespace Velrorel.Alt1
             const int WM_DPICHANGED = 0x02E0;
             if (m.Msg == WM_DPICHANGED)
             {
-                windowsDpi = (Size)new Size(m.WParam.ToInt32() >> 16 & 0xffff, m.WParam.ToInt32() & 0xffff);
+                windowsDpi = new Size(m.WParam.ToInt32() >> 16 & 0xffff, m.WParam.ToInt32() & 0xffff);
                 SetScale(false);
                 return;
             }
@@ -956,9 +956,7 @@ namespace Velrorel.Alt1
             if (ttx >= snapBuffer.width || tty >= snapBuffer.height) return Color.FromArgb(255, 0, 255);
 
             int offset = ttx * snapBuffer.bpp + (tty * snapBuffer.stride);
-            Color p = Color.FromArgb(snapBuffer.data[offset + 3], snapBuffer.data[offset + 2], snapBuffer.data[offset + 1], snapBuffer.data[offset + 0]);
-
-            return p;
+            return Color.FromArgb(snapBuffer.data[offset + 3], snapBuffer.data[offset + 2], snapBuffer.data[offset + 1], snapBuffer.data[offset + 0]);
         }
 
 		public void SetDockRegion(DockedRegion dock)
