@@ -250,7 +250,7 @@ public partial class Alt1Toolbar : TrackedWindow
     private void FixVerticalSpacing(DependencyObject parent)
     {
         // The root passed in is handled here as well as its visual descendants.
-        if (parent is VerticalToolbarWrapper tif) tif.SetSpacing(lineTop, lineHeight);
+        if (parent is VerticalToolbarWrapper wrapper) wrapper.SetSpacing(lineTop, lineHeight);
         foreach (var item in WpfUtil.FindVisualChildren<VerticalToolbarWrapper>(parent))
         {
             item.SetSpacing(lineTop, lineHeight);
@@ -290,17 +290,17 @@ public partial class Alt1Toolbar : TrackedWindow
     {
         appsPanel.Children.Clear();
 
-        const int numpinned = 5;
+        const int mrucount = 5;
         // Frequently used unpinned apps with an icon and usage above 3, the five most used in
         // descending usage order; pinned apps follow them.
         var mru = Config.current.bookmarks
          .Where(q => q.usage > 3 && q.icon != null && !q.toolbarPinned)
          .OrderByDescending(q => q.usage)
-         .Take(numpinned);
+         .Take(mrucount);
 
         var toolbarpinned = Config.current.bookmarks.Where(q => q.toolbarPinned && q.icon != null);
 
-        var listt = mru.Concat(toolbarpinned).ToList();
+        var applist = mru.Concat(toolbarpinned).ToList();
 
         var opens = Program.context.appWindows(linkedRs);
 
@@ -308,10 +308,10 @@ public partial class Alt1Toolbar : TrackedWindow
         // open app ends up first.
         foreach (var openapp in opens)
         {
-            if (!listt.Contains(openapp.appConfig)) listt.Insert(0, openapp.appConfig);
+            if (!applist.Contains(openapp.appConfig)) applist.Insert(0, openapp.appConfig);
         }
 
-        foreach (var app in listt)
+        foreach (var app in applist)
         {
             // Open apps get the active look and an (Active) line in the tooltip.
             var isopen = opens.Any(q => q.appConfig == app);
@@ -326,11 +326,11 @@ public partial class Alt1Toolbar : TrackedWindow
             {
                 // The pushpin overlay is offset by a third of its pixel size, right and down, over
                 // the app icon.
-                var l2 = new Image();
-                var ip = Lib.BitmapToImageSource(Properties.Resources.pushpin);
-                l2.Source = ip;
-                l2.Margin = new Thickness(ip.PixelWidth / 3, ip.PixelHeight / 3, 0, 0);
-                visualgrid.Children.Add(l2);
+                var pinimage = new Image();
+                var pinsource = Lib.BitmapToImageSource(Properties.Resources.pushpin);
+                pinimage.Source = pinsource;
+                pinimage.Margin = new Thickness(pinsource.PixelWidth / 3, pinsource.PixelHeight / 3, 0, 0);
+                visualgrid.Children.Add(pinimage);
             }
             verticalwrap.Children.Add(visualgrid);
             icon.Child = verticalwrap;
