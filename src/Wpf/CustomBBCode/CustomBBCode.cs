@@ -77,40 +77,40 @@ namespace Velrorel.Alt1.Wpf.CustomBBCode
 					if (stack.Peek() is ICBBEndNode)//eat text until closing tag.
 					{
 						var tagpatt = new Regex(@"\[/" + tag + @"\]");
-						var match2 = tagpatt.Match(code, coffset);
-						if (!match2.Success)
+						var endmatch = tagpatt.Match(code, coffset);
+						if (!endmatch.Success)
 						{
 							throw new CBBException("Could not find closing tag of "+tag);
 						}
-						(stack.Peek() as ICBBEndNode).SetContent(code.Substring(coffset, match2.Index - coffset));
-						coffset = match2.Index + match2.Length;
-						var el2 = stack.Pop();
+						(stack.Peek() as ICBBEndNode).SetContent(code.Substring(coffset, endmatch.Index - coffset));
+						coffset = endmatch.Index + endmatch.Length;
+						var child = stack.Pop();
 
-						(stack.Peek() as ICBBContainer).AddChild(el2.GetEl());
+						(stack.Peek() as ICBBContainer).AddChild(child.GetEl());
 					}
 
 					// [vr] has no content or closing tag and goes straight into its parent.
 					if (stack.Peek() is ICBBSelfClosing)
 					{
-						var el2 = stack.Pop();
-						(stack.Peek() as ICBBContainer).AddChild(el2.GetEl());
+						var child = stack.Pop();
+						(stack.Peek() as ICBBContainer).AddChild(child.GetEl());
 					}
 				}
 				if (ctag != "")//close?
 				{
 					// Pops the innermost open element, whose tag must equal the closing tag; the
 					// root reports "span".
-					var el2 = stack.Pop();
-					if (el2.GetTag() != ctag)
+					var child = stack.Pop();
+					if (child.GetTag() != ctag)
 					{
-						throw new CBBException("End tag " + ctag + " does not match expected end tag " + el2.GetTag() + ".");
+						throw new CBBException("End tag " + ctag + " does not match expected end tag " + child.GetTag() + ".");
 					}
 					
 					if(stack.Count==0)
 					{
 						throw new CBBException("Unmatched end tag "+ctag);
 					}
-					(stack.Peek() as ICBBContainer).AddChild(el2.GetEl());
+					(stack.Peek() as ICBBContainer).AddChild(child.GetEl());
 				}
 
 				// Stops after the end-of-string match, because matching again at code.Length would

@@ -30,10 +30,10 @@ namespace Velrorel.Alt1.Wpf.ToolbarControls
 			// Asks for the sum of the children's desired widths and an unbounded height; children
 			// 20 and 30 wide give a width of 50.
 			var size = new Size(0, double.PositiveInfinity);
-			var constraint2 = new Size(double.PositiveInfinity, lineheight);
+			var childconstraint = new Size(double.PositiveInfinity, lineheight);
 			foreach (UIElement e in InternalChildren)
 			{
-				e.Measure(constraint2);
+				e.Measure(childconstraint);
 				size.Width += e.DesiredSize.Width;
 			}
 			return size;
