@@ -2,7 +2,7 @@
  * A toolbar button that paints its own background and then an icon scaled to a fixed line height,
  * resting on a baseline. Like the other glow buttons, hovering installs a radial brush that
  * follows the cursor, leaving removes it, and a press followed by a release raises Click. OnRender
- * draws whatever Background holds, then imgy.
+ * draws whatever Background holds, then img.
  */
 using System;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace Velrorel.Alt1.Wpf
 {
 	public class ToolbarIconButton : Border
 	{
-		public ImageSource imgy { get; set; }
+		public ImageSource img { get; set; }
 
 		public GradientBrush brush;
 
@@ -90,12 +90,12 @@ namespace Velrorel.Alt1.Wpf
 			// Background is null the rectangle is not filled.
 			dc.DrawRectangle(Background, null, new Rect(0, 0, ActualWidth, ActualHeight));
 
-			if (imgy != null)
+			if (img != null)
 			{
 				// Scales the image to lineheight and keeps its aspect ratio: a 64x32 source at
 				// lineheight 16 gives zoom 0.5 and is drawn 32x16 at (0,6).
-				double zoom = lineheight / imgy.Height;
-				dc.DrawImage(imgy, new Rect(0, baseline - lineheight, imgy.Width * zoom, imgy.Height * zoom));
+				double zoom = lineheight / img.Height;
+				dc.DrawImage(img, new Rect(0, baseline - lineheight, img.Width * zoom, img.Height * zoom));
 			}
 		}
 
@@ -111,7 +111,7 @@ namespace Velrorel.Alt1.Wpf
 			return base.ArrangeOverride(finalSize);
 		}
 
-		public static readonly DependencyProperty imgProperty = DependencyProperty.Register(nameof(imgy), typeof(ImageSource), typeof(Wpf.ToolbarIconButton));
+		public static readonly DependencyProperty imgProperty = DependencyProperty.Register(nameof(img), typeof(ImageSource), typeof(Wpf.ToolbarIconButton));
 
 	}
 
