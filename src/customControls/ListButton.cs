@@ -29,9 +29,9 @@ namespace Velrorel.Alt1.customControls
         public ListButton()
         {
             DoubleBuffered = true;
-            MouseEnter += AppButton2_MouseEnter;
-            MouseLeave += AppButton2_MouseLeave;
-            MouseMove += AppButton2_MouseMove;
+            MouseEnter += ListButton_MouseEnter;
+            MouseLeave += ListButton_MouseLeave;
+            MouseMove += ListButton_MouseMove;
 
             this.Width = 75;
             this.Height = 24;
@@ -40,19 +40,19 @@ namespace Velrorel.Alt1.customControls
             this.activeColor = Color.Transparent;
         }
 
-        private void AppButton2_MouseMove(object sender, MouseEventArgs e)
+        private void ListButton_MouseMove(object sender, MouseEventArgs e)
         {
             this.hoverpos = e.Location;
             Invalidate();
         }
 
-        private void AppButton2_MouseLeave(object sender, EventArgs e)
+        private void ListButton_MouseLeave(object sender, EventArgs e)
         {
             this.hovered = false;
             Invalidate();
         }
 
-        private void AppButton2_MouseEnter(object sender, EventArgs e)
+        private void ListButton_MouseEnter(object sender, EventArgs e)
         {
             this.hovered = true;
             Invalidate();
@@ -102,13 +102,13 @@ namespace Velrorel.Alt1.customControls
             //when app active/ui is showing app, full width bar below
             if (activeColor != Color.Transparent)
             {
-                var bluegrad = new LinearGradientBrush(ClientRectangle, Color.FromArgb(activeColor.A * 100 / 255,activeColor.R,activeColor.G,activeColor.B), activeColor, 0f);
+                var activeGrad = new LinearGradientBrush(ClientRectangle, Color.FromArgb(activeColor.A * 100 / 255,activeColor.R,activeColor.G,activeColor.B), activeColor, 0f);
                 var cb = new Blend();
                 cb.Positions = new[] { 0, 0.3f, 0.7f, 1 };
                 cb.Factors = new[] { 0f, 1, 1, 0 };
-                bluegrad.Blend = cb;
-                g.FillRectangle(bluegrad, 1, 1, Width-2,Height-2);
-                bluegrad.Dispose();
+                activeGrad.Blend = cb;
+                g.FillRectangle(activeGrad, 1, 1, Width-2,Height-2);
+                activeGrad.Dispose();
             }
 
             //draw hover glow 
@@ -122,14 +122,14 @@ namespace Velrorel.Alt1.customControls
                  */
                 var hp = 0.5f + (hoverpos.X - (Width / 2)) / (float)Width / 3;
 
-                var blueGrad = new LinearGradientBrush(ClientRectangle, bck, bci, 0f);
+                var hoverGrad = new LinearGradientBrush(ClientRectangle, bck, bci, 0f);
                 var cb = new Blend();
                 cb.Positions = new[] { 0, hp - 0.2f, hp + 0.2f, 1 };
                 cb.Factors = new[] { 0f, 1, 1, 0 };
-                blueGrad.Blend = cb;
+                hoverGrad.Blend = cb;
 
-                g.FillRectangle(blueGrad, ClientRectangle);
-                blueGrad.Dispose();
+                g.FillRectangle(hoverGrad, ClientRectangle);
+                hoverGrad.Dispose();
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Velrorel.Alt1.overlay
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
 
-            this.LocationChanged += AreaSelector_LocationChanged;
+            this.LocationChanged += AreaHighlight_LocationChanged;
 
             this.KeyPress += AreaHighlight_KeyPress;
             this.FormClosed += AreaHighlight_FormClosed;
@@ -160,7 +160,7 @@ namespace Velrorel.Alt1.overlay
                 Close();
         }
 
-        private void AreaSelector_LocationChanged(object sender, EventArgs e)
+        private void AreaHighlight_LocationChanged(object sender, EventArgs e)
         {
             // Once something has been drawn, any move away from bounds is undone, so drawing
             // offsets keep matching the screen.

@@ -66,7 +66,7 @@ namespace Velrorel.Alt1.overlay
             Background = System.Windows.Media.Brushes.Transparent;
             WindowStyle = WindowStyle.None;
 
-            this.LocationChanged += AreaSelector_LocationChanged;
+            this.LocationChanged += AreaHighlightWpf_LocationChanged;
             this.Closing += AreaHighlightWpf_Closing;
 
             drawTimer = new System.Windows.Threading.DispatcherTimer();
@@ -166,7 +166,7 @@ namespace Velrorel.Alt1.overlay
 
         
 
-        private void AreaSelector_LocationChanged(object sender, EventArgs e)
+        private void AreaHighlightWpf_LocationChanged(object sender, EventArgs e)
         {
             // After the first draw, any move off bounds is undone through SetBounds, so drawing
             // offsets stay aligned with the screen.

@@ -70,11 +70,11 @@ namespace Velrorel.Alt1.overlay
             if (shadow)
             {
                 var blackBrush = System.Windows.Media.Brushes.Black;
-                var dpos2 = new System.Windows.Point(pos.X - frame.X + 1, pos.Y - frame.Y + 1);
+                var shadowPos = new System.Windows.Point(pos.X - frame.X + 1, pos.Y - frame.Y + 1);
                 // The WPF path always uses Verdana and takes its em size from font.Size, which is
                 // the pixel size worked out in the constructor.
-                var tx2 = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, font.Size, blackBrush, 1);
-                g.DrawText(tx2, dpos2);
+                var shadowText = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, font.Size, blackBrush, 1);
+                g.DrawText(shadowText, shadowPos);
             }
 
             var tx = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, font.Size, brush, 1);

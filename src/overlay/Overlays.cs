@@ -35,7 +35,7 @@ namespace Velrorel.Alt1.overlay
         /// <summary>
         /// Time of the last paint that had at least one command, or zero before any such paint. It
         /// drives the ten-second idle close and enables the position check in
-        /// AreaSelector_LocationChanged.
+        /// AreaHighlight_LocationChanged.
         /// </summary>
         long lastDraw = 0;
 
@@ -82,7 +82,7 @@ namespace Velrorel.Alt1.overlay
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
 
-            LocationChanged += AreaSelector_LocationChanged;
+            LocationChanged += AreaHighlight_LocationChanged;
             KeyPress += AreaHighlight_KeyPress;
             FormClosed += AreaHighlight_FormClosed;
 
@@ -185,7 +185,7 @@ namespace Velrorel.Alt1.overlay
         /// After the first non-empty paint, any move away from bounds is undone, because Draw
         /// offsets assume the window sits exactly at bounds.
         /// </summary>
-        void AreaSelector_LocationChanged(object sender, EventArgs e)
+        void AreaHighlight_LocationChanged(object sender, EventArgs e)
         {
             if (lastDraw != 0 && Location != bounds.Location)
             {
