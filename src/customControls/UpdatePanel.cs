@@ -148,9 +148,7 @@ namespace Velrorel.Alt1.customControls
 				return null;
 			}
 
-			var newu = updates.FindAll(q => q.time > Config.current.lastUpdateCheck && q.tags.Contains("alt1"));
-
-			return newu;
+			return updates.FindAll(q => q.time > Config.current.lastUpdateCheck && q.tags.Contains("alt1"));
 		}
 
 		protected override void Dispose(bool disposing)
