@@ -155,8 +155,7 @@ namespace Velrorel.Alt1.overlay
 
         private void AreaHighlight_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 27 is Escape.
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
                 Close();
         }
 
