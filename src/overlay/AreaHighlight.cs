@@ -57,7 +57,7 @@ namespace Velrorel.Alt1.overlay
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
 
-            this.LocationChanged += AreaSelector_LocationChanged;
+            this.LocationChanged += AreaHighlight_LocationChanged;
 
             this.KeyPress += AreaHighlight_KeyPress;
             this.FormClosed += AreaHighlight_FormClosed;
@@ -155,12 +155,11 @@ namespace Velrorel.Alt1.overlay
 
         private void AreaHighlight_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 27 is Escape.
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
                 Close();
         }
 
-        private void AreaSelector_LocationChanged(object sender, EventArgs e)
+        private void AreaHighlight_LocationChanged(object sender, EventArgs e)
         {
             // Once something has been drawn, any move away from bounds is undone, so drawing
             // offsets keep matching the screen.
