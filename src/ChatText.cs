@@ -11,43 +11,43 @@ namespace Velrorel.Alt1
     {
         public static ArgObj parseArgs(string data, NisBrowser contextBrowser = null)
         {
-            ArgObj o = new ArgObj();
+            ArgObj args = new ArgObj();
             if (data != "")
             {
                 try
                 {
-                    ArgImport i = JsonConvert.DeserializeObject<ArgImport>(data);
-                    o.allowgap = i.allowgap;
-                    o.backwards = i.backwards;
-                    o.budget = i.budget;
-                    o.allowmulticol = i.allowmulticol;
-                    o.debug = i.debug;
-                    if (i.colors != null && i.colors.Count != 0)
+                    ArgImport import = JsonConvert.DeserializeObject<ArgImport>(data);
+                    args.allowgap = import.allowgap;
+                    args.backwards = import.backwards;
+                    args.budget = import.budget;
+                    args.allowmulticol = import.allowmulticol;
+                    args.debug = import.debug;
+                    if (import.colors != null && import.colors.Count != 0)
                     {
-                        o.colors = i.colors.ConvertAll(q => Color.FromArgb(q)).ToArray();
+                        args.colors = import.colors.ConvertAll(q => Color.FromArgb(q)).ToArray();
                     }
-                    if (i.fontname != "")
+                    if (import.fontname != "")
                     {
-                        if (contextBrowser != null && contextBrowser.ocrFonts.ContainsKey(i.fontname))
+                        if (contextBrowser != null && contextBrowser.ocrFonts.ContainsKey(import.fontname))
                         {
-                            o.font = contextBrowser.ocrFonts[i.fontname];
+                            args.font = contextBrowser.ocrFonts[import.fontname];
                         }
-                        else if (OCR.fonts.ContainsKey(i.fontname))
+                        else if (OCR.fonts.ContainsKey(import.fontname))
                         {
-                            o.font = OCR.fonts[i.fontname];
+                            args.font = OCR.fonts[import.fontname];
                         }
                     }
                 }
                 catch { }
             }
-            return o;
+            return args;
         }
 
         public static ChatboxLine readChatLine(ImageBuffer buf, int x, int y, ArgObj args)
         {
 
-            List<ChatboxLineFragment> o = new List<ChatboxLineFragment>();
-            int n = 0;
+            List<ChatboxLineFragment> fragments = new List<ChatboxLineFragment>();
+            int frags = 0;
             int longest = 0;
 
             var text = "";
@@ -69,26 +69,26 @@ namespace Velrorel.Alt1
             while (true)
             {
 
-                double qy;
+                double colSim;
 
                 args.tcol -= DateTime.UtcNow.Ticks; 
-                var col = OCR.GetChatColor(buf, new Rectangle(searchx, y - 8, 6, 8), out qy, args.colors);
+                var col = OCR.GetChatColor(buf, new Rectangle(searchx, y - 8, 6, 8), out colSim, args.colors);
                 args.tcol += DateTime.UtcNow.Ticks;
 
                 OCR.OcrLine ln = null;
 
                 args.tread -= DateTime.UtcNow.Ticks;
-                ln = OCR.ReadChatLine(buf, col, args.font, searchx, y, args.backwards && n == 0);
+                ln = OCR.ReadChatLine(buf, col, args.font, searchx, y, args.backwards && frags == 0);
                 args.tread += DateTime.UtcNow.Ticks;
 
                 if (ln == null || ln.str == "" || ln.area.Width == 0)
                 {
-                    if ((!args.allowmulticol && n != 0) || (gapbuf >= args.font.width && (!args.allowgap || gapbuf >= 20 || (searchx - x >= 100) || args.budget < 0)))
+                    if ((!args.allowmulticol && frags != 0) || (gapbuf >= args.font.width && (!args.allowgap || gapbuf >= 20 || (searchx - x >= 100) || args.budget < 0)))
                     {
                         break;
                     }
 
-                    int adv = (gapbuf == 0 && n != 0) ? OCR.chatfont.spacewidth : 1;
+                    int adv = (gapbuf == 0 && frags != 0) ? OCR.chatfont.spacewidth : 1;
 
                     searchx += adv;
                     gapbuf += adv;
@@ -100,19 +100,19 @@ namespace Velrorel.Alt1
                 if (gapbuf >= 2 && text != "")
                 {
                     text += " ";
-                    if (o.Count != 0)
+                    if (fragments.Count != 0)
                     {
-                        o.Last().text += " ";
+                        fragments.Last().text += " ";
                     }
                 }
 
-                o.Add(new ChatboxLineFragment()
+                fragments.Add(new ChatboxLineFragment()
                 {
                     color = col.R * 256 * 256 + col.G * 256 + col.B,
                     text = ln.str,
                     index = text.Length,
                 });
-                n++;
+                frags++;
                 text += ln.str;
                 longest = Math.Max(longest, ln.str.Length);
                 searchx = Math.Max(searchx + args.font.spacewidth, ln.area.Right);
@@ -125,12 +125,12 @@ namespace Velrorel.Alt1
             }
             OCR.debugOutput = debug;
 
-            if (o.Count == 0 || longest <= 2)
+            if (fragments.Count == 0 || longest <= 2)
             {
                 return null;
             }
 
-            return new ChatboxLine() { fragments = o, text = text};
+            return new ChatboxLine() { fragments = fragments, text = text};
         }
     }
 }
