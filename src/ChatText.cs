@@ -75,10 +75,8 @@ namespace Velrorel.Alt1
                 var col = OCR.GetChatColor(buf, new Rectangle(searchx, y - 8, 6, 8), out colSim, args.colors);
                 args.tcol += DateTime.UtcNow.Ticks;
 
-                OCR.OcrLine ln = null;
-
                 args.tread -= DateTime.UtcNow.Ticks;
-                ln = OCR.ReadChatLine(buf, col, args.font, searchx, y, args.backwards && frags == 0);
+                OCR.OcrLine ln = OCR.ReadChatLine(buf, col, args.font, searchx, y, args.backwards && frags == 0);
                 args.tread += DateTime.UtcNow.Ticks;
 
                 if (ln == null || ln.str == "" || ln.area.Width == 0)
