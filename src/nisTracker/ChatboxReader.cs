@@ -139,7 +139,7 @@ namespace Velrorel.Alt1.nisTracker
 				lines.Insert(0, line); //we insert it line by line, because this handles partial overlap between reappends single lines
 
 
-				for (int lineOverlap = lines.Count; lineOverlap >= 3 && lineOverlap <= lastRead.lines.Count; lineOverlap--)
+				for (int lineOverlap = lines.Count; lineOverlap >= minOverlap && lineOverlap <= lastRead.lines.Count; lineOverlap--)
 				{
 					bool match = true;
 
