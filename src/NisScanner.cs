@@ -249,7 +249,6 @@ namespace Velrorel.Alt1
 				Func<Point, Rectangle> webpos = pt => new Rectangle(pt.X - 2, pt.Y - 4, 8, 8);
 
 				Rectangle prect = ToRect();
-				Size ps = new Size(borderWidth, borderWidth);
 
 				OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(prect), Color.Blue, 2, 3000, "", false, 0);
 

@@ -231,8 +231,6 @@ namespace Velrorel.Alt1.nisTracker
 
 		public static ChatboxState FindInner()
 		{
-			long s = Lib.Time();
-
 			ImageBuffer buf = WindowCapture.Default.CaptureFull();
 			if (buf == null)
 				return null;
