@@ -246,16 +246,16 @@ namespace Velrorel.Alt1
 
 			public void DebugDraw()
 			{
-				Func<Point, Rectangle> webpos = pt => new Rectangle(pt.X - 2, pt.Y - 4, 8, 8);
+				Func<Point, Rectangle> cornerBox = pt => new Rectangle(pt.X - 2, pt.Y - 4, 8, 8);
 
 				Rectangle prect = ToRect();
 
 				OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(prect), Color.Blue, 2, 3000, "", false, 0);
 
-				if (tl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (tr != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(tr.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (bl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(bl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
-				if (br != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(webpos(br.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (tl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(cornerBox(tl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (tr != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(cornerBox(tr.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (bl != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(cornerBox(bl.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
+				if (br != null) OldHighlightApi.DrawRectangle(WindowTracker.RsRectToScreen(cornerBox(br.pos)), Color.ForestGreen, 2, 3000, "", false, 0);
 
 				OldHighlightApi.DrawText(WindowTracker.RsToScreen(prect.Location), amount + "", Color.Cyan, 12, 3000, "", false, null, true, false, 0);
 			}
