@@ -305,7 +305,7 @@ namespace Velrorel.Alt1
 				}
 				if (e.Button == MouseButtons.Left)
 				{
-					WinApiPlug.SetWindowPos(targetWindow, WinApiPlug.HWND.TOP, 0, 0, 0, 0, WinApiPlug.SWP2.NOSIZE | WinApiPlug.SWP2.NOMOVE);
+					WinApiPlug.SetWindowPos(targetWindow, WinApiPlug.HWND.TOP, 0, 0, 0, 0, WinApiPlug.SWP.NOSIZE | WinApiPlug.SWP.NOMOVE);
 				}
 			}
 		}
@@ -585,7 +585,7 @@ namespace Velrorel.Alt1
 			var refocus = new ToolStripMenuItem("Select area to clone");
 			refocus.Click += async (sender, e) =>
 			{
-				WinApiPlug.SetWindowPos(targetWindow, WinApiPlug.HWND.TOP, 0, 0, 0, 0, WinApiPlug.SWP2.NOSIZE | WinApiPlug.SWP2.NOMOVE);
+				WinApiPlug.SetWindowPos(targetWindow, WinApiPlug.HWND.TOP, 0, 0, 0, 0, WinApiPlug.SWP.NOSIZE | WinApiPlug.SWP.NOMOVE);
 				await System.Threading.Tasks.Task.Delay(200);
 				AreaSelector.Start(SetRect, "");
 			};
